@@ -1,0 +1,26 @@
+using UnityEngine;
+using DG.Tweening;
+/// <summary>
+/// 图表旋转动画脚本
+/// </summary>
+public class AnimationForRotateMyself : MonoBehaviour {
+
+    Tweener tweenr;
+    float speed = 10;
+
+    void OnDestroy()
+    {
+        tweenr.Pause();
+    }
+    void OnEnable()
+    {
+        // Speed-based at 10 per second, each 0-to-178 loop lasts 17.8 seconds; -1 repeats forever.
+        tweenr = DOTween.To(() => 0, p => {
+            transform.Rotate(Vector3.back, p);
+        },178, speed).SetSpeedBased().SetLoops(-1);
+    }
+    void OnDisable()
+    {
+        tweenr.Pause();
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Declares no overrides, so every clip index keeps whatever RoleBase sets.
+/// </summary>
+public class Role_22_Zoisite : RoleBase
+{
+}
