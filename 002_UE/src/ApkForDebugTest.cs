@@ -43,7 +43,7 @@ public static class ApkForDebugTest
         {
             LvlInfo lvlInfo = leveInfos[i];
             yield return new WaitForEndOfFrame();
-            CommonTools.AddLevelInfoToList(lvlInfo.x, 3,8000);
+            CommonTools.AddLevelInfoToList(lvlInfo.x, 3,8000, 1);
         }
         LoadingManager.LoadLevel("1", false);
     }

@@ -182,7 +182,7 @@ public class BossInfo
         //飞一个到boss身上
         tran.DOPath(vs.ToArray(), flyToAtkBossTime, DG.Tweening.PathType.Linear, PathMode.TopDown2D, 10).SetEase(DG.Tweening.Ease.Linear).OnComplete(() =>
         {
-            if (animBase != null && animBase.HState == HeroState.IDLE)
+            if (animBase != null && animBase.Hs == HeroState.IDLE)
             {
                 animBase.Play(HeroState.BYATTACK);
             }

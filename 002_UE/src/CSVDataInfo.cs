@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class CSVDataInfo
+public partial class CSVDataInfo
 {
     /// <summary>
     /// The static constructor triggers loading on first use of any member, so callers never see
@@ -220,4 +220,18 @@ public class CSVDataInfo
     private static bool isLoaded;
 
     private static Dictionary<string, int> uw;
+
+    /// <summary>
+    /// 普通关卡的地图: the element{level} column of every map_mode row, in row order.
+    /// </summary>
+    public static List<string> GetMapInfo(int level)
+    {
+        System.Reflection.FieldInfo column = typeof(Map_Mode).GetField("element" + level);
+        List<string> ele = new List<string>();
+        for (int i = 0; i < map_mode.Count; i++)
+        {
+            ele.Add((string)column.GetValue(map_mode[i]));
+        }
+        return ele;
+    }
 }

@@ -9,7 +9,7 @@ public class ChangeColorInfo : MonoBehaviour
     /// Sets the start colour both now and again OnStart, so the object holds `from` through the
     /// delay. Accessing .material gives this renderer its own material instance.
     /// </summary>
-    public static void ChangeColor(GameObject obj, Color from, Color to, float time, float delayTime, UnityEngine.Events.UnityAction ua)
+    public static void ChangeColor(GameObject obj, Color from, Color to, float time, float delayTime, UnityEngine.Events.UnityAction ua = null)
     {
         // Kills only transform tweens; an earlier material colour tween keeps running.
         obj.transform.DOKill();

@@ -2347,7 +2347,7 @@ public static class CommonTools
         return _leveInfoDictionary;
     }
 
-    public static int GetTheInfoOfLevel(string level, int type, string keyForSever = null)
+    public static int GetTheInfoOfLevel(string level, int type = (int)LevelType.Stars, string keyForSever = null)
     {
         if (string.IsNullOrEmpty(level) || !LevelInfoDictionary(keyForSever).ContainsKey(level))
         {
@@ -2551,7 +2551,7 @@ public static class CommonTools
     /// </summary>
     /// <param name="myImage"></param>
     /// <param name="sprite"></param>
-    public static void SetTheSpriteOfImage(Image myImage, [CanBeNull] Sprite sprite)
+    public static void SetTheSpriteOfImage(this Image myImage, [CanBeNull] Sprite sprite)
     {
         if (myImage != null)
         {
@@ -2808,7 +2808,7 @@ public static class CommonTools
     /// 射线检测
     /// </summary>
     /// <param name="enable"></param>
-    public static void SetTheCanvasRaycastEnable(bool enable)
+    public static void SetTheCanvasRaycastEnable(bool enable = true)
     {
         if (GetTheCanvas() != null)
         {
@@ -3180,7 +3180,7 @@ public static class CommonTools
         ShowTheTipsForSureButtonAnd(CSVDataInfo.Language(83), CSVDataInfo.Language(298), CSVDataInfo.Language(35), CSVDataInfo.Language(36), null, null);
     }
 
-    public static void ShowTheTipsForThisAction(int textNum, UnityAction action)
+    public static void ShowTheTipsForThisAction(int textNum, UnityAction action = null)
     {
         ShowTheTipsForSureButtonAnd(CSVDataInfo.Language(83), CSVDataInfo.Language(textNum), CSVDataInfo.Language(35), CSVDataInfo.Language(36), action, null);
     }
@@ -3214,7 +3214,7 @@ public static class CommonTools
     /// <param name="cancleText"></param>
     /// <param name="sureAction"></param>
     /// <param name="cancleAction"></param>
-    public static void ShowTheTipsForSureButtonAnd(string tipsName, string description, string sureText, string cancleText, [CanBeNull]UnityAction sureAction, [CanBeNull]UnityAction cancleAction)
+    public static void ShowTheTipsForSureButtonAnd(string tipsName, string description, string sureText, string cancleText = "", [CanBeNull]UnityAction sureAction = null, [CanBeNull]UnityAction cancleAction = null)
     {
         if (TipsForSureAndCancleAction.Instance == null)
         {
@@ -3236,7 +3236,7 @@ public static class CommonTools
     /// <param name="description"></param>
     /// <param name="sureText"></param>
     /// <param name="sureAction"></param>
-    public static void ShowTheTipsForGetObject(string tipsName, string description, string sureText, string objectIconName, [CanBeNull]UnityAction sureAction)
+    public static void ShowTheTipsForGetObject(string tipsName, string description, string sureText, string objectIconName, [CanBeNull]UnityAction sureAction = null)
     {
         ShowTheTipsForGetObject(tipsName, description, sureText, ResourceManager.SpriteOfHero(objectIconName), sureAction, 0);
     }
@@ -3487,7 +3487,7 @@ public static class CommonTools
     /// <summary>
     /// 播放关卡的特效
     /// </summary>
-    public static void PlayTheParticl(Transform parenTransform, string effectName)
+    public static void PlayTheParticl(this Transform parenTransform, string effectName)
     {
         Camera camera = parenTransform.GetComponent<Camera>();
         if (camera != null)

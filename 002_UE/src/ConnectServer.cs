@@ -75,7 +75,7 @@ public class ConnectServer : MonoBehaviour
     private static List<short> code = new List<short>();
 
     /// <summary>
-    /// A single delegate instance serves every request. BeginInvoke starts an independent call each
+    /// A single delegate instance for SendMessage; RequestServer starts an independent task each
     /// time, so requests can be in flight at once.
     /// </summary>
     private static SendMessageDelegate smd = new SendMessageDelegate(SendMessage);
@@ -150,7 +150,7 @@ public class ConnectServer : MonoBehaviour
         // The opcode is passed as the async state so the callback knows which request failed.
         // Replies never reach listeners from here; they are queued and dispatched later in Update
         // on the main thread.
-        smd.BeginInvoke(opcode, buffer, new AsyncCallback(InvokeCallback), opcode);
+        System.Threading.Tasks.Task.Factory.StartNew(s => SendMessage((short)s, buffer), opcode).ContinueWith(t => InvokeCallback(t));
 
 
     }
@@ -158,10 +158,10 @@ public class ConnectServer : MonoBehaviour
     //某条异步准则执行完毕的回调
     private static void InvokeCallback(IAsyncResult result)
     {
-        // EndInvoke must be called to collect SendMessage's return value. Any value other than
+        // The finished task holds SendMessage's return value. Any value other than
         // succeed queues the request opcode, so the listener registered on the request opcode acts
         // as the failure channel.
-        int realResult = smd.EndInvoke(result);
+        int realResult = ((System.Threading.Tasks.Task<int>)result).Result;
         if (realResult != succeed)
         {
             //调用异步线程通信
@@ -196,8 +196,8 @@ public class ConnectServer : MonoBehaviour
         try
         {
             Debug.Log("*******sendmessage************");
-            string ip = "203.0.113.10";
-            int port = 10000;
+            string ip = Environment.GetEnvironmentVariable("GAME_SERVER_HOST") ?? "203.0.113.10";
+            int port = int.Parse(Environment.GetEnvironmentVariable("GAME_SERVER_PORT") ?? "10000");
             /**与远程的主机建立连接,releas环境和test环境都采用ip加端口的方式，本地test内部测试采用域名访问的方式*/
             client = new TcpClient(ip, port);
             /**接收方法的超时时间*/

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UE = UnityEngine;
 using DG.Tweening;
 using LitJson;
 using Debug = UnityEngine.Debug;
@@ -27,7 +26,7 @@ public class DemonInfo
     {
         allDemons.Remove(info);
     }
-    public void ToAction(UE.Events.UnityAction callBack)
+    public void ToAction(UnityEngine.Events.UnityAction callBack)
     {
         actionCallBack = callBack;
         //如果 没有魔王存在 直接回调

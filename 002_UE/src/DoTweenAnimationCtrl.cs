@@ -169,7 +169,7 @@ public static class DoTweenAnimationCtrl
     /// <param name="target"></param>
     /// <param name="scaleVector3"></param>
     /// <param name="time"></param>
-    public static void ChangeScale(Transform target, Vector3 scaleVector3, float time)
+    public static void ChangeScale(this Transform target, Vector3 scaleVector3, float time = 0.2f)
     {
         //播放动画-缩放
         Tweener _tweener = target.DOScale(scaleVector3, time); _tweener.SetUpdate(true); _tweener.SetEase(Ease.Linear);
@@ -177,7 +177,7 @@ public static class DoTweenAnimationCtrl
     /// <summary>
     /// This is the same as the overload above, plus a callback once the scale is reached.
     /// </summary>
-    public static void ChangeScale(Transform target, Vector3 scaleVector3, float time, [CanBeNull] UnityAction callend)
+    public static void ChangeScale(this Transform target, Vector3 scaleVector3, float time, [CanBeNull] UnityAction callend)
     {
         //播放动画-缩放
         Tweener _tweener = target.DOScale(scaleVector3, time);
@@ -190,7 +190,7 @@ public static class DoTweenAnimationCtrl
     }
 
 
-    public static void ChangeColor(Text target, Color color, float time, [CanBeNull] UnityAction callend)
+    public static void ChangeColor(this Text target, Color color, float time, [CanBeNull] UnityAction callend = null)
     {
         // For an inactive object this returns at once, and callend is never invoked. Callers
         // waiting on the callback will wait forever.
@@ -260,7 +260,7 @@ public static class DoTweenAnimationCtrl
     /// <param name="alpha"></param>
     /// <param name="time"></param>
     /// <param name="callend"></param>
-	public static void HideInFade(Transform target, float alpha, float time, [CanBeNull] UnityAction callend)
+	public static void HideInFade(Transform target, float alpha, float time, [CanBeNull] UnityAction callend = null)
     {
         // This guards a destroyed or missing target. The method logs and returns, and callend is
         // not invoked.

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UE = UnityEngine;
 using DG.Tweening;
 using LitJson;
 using System.Linq;

@@ -587,7 +587,7 @@ public class LeaderPlayer : MonoBehaviour {
 				SoundControl.Instance.SetLVLMusicState(true);
 				CommonTools.ShowTheGuideUI(CommonTools.GetAllGuideTakjInfos(3), () =>
 				{
-					GameManager.Instance.taskInfo.OnEndGame(GameManager.Instance.taskInfo);
+					GameManager.Instance.taskInfo.OnEndGame.Invoke(GameManager.Instance.taskInfo);
 				}, () => { });
 			}
 			return;

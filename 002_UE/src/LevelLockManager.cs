@@ -156,7 +156,7 @@ public class LevelLockManager : MonoBehaviour {
         var keyString = CSVDataInfo.CollectionForOthersInformation[3].CollectionKeyForSetInfo;
         DataEncryption.Set(keyString, 0);
 	    var boxInfos = CSVDataInfo.LvlInfo.Where(item =>
-		    !string.IsNullOrEmpty (item.BoxStar) || !string.IsNullOrEmpty (item.BoxStar)).ToList ();
+		    !string.IsNullOrEmpty (item.BoxStar) || !string.IsNullOrEmpty (item.BoxDrop)).ToList ();
 		
         foreach (var boxInfo in boxInfos)
         {

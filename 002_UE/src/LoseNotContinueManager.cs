@@ -96,11 +96,11 @@ public class LoseNotContinueManager : MonoBehaviour {
         CommonTools.SetTheTextString(_uiTools.TipsNameText, CommonTools.GetTheTipsNameCurrentLevel(_level), 25);
         CommonTools.SetTheTextString(_uiTools.TaskDescriptionText, CSVDataInfo.Language(87));
         CommonTools.SetTheTextString(_uiTools.TaskTargetText,GameManager.Instance.taskInfo.Integeral );
-        CommonTools.SetTheTextString(_uiTools.TextListUse[1], CSVDataInfo.Language(81), isColor: false);
-        CommonTools.SetTheTextString(_uiTools.TextListUse[0], CSVDataInfo.Language(80), isColor: false);
+        CommonTools.SetTheTextString(_uiTools.TextListUse[1], CSVDataInfo.Language(81), false);
+        CommonTools.SetTheTextString(_uiTools.TextListUse[0], CSVDataInfo.Language(80), false);
         CommonTools.SetTheTextString(_uiTools.TextListUse[2], CSVDataInfo.Language(CSVDataInfo.ToolsPurchaseInfo[index].ToolsNeedShowDescriptionIndex));
-        CommonTools.SetTheTextString(_uiTools.TextListUse[3], CSVDataInfo.Language(70), isColor: false, sizing:0);
-        CommonTools.SetTheTextString(_uiTools.TextListUse[4], CSVDataInfo.Language(CSVDataInfo.ToolsPurchaseInfo[index].ToolsNameLanguageIndex),isColor: false);
+        CommonTools.SetTheTextString(_uiTools.TextListUse[3], CSVDataInfo.Language(70), false, 0);
+        CommonTools.SetTheTextString(_uiTools.TextListUse[4], CSVDataInfo.Language(CSVDataInfo.ToolsPurchaseInfo[index].ToolsNameLanguageIndex), false);
         CommonTools.SetTheTextString(_uiTools.TextListUse[5], CSVDataInfo.Language(71));
 
 

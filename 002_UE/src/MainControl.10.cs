@@ -34,9 +34,9 @@ public partial class MainControl : MonoBehaviour
                 case -1: //不是可消除状态 换回
                     {
                         if (mapInfo[x_a, y_a].ele != null)
-                            DelayAutoCombine(mapInfo[x_a, y_a].ele);
+                            StartCoroutine(DelayAutoCombine(mapInfo[x_a, y_a].ele));
                         if (mapInfo[x_b, y_b].ele != null)
-                            DelayAutoCombine(mapInfo[x_b, y_b].ele);
+                            StartCoroutine(DelayAutoCombine(mapInfo[x_b, y_b].ele));
                         // Every path out of this coroutine dequeues exactly one entry from
                         // exchageQueue; RefreshAll refuses to run while that queue is non-empty,
                         // so a missed dequeue would block reshuffling.
@@ -121,8 +121,8 @@ public partial class MainControl : MonoBehaviour
                     // cells' original positions.
                     ExchangeEle(x_a, y_a, x_b, y_b);
 
-                    mapInfo[x_a, y_a].ele.tran.DOMove(mapInfo[x_a, y_a].pos, exchangeTime).OnComplete(() => mapInfo[x_a, y_a].ele.CheckOnCompleteMoveEvent());
-                    mapInfo[x_b, y_b].ele.tran.DOMove(mapInfo[x_b, y_b].pos, exchangeTime).OnComplete(() => mapInfo[x_b, y_b].ele.CheckOnCompleteMoveEvent());
+                    mapInfo[x_a, y_a].ele.tran.DOMove(mapInfo[x_a, y_a].pos, exchangeTime).OnComplete(() => mapInfo[x_a, y_a].ele.CheckOnCompleteMoveEvent(0));
+                    mapInfo[x_b, y_b].ele.tran.DOMove(mapInfo[x_b, y_b].pos, exchangeTime).OnComplete(() => mapInfo[x_b, y_b].ele.CheckOnCompleteMoveEvent(0));
 
 		    		SoundControl.Instance.PlaySound(SoundInfo.exchangeFail, 0.7f);
                 }
@@ -218,7 +218,7 @@ public partial class MainControl : MonoBehaviour
 
 
 
-    IEnumerator RefreshAll(int refreshCount, bool isShow)
+    IEnumerator RefreshAll(int refreshCount, bool isShow = true)
     {
         // A nested retry (refreshCount above 0) may run while isRefreshingAll is still set, since
         // the flag is held across the whole retry chain; only a fresh call (count 0) is turned
@@ -240,7 +240,7 @@ public partial class MainControl : MonoBehaviour
         if (refreshCount >= 400)
         {
             Debug.Log("重新排列次数 ： " + refreshCount);
-            taskInfo.OnEndGame(taskInfo);
+            taskInfo.OnEndGame.Invoke(taskInfo);
             isRefreshingAll = false;
             yield break;
         }
@@ -374,14 +374,8 @@ public partial class MainControl : MonoBehaviour
 
 
 
-    IEnumerator StartFillEle()
-    {
-        yield return new WaitForSeconds(0.3f);
-        FillEle();
-    }
 
     #region 道具延迟回收
-    List<GameObject> collGobjs = new List<GameObject>();
 
     /// <summary>
     /// The prop first dips down 0.5 units when isDown is set, then flies to pos and shrinks to 0.6

@@ -223,7 +223,7 @@ public partial class MainControl : MonoBehaviour
             }
             else if (mapInfo[x, y].baffle != null)
             {
-                StartCoroutine(RemoveBaffle(x, y, isRound));
+                StartCoroutine(RemoveElementByCreatBaffle(x, y, isRound));
 
                 AddRemoveObs(x, y);
             }
@@ -337,6 +337,7 @@ public partial class MainControl : MonoBehaviour
     }
 
     //掉落出的空挡道具,那个冰封的东西
+#if FOREIGN_TEMPLATE // leans on names this project never had; RemoveElementByCreatBaffle (MainControl.10.cs) removes baffles
     IEnumerator RemoveBaffle(int x, int y, bool isRound = false)
     {
         switch (CSVDataInfo.LeavelInfo[LeavelInfo.CurLeaval - 1].leavelType)
@@ -384,6 +385,7 @@ public partial class MainControl : MonoBehaviour
                 break;
         }
     }
+#endif
 
     //掉落出的进度激活道具
     IEnumerator RemoveCrystal(int x, int y, bool isRound = false)

@@ -411,53 +411,6 @@ public partial class MainControl : MonoBehaviour {
     #endregion
 
     #region 刷新所有元素
-    /// <summary>
-    /// Recolours normal pieces diagonal by diagonal until at least one match exists; the first 10
-    /// tries animate, the next 90 run without delays, and after 100 the shuffle stops even with no
-    /// match.
-    /// </summary>
-    IEnumerator RefreshAll(int refreshCount, bool isShow = true) {//刷新所有
-        List<List<SelfInfo>> list = RefreshNewFun();
-        if (isShow) {
-            for (int i = 0; i < list.Count; i++) {
-                for (int j = 0; j < list[i].Count; j++) {
-                    list[i][j].Show(RandomEleInfo(taskInfo.limitType, taskInfo.sachet));//新的
-                }
-                yield return new WaitForSeconds(0.05f);
-            }
-            yield return new WaitForSeconds(0.5f);
-        } else {
-            for (int i = 0; i < list.Count; i++) {
-                for (int j = 0; j < list[i].Count; j++) {
-                    list[i][j].Show(RandomEleInfo(taskInfo.limitType, taskInfo.sachet));//新的
-                }
-            }
-            yield return null;
-        }
-        for (int i = 0; i < M; i++) {//刷新哈是否存在可消除元素
-            for (int j = 0; j < N; j++) {
-                if (!mapInfo[i, j].isActive||mapInfo[i,j].isObstacle ) {
-                    continue;
-                }
-                if (mapInfo[i, j].ele == null || mapInfo[i, j].ele.eleInfo.tag == string.Empty || mapInfo[i, j].ele.eleInfo.tag == "g") {
-                    continue;
-                }
-                List<SelfInfo> listS;
-                IsCanCombination(i, j, mapInfo[i, j].ele.eleInfo.tag, out listS);
-                if (listS.Count > 0) {
-                    isRefreshingAll = false;
-                    yield break;
-                }
-            }
-        }
-        if (refreshCount < 10) {
-            yield return RefreshAll(refreshCount + 1);
-        } else if (refreshCount < 100) {
-            yield return RefreshAll(refreshCount + 1, false);
-        } else if (refreshCount >= 100) {
-            isRefreshingAll = false;
-        }
-    }
 
     /// <summary>
     /// 新的刷新方式
@@ -740,7 +693,7 @@ public partial class MainControl : MonoBehaviour {
             particle.position = ti < 1.5f ? new Vector3(-0.6f, 4.7f) : new Vector3(0.6f, 4.7f);
             ti = ti < 1.5f ? 1.5f : 0f;
             particle.DOPath(ToolPath(particle.position, new Vector3(1.26f, 1.5f) + Vector3.back * 5), 1f, PathType.CatmullRom).SetEase(Ease.Linear).OnComplete(() => {
-                taskInfo.skillInfo.AddEnergy(energy);
+                taskInfo.skillInfo.AddEnergy(energy, particle.position);
                 ResourceManager.Instance.Despawn(particle);
             });
         }, false, false, true);

@@ -701,7 +701,7 @@ public partial class MainControl : MonoBehaviour
             count--;
             int r = UnityEngine.Random.Range(0, all.Count);
             // Tiles keep their type and only change colour.
-            ChangeSpeical(all[r].eleInfo.eleType, info, all[r].x, all[r].y, true).CheckOnCompleteMoveEvent();
+            ChangeSpeical(all[r].eleInfo.eleType, info, all[r].x, all[r].y, true).CheckOnCompleteMoveEvent(0);
             all.RemoveAt(r);
         }
 

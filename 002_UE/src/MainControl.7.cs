@@ -618,7 +618,7 @@ public partial class MainControl : MonoBehaviour
                 if (temp.eleInfo.code == "101")
                 {
                     temp.Play(HeroState.ATTACK);
-                    StartCoroutine(JLMaskFunc(temp.x, temp.y, ran.x, ran.y, CSVDataInfo.EleInfo.FirstOrDefault(item => { return item.code == "48"; }), info));
+                    StartCoroutine(SpreadObstacleCoro(CSVDataInfo.EleInfo.FirstOrDefault(item => { return item.code == "48"; }), temp.x, temp.y, ran.x, ran.y, info));
                     moveCount = true;
                 }
                 else if (temp.eleInfo.code == "102")
@@ -864,12 +864,12 @@ public partial class MainControl : MonoBehaviour
             {
                 roleC.PlayWinScene(delegate ()
                 {
-                    taskInfo.OnEndGame(taskInfo);
+                    taskInfo.OnEndGame.Invoke(taskInfo);
                 });
             }
             else
             {
-                taskInfo.OnEndGame(taskInfo);
+                taskInfo.OnEndGame.Invoke(taskInfo);
                 isSettlementing = false;
             }
             yield break;
@@ -909,7 +909,7 @@ public partial class MainControl : MonoBehaviour
             UnityAction callBack = delegate ()
             {
                 Timer.createTimer("TimerSettlement").startTiming(0.05f, delegate(){
-                    taskInfo.OnEndGame(taskInfo);
+                    taskInfo.OnEndGame.Invoke(taskInfo);
                     isSettlementing = false;
                     isClearUp = false;
                     isShowZB = false;
@@ -974,7 +974,7 @@ public partial class MainControl : MonoBehaviour
             SelfInfo ie = ChangeSpeical(settlementTimes % 2 == 0 ? Random.Range(0, 2) == 1 ? "h" : "v" : "popping", tars[index].eleInfo, tars[index].x, tars[index].y, false);
             int detal = taskInfo.limitType == 0 ? 5 : 1;
             taskInfo.limitNum = taskInfo.limitNum - detal > 0 ? taskInfo.limitNum - detal : 0;
-            taskInfo.OnRefreshLimit(taskInfo.limitNum);
+            taskInfo.OnRefreshLimit.Invoke(taskInfo.limitNum);
             lunaBonusCount++;
 
             // The score grows linearly. The n-th bonus is LunaBonusBase plus (n-1) times

@@ -197,7 +197,7 @@ public partial class MainControl : MonoBehaviour
                                 taskInfo.bossInfo.AddBossCode(str, x, y);
                                 break;
                             case "62":           //黑雾
-                                mapInfo[x, y].blackFog = SetObstacleType(eleInfo, x, y, mapInfo[x, y].pos);
+                                mapInfo[x, y].blackFog = SetObstacleType(eleInfo, x, y, mapInfo[x, y].pos, 1);
                                 taskInfo.fogInfo.AddFog(x, y);
                                 taskInfo.fogInfo.isActive = true;
                                 mapInfo[x, y].isEmpty = true;

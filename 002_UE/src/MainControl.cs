@@ -16,11 +16,12 @@ public partial class MainControl : MonoBehaviour
 
     void Start()
     {
-        StartCoroutine(LoadData());
+        StartCoroutine(Init());
 
         Time.timeScale = 1;
     }
 
+#if FOREIGN_TEMPLATE // leans on names this project never had; Init (MainControl.9.cs) builds the level
     IEnumerator LoadData()
     {
         #region set data
@@ -103,6 +104,7 @@ public partial class MainControl : MonoBehaviour
             }
         }
     }
+#endif
 
 
     public Camera camera;
@@ -676,11 +678,12 @@ public partial class MainControl : MonoBehaviour
         mapInfo[x_a, y_a].ele.tran.DOMove(mapInfo[x_a, y_a].pos, exchangeTime);
         mapInfo[x_b, y_b].ele.tran.DOMove(mapInfo[x_b, y_b].pos, exchangeTime);
 
-        StartCoroutine(DelayExchangeJudgeCombine(x_a, y_a, x_b, y_b, exchangeTime));
+        StartCoroutine(ExchangeEnum(x_a, y_a, x_b, y_b, exchangeTime));
 
         SoundControl.Instance.PlaySound(SoundInfo.exchangeNomarl, 0.7f);
     }
 
+#if FOREIGN_TEMPLATE // leans on names this project never had; ExchangeEnum (MainControl.10.cs) resolves swaps
     IEnumerator DelayExchangeJudgeCombine(int x_a, int y_a, int x_b, int y_b, float time)
     {
         // Checks slightly before the tween ends.
@@ -1202,6 +1205,7 @@ public partial class MainControl : MonoBehaviour
             jiaohuanEff[i].SetActive(false);
         }
     }
+#endif
 
     /// <summary>
     /// Classifies a pair of special types: 1 is line+line, 2 is line+popping, 3 is rainbow with

@@ -607,7 +607,7 @@ public class PlayerDataUtil
 				}
 			}
 		}
-		System.Collections.Generic.List<LvlInfo> list3 = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Where(CSVDataInfo.LvlInfo, (LvlInfo item) => !string.IsNullOrEmpty(item.BoxStar) || !string.IsNullOrEmpty(item.BoxStar)));
+		System.Collections.Generic.List<LvlInfo> list3 = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Where(CSVDataInfo.LvlInfo, (LvlInfo item) => !string.IsNullOrEmpty(item.BoxStar) || !string.IsNullOrEmpty(item.BoxDrop)));
 		foreach (LvlInfo boxinfo in list3)
 		{
 			BoxInformation boxInformation = new BoxInformation(boxinfo);
@@ -735,7 +735,7 @@ public class PlayerDataUtil
 					list.Add(imageKeyForSingleComplete);
 				}
 			}
-			System.Collections.Generic.List<LvlInfo> list3 = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Where(CSVDataInfo.LvlInfo, (LvlInfo item) => !string.IsNullOrEmpty(item.BoxStar) || !string.IsNullOrEmpty(item.BoxStar)));
+			System.Collections.Generic.List<LvlInfo> list3 = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Where(CSVDataInfo.LvlInfo, (LvlInfo item) => !string.IsNullOrEmpty(item.BoxStar) || !string.IsNullOrEmpty(item.BoxDrop)));
 			foreach (LvlInfo boxinfo in list3)
 			{
 				BoxInformation boxInformation = new BoxInformation(boxinfo);

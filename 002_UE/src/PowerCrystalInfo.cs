@@ -1,5 +1,4 @@
 using UnityEngine;
-using UE = UnityEngine;
 using DG.Tweening;
 using LitJson;
 using Debug = UnityEngine.Debug;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UE = UnityEngine;
 using DG.Tweening;
 using LitJson;
 using System.Linq;
@@ -94,7 +93,7 @@ public class PrismInfo
     /// <summary>
     /// 设置棱镜 设置图片
     /// </summary>
-    public void SetPrism(UE.Vector3 pos)
+    public void SetPrism(UnityEngine.Vector3 pos)
     {
         string path = "Prefabs/Boss/Prism";
         ObjG = ResourceManager.Instance.pool.Spawn(Resources.Load<Transform>(path)).gameObject;
@@ -107,7 +106,7 @@ public class PrismInfo
     /// <summary>
     /// 对其伤害 自动会进行切换值 受到伤害的值
     /// </summary>
-    public void SetDamage(ElementInfo info, UE.Vector3 pos)
+    public void SetDamage(ElementInfo info, UnityEngine.Vector3 pos)
     {
         if (!IsActive())
         {
@@ -122,9 +121,9 @@ public class PrismInfo
         // hp rises immediately, but the bar, death check and task submit wait for the 0.4 s tween.
         hp++;
         Transform glow=ResourceManager.Instance.GetEffect(GetTailEffectName(info.tag), null, pos).gameObject.AddComponent<SelfDestroy>().SetDestoryTime(0.5f).transform;
-        glow.DOMove(this.ObjG.transform.position + UE.Vector3.back, 0.4f).OnComplete(() =>
+        glow.DOMove(this.ObjG.transform.position + UnityEngine.Vector3.back, 0.4f).OnComplete(() =>
         {
-            image.fillAmount = UE.Mathf.Clamp01( hp / basicInfo.hp);
+            image.fillAmount = UnityEngine.Mathf.Clamp01( hp / basicInfo.hp);
             //判断 是否杀死
             if (image.fillAmount == 1)
             {
@@ -146,7 +145,7 @@ public class PrismInfo
             return;
         }
         hp += power;
-        image.fillAmount = UE.Mathf.Clamp01(hp / basicInfo.hp);
+        image.fillAmount = UnityEngine.Mathf.Clamp01(hp / basicInfo.hp);
         //判断 是否杀死
         if (image.fillAmount == 1)
         {
@@ -200,7 +199,7 @@ public class PrismInfo
         }
         OnChangeTarget.Invoke(indexCur);
     }
-    public void SetObsEffect(bool isChange,UE.Vector3 pos,UnityAction action=null)
+    public void SetObsEffect(bool isChange,UnityEngine.Vector3 pos,UnityAction action=null)
     {
     }
     /// <summary>

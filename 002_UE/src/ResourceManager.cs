@@ -10,6 +10,14 @@ using JetBrains.Annotations;
 /// </summary>
 public class ResourceManager
 {
+    /// <summary>
+    /// 界面预制体的名字 (Prefabs/Prefabs_ForUi/)
+    /// </summary>
+    public enum ResourceUisString
+    {
+        ChoseTheRole_UIManagerGameObject,
+    }
+
     private static ResourceManager instance;
     /// <summary>
     /// Selects the tile art set: 1 loads from "PuzzleTile/", any other value from "PuzzleTile2/".

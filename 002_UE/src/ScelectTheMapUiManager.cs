@@ -123,7 +123,7 @@ public class ScelectTheMapUiManager : MonoBehaviour {
                 // Entries with an empty map id or zero stars are skipped, so only cleared levels
                 // are recorded.
                 if (!string.IsNullOrEmpty(mapId) && start > 0) {
-                    CommonTools.AddLevelInfoToList(mapId, start, score);
+                    CommonTools.AddLevelInfoToList(mapId, start, score, 1);
                 }
             }
         }

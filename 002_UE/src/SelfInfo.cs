@@ -3,24 +3,23 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using UE = UnityEngine;
 
 /// <summary>
 /// Board tile that follows a list of waypoints with constant acceleration g up to speed vmax,
 /// reports taps and long taps through SelfDrag, and tears itself down in Died.
 /// </summary>
-public class SelfInfo : UE.MonoBehaviour
+public class SelfInfo : UnityEngine.MonoBehaviour
 {
     #region 属性
     public int x;
     public int y;
-    public UE.Renderer spr;
+    public UnityEngine.Renderer spr;
     /// <summary>
     /// 动画
     /// </summary>
-    private UE.Animator ar;
-    public UE.Transform tran;
-    public UE.GameObject go;
+    private UnityEngine.Animator ar;
+    public UnityEngine.Transform tran;
+    public UnityEngine.GameObject go;
     public TraverseDir traDir;
     private SelfDrag draginfo;
     public Func<SelfInfo, DragDir, bool> dragEvent;
@@ -38,7 +37,7 @@ public class SelfInfo : UE.MonoBehaviour
     /// <summary>
     /// 物体的位置
     /// </summary>
-    public UE.Vector3 Pos
+    public UnityEngine.Vector3 Pos
     {
         get { return tran.position; }
     }
@@ -87,7 +86,7 @@ public class SelfInfo : UE.MonoBehaviour
     /// <summary>
     /// 路径管理
     /// </summary>
-    private List<UE.Vector3> path = new List<UE.Vector3>();
+    private List<UnityEngine.Vector3> path = new List<UnityEngine.Vector3>();
     /// <summary>
     /// 等待要移除
     /// </summary>
@@ -95,7 +94,7 @@ public class SelfInfo : UE.MonoBehaviour
     /// <summary>
     /// 取得路径中的最后一个点的位置
     /// </summary>
-    public UE.Vector3 LastPoint
+    public UnityEngine.Vector3 LastPoint
     {
         get
         {
@@ -109,7 +108,7 @@ public class SelfInfo : UE.MonoBehaviour
     /// <summary>
     /// 弹出体
     /// </summary>
-    public UE.Transform poppingEff;
+    public UnityEngine.Transform poppingEff;
     /// <summary>
     /// 当前的元素是否可以被移除
     /// </summary>
@@ -275,7 +274,7 @@ public class SelfInfo : UE.MonoBehaviour
             }
            
             //匀变速直线运动 v=vo+at s=vo*t+1/2*at*t s=1/2*at*t/
-            runTime += UE.Time.deltaTime * _speed;
+            runTime += UnityEngine.Time.deltaTime * _speed;
             //s = 1/2* a * t *t;
             float s = 1f / 2 * g * runTime * runTime;
             //最大速度的时间
@@ -296,12 +295,12 @@ public class SelfInfo : UE.MonoBehaviour
             {
                 s -= disMoved;
             }
-            UE.Vector3 tmpVec = UE.Vector3.Normalize(path[1] - path[0]);
+            UnityEngine.Vector3 tmpVec = UnityEngine.Vector3.Normalize(path[1] - path[0]);
             float x = path[0].x + tmpVec.x * s;
             float y = path[0].y + tmpVec.y * s;
-            float dis = UE.Vector2.Distance(path[0], path[1]);
-            UE.Vector3 nextPos = new UE.Vector3(x, y, Pos.z);
-            float dis1 = UE.Vector2.Distance(nextPos, path[0]);
+            float dis = UnityEngine.Vector2.Distance(path[0], path[1]);
+            UnityEngine.Vector3 nextPos = new UnityEngine.Vector3(x, y, Pos.z);
+            float dis1 = UnityEngine.Vector2.Distance(nextPos, path[0]);
             // The tile snaps to the segment end when it overshoots, or when the segment has zero
             // length. Without the zero-length check, Normalize returns zero and the tile would
             // never arrive.
@@ -314,7 +313,7 @@ public class SelfInfo : UE.MonoBehaviour
             if (lerpTimes[0] == 0)
             {
                 lerpTimes[0] = 1;
-                path[0] = path[1] + UE.Vector3.up * 0.8f;
+                path[0] = path[1] + UnityEngine.Vector3.up * 0.8f;
                 dis = 0;
                 disMoved = 0;
                 runTime = 0;
@@ -358,7 +357,7 @@ public class SelfInfo : UE.MonoBehaviour
     /// <summary>
     /// 初始化数据
     /// </summary>
-    public SelfInfo Init(int x_, int y_, UE.Vector3 pos_, ElementInfo eleInfo_, float maxHeight_ = 2)
+    public SelfInfo Init(int x_, int y_, UnityEngine.Vector3 pos_, ElementInfo eleInfo_, float maxHeight_ = 2)
     {
         // Stays disabled until SetPath turns it on, so Update does not run on an idle tile.
         enabled = false;
@@ -370,18 +369,18 @@ public class SelfInfo : UE.MonoBehaviour
         eleInfo = eleInfo_;
         if (spr == null)
         {
-            spr = tran.GetChild(0).GetComponent<UE.Renderer>();
-            spr.transform.localScale = UE.Vector3.one;
+            spr = tran.GetChild(0).GetComponent<UnityEngine.Renderer>();
+            spr.transform.localScale = UnityEngine.Vector3.one;
         }
         // maxHeight_ is only applied the first time the Animator is looked up. A tile reused from
         // the pool keeps its earlier maxHeight.
         if (ar == null)
         {
-            ar = spr.GetComponent<UE.Animator>();
+            ar = spr.GetComponent<UnityEngine.Animator>();
             ar.enabled = false;
             maxHeight = maxHeight_;
         }
-        spr.transform.localPosition = UE.Vector3.zero;
+        spr.transform.localPosition = UnityEngine.Vector3.zero;
         //输入摄像机是否受到影响
         spr.enabled = IsEnable;
         // A new SelfDrag is added on every Init. ClearInfo destroys all of them when the tile is
@@ -449,15 +448,15 @@ public class SelfInfo : UE.MonoBehaviour
         {
             path = "small_ghost";
         }
-        UE.Transform trXiaoGuai = ResourceManager.Instance.pool.Spawn(ResourceManager.Instance.Load<UE.Transform>("Prefabs/Boss/" + path));
+        UnityEngine.Transform trXiaoGuai = ResourceManager.Instance.pool.Spawn(ResourceManager.Instance.Load<UnityEngine.Transform>("Prefabs/Boss/" + path));
         trXiaoGuai.SetParent(tran);
         // Code "103" puts the creature lower, at -0.75 instead of -0.4.
-        trXiaoGuai.localPosition = new UE.Vector3(0, eleInfo.code == "103" ? -0.75f : -0.4f, 0);
+        trXiaoGuai.localPosition = new UnityEngine.Vector3(0, eleInfo.code == "103" ? -0.75f : -0.4f, 0);
         arXiaoGuai = trXiaoGuai.GetComponent<Venus.AnimatorBase>();
         return this;
     }
 
-    private UE.GameObject skillEff;
+    private UnityEngine.GameObject skillEff;
 
     /// <summary>
     /// 获取技能提示
@@ -466,7 +465,7 @@ public class SelfInfo : UE.MonoBehaviour
     {
         if (skillEff == null)
         {
-            skillEff = ResourceManager.Instance.GetEffect("eff_xinhuan", tran, new UE.Vector3(0, 0, -0.1f)).gameObject;
+            skillEff = ResourceManager.Instance.GetEffect("eff_xinhuan", tran, new UnityEngine.Vector3(0, 0, -0.1f)).gameObject;
         }
 
         skillEff.SetActive(state);
@@ -491,12 +490,12 @@ public class SelfInfo : UE.MonoBehaviour
     {
         isCheckView = false;
         spr.enabled = false;
-        UE.GameObject dropGObj = ResourceManager.Instance.GetDorpGobj(eleInfo.resName);
+        UnityEngine.GameObject dropGObj = ResourceManager.Instance.GetDorpGobj(eleInfo.resName);
         dropGObj.transform.SetParent(transform.GetChild(0));
-        dropGObj.transform.localPosition = UE.Vector3.zero;
-        UE.Animator arTemp = dropGObj.AddComponent<UE.Animator>();
-        arTemp.runtimeAnimatorController = ResourceManager.Instance.Load<UE.RuntimeAnimatorController>("tiaodong");
-        dropGObj.GetComponent<UE.BoxCollider>().enabled = false;
+        dropGObj.transform.localPosition = UnityEngine.Vector3.zero;
+        UnityEngine.Animator arTemp = dropGObj.AddComponent<UnityEngine.Animator>();
+        arTemp.runtimeAnimatorController = ResourceManager.Instance.Load<UnityEngine.RuntimeAnimatorController>("tiaodong");
+        dropGObj.GetComponent<UnityEngine.BoxCollider>().enabled = false;
         return this;
     }
 
@@ -544,14 +543,14 @@ public class SelfInfo : UE.MonoBehaviour
     {
         if (!string.IsNullOrEmpty(boxInfo))
         {
-            UE.Debug.Log("get boxKey = " + boxInfo);
+            UnityEngine.Debug.Log("get boxKey = " + boxInfo);
             GameUiManager.Instance.GetTheDropBox(boxInfo);
             ////创建UI飞到采集箱
-            UE.GameObject go = new UE.GameObject();
-            UE.UI.Image img = go.AddComponent<UE.UI.Image>();
+            UnityEngine.GameObject go = new UnityEngine.GameObject();
+            UnityEngine.UI.Image img = go.AddComponent<UnityEngine.UI.Image>();
             img.sprite = CommonTools.GetImageForBox("78");
             go.transform.SetParent(CommonTools.GetTheCanvas().transform);
-            go.transform.localScale = UE.Vector3.one;
+            go.transform.localScale = UnityEngine.Vector3.one;
             go.transform.position = Pos;
             GameUiManager.Instance.FlyBox(go.transform);
         }
@@ -593,14 +592,14 @@ public class SelfInfo : UE.MonoBehaviour
     public void ChangeColorStateMaskCH(bool state)
     {
         isChangedColor = state;
-        UE.Debug.Log("change color mask ch  state = " + state);
+        UnityEngine.Debug.Log("change color mask ch  state = " + state);
         if (state)
         {
-            spr.transform.localScale = UE.Vector3.one * 0.5f;
+            spr.transform.localScale = UnityEngine.Vector3.one * 0.5f;
         }
         else
         {
-            spr.transform.localScale = UE.Vector3.one;
+            spr.transform.localScale = UnityEngine.Vector3.one;
         }
     }
 
@@ -644,7 +643,7 @@ public class SelfInfo : UE.MonoBehaviour
     /// <summary>
     /// 设置路径
     /// </summary>
-    public void SetPath(List<MapIndex> path_, UE.Vector3 startPoint, UE.Vector3 endPoint, float speed, MapInfo[,] mapInfo, List<UE.Vector3> transmit)
+    public void SetPath(List<MapIndex> path_, UnityEngine.Vector3 startPoint, UnityEngine.Vector3 endPoint, float speed, MapInfo[,] mapInfo, List<UnityEngine.Vector3> transmit)
     {
         runTime = 0;
         disMoved = 0;
@@ -712,7 +711,7 @@ public class SelfInfo : UE.MonoBehaviour
         isMoving = true;
         enabled = true;
     }
-    List<UE.Vector3> transmitPoints = new List<UE.Vector3>();
+    List<UnityEngine.Vector3> transmitPoints = new List<UnityEngine.Vector3>();
     /// <summary>
     /// 移动完成
     /// </summary>
@@ -777,22 +776,22 @@ public class SelfInfo : UE.MonoBehaviour
         {
             poppingEff.parent = null;
         }
-        UE.MonoBehaviour[] scs = go.GetComponents<SelfInfo>();
+        UnityEngine.MonoBehaviour[] scs = go.GetComponents<SelfInfo>();
         for (int i = 0; i < scs.Length; i++)
         {
             Destroy(scs[i]);
         }
-        UE.MonoBehaviour[] scs1 = go.GetComponents<SelfDrag>();
+        UnityEngine.MonoBehaviour[] scs1 = go.GetComponents<SelfDrag>();
         for (int i = 0; i < scs1.Length; i++)
         {
             Destroy(scs1[i]);
         }
-        UE.MonoBehaviour[] scs2 = go.GetComponents<ObstacleType>();
+        UnityEngine.MonoBehaviour[] scs2 = go.GetComponents<ObstacleType>();
         for (int i = 0; i < scs2.Length; i++)
         {
             Destroy(scs2[i]);
         }
-        UE.MonoBehaviour[] scs3 = go.GetComponents<SelfScale>();
+        UnityEngine.MonoBehaviour[] scs3 = go.GetComponents<SelfScale>();
         for (int i = 0; i < scs3.Length; i++)
         {
             Destroy(scs3[i]);
@@ -822,7 +821,7 @@ public class SelfInfo : UE.MonoBehaviour
 
     private IEnumerator DelayDisAR()
     {
-        yield return new UE.WaitForSeconds(1);
+        yield return new UnityEngine.WaitForSeconds(1);
         ar.enabled = false;
     }
 

@@ -3,10 +3,9 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using UE = UnityEngine;
 using UI = UnityEngine.UI;
 
-public class SelfLvlInfo : UE.MonoBehaviour
+public class SelfLvlInfo : UnityEngine.MonoBehaviour
 {
 
 
@@ -15,8 +14,8 @@ public class SelfLvlInfo : UE.MonoBehaviour
     /// </summary>
     public static UE.UnityEvent<string> OnTapEvent = new UE.UnityEvent<string>();
 
-    [UE.HideInInspector] public LevelInfoManager LevelInfo;
-    [UE.HideInInspector] public string Level = "1";
+    [UnityEngine.HideInInspector] public LevelInfoManager LevelInfo;
+    [UnityEngine.HideInInspector] public string Level = "1";
 
     #region ***关卡生成见步骤
     /// <summary>
@@ -50,7 +49,7 @@ public class SelfLvlInfo : UE.MonoBehaviour
         {
             CommonTools.LevelPlaceDictionary.Add(Level, this);
         }
-        gameObject.AddComponent<UE.CircleCollider2D>();
+        gameObject.AddComponent<UnityEngine.CircleCollider2D>();
     }
 
 
@@ -147,9 +146,9 @@ public class SelfLvlInfo : UE.MonoBehaviour
             CommonTools.SetTheCanvasRaycastEnable(false);
             // Subtracting (-0.1, 0.2, 0) widens x by 0.1 and shrinks y by 0.2, giving a squash
             // effect.
-            UE.Vector3 temp = (LevelInfo.levelOpenNow ?
+            UnityEngine.Vector3 temp = (LevelInfo.levelOpenNow ?
                     CommonTools.NormalLevelButtonVector3 : CommonTools.LockLevelButtonVector3)
-                    - new UE.Vector3(-0.1f, 0.2f, 0);
+                    - new UnityEngine.Vector3(-0.1f, 0.2f, 0);
             DoTweenAnimationCtrl.ChangeScale(transform, temp, 0.2f, () =>
             {
                 if (LevelInfo.levelOpenNow) 
@@ -178,9 +177,9 @@ public class SelfLvlInfo : UE.MonoBehaviour
                 return;
             }
 
-            UE.Vector3 temp = (LevelInfo.levelOpenNow ?
+            UnityEngine.Vector3 temp = (LevelInfo.levelOpenNow ?
                     CommonTools.NormalLevelButtonVector3 : CommonTools.LockLevelButtonVector3)
-                    - new UE.Vector3(-0.1f, 0.2f, 0);
+                    - new UnityEngine.Vector3(-0.1f, 0.2f, 0);
             DoTweenAnimationCtrl.ChangeScale(transform, temp, 0.2f);
         }
     }
@@ -202,14 +201,14 @@ public class SelfLvlInfo : UE.MonoBehaviour
     }
 
     private bool _isTap;
-    private UE.ParticleSystem _eff1;
-    private UE.ParticleSystem _eff2;
+    private UnityEngine.ParticleSystem _eff1;
+    private UnityEngine.ParticleSystem _eff2;
 
 
     /// <summary>
     /// 进入游戏的方法
     /// </summary>
-    private void EndDo(UE.Events.UnityAction action = null)
+    private void EndDo(UnityEngine.Events.UnityAction action = null)
     {
         if (LevelManager.Instance.CanNotPlayGameNow)
         {
@@ -240,9 +239,9 @@ public class SelfLvlInfo : UE.MonoBehaviour
     private bool _isOnly;
 
 
-    private IEnumerator ReSetTheeffect(float time, UE.Events.UnityAction action)
+    private IEnumerator ReSetTheeffect(float time, UnityEngine.Events.UnityAction action)
     {
-        yield return new UE.WaitForSeconds(time);
+        yield return new UnityEngine.WaitForSeconds(time);
         CommonTools.SetTheCanvasRaycastEnable(true);
         _isOnly = false;
         if (action != null)
@@ -261,7 +260,7 @@ public class SelfLvlInfo : UE.MonoBehaviour
     public void ResetTheLevelButtonScale()
     {
         if (LevelInfo == null) return;
-        UE.Vector3 temp = LevelInfo.levelOpenNow ?
+        UnityEngine.Vector3 temp = LevelInfo.levelOpenNow ?
                     CommonTools.NormalLevelButtonVector3 : CommonTools.LockLevelButtonVector3;
         if (transform.localScale != temp)
         {

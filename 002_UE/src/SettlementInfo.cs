@@ -322,7 +322,7 @@ public class SettlementInfo : MonoBehaviour
                 arB = ResourceManager.Instance.pool.Spawn(ResourceManager.Instance.Load<Transform>("Prefabs/Boss/Mao")).GetComponent<AnimatorBase>();
             }
             arB.ar.Reset();
-            arB.Play((int)HeroState.Tiao);
+            arB.Play(HeroState.Tiao);
             arB.gameObject.SetActive(true);
             arB.transform.DOKill();
             arB.transform.position = new Vector3(-5, -7.5f, -2f);

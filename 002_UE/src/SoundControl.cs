@@ -7,6 +7,15 @@ using System.Collections.Generic;
 
 public class SoundControl {
 	static SoundControl instance;
+
+	// 界面音效的默认音量与音效名
+	public static float BaseSoundVolumeNum = 0.7f;
+	public static string SM01_014_SE = "SM01_014_SE";
+	public static string SM01_015_SE = "SM01_015_SE";
+	public static string SM01_023_SE = "SM01_023_SE";
+	public static string SM01_040_SE = "SM01_040_SE";
+	public static string SM01_044_SE = "SM01_044_SE";
+	public static string SM01_052_SE = "SM01_052_SE";
 	
 	AudioListener alr;
 	

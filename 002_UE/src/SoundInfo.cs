@@ -209,6 +209,8 @@ public class SoundInfo
     public static string tool_bayinhe = "tool_bayinhe";
     //冰糖葫芦
     public static string tool_bingqiling = "tool_bingqiling";
+    //技能充能
+    public static string skillCharge = "skillCharge";
     //月光发圈
     public static string tool_lunaP = "tool_lunaP";
     //漫月水晶

@@ -1,0 +1,76 @@
+using System.Collections;
+using JetBrains.Annotations;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+/// <summary>
+/// 英雄升级成功的界面
+/// </summary>
+public class ClectUiForSuccessUpTheHeroLevelManager : MonoBehaviour
+{
+    public static ClectUiForSuccessUpTheHeroLevelManager Instance;
+
+    [SerializeField] private GameObject _myGameObject;
+    [SerializeField] private Image _roleIconImage;
+    [SerializeField] private Image _levelImage;
+    [SerializeField] private Text _tipsNameText;
+    [SerializeField] private Button _sureButton;
+
+    private UnityAction _sureAction;
+
+    [UsedImplicitly]
+    private void Awake()
+    {
+        if (Instance == null)
+        {
+            Instance = this;
+        }
+    }
+
+    [UsedImplicitly]
+    private void OnDestroy()
+    {
+        if (Instance == this)
+        {
+            Instance = null;
+        }
+    }
+
+    public void Init(RoleInfo roleInfo, [CanBeNull] UnityAction sureAction)
+    {
+        _sureAction = sureAction;
+        CommonTools.SetTheSpriteOfImage(_roleIconImage, ResourceManager.SpriteOfHero(roleInfo.IconName));
+        CommonTools.SetTheSpriteOfImage(_levelImage, ResourceManager.SpriteOfHero(CommonTools.GetTheRoleLevel(roleInfo.lvl)));
+        CommonTools.SetTheTextString(_tipsNameText, roleInfo.chName + " " + CommonTools.GetTheRoleLevel(roleInfo.lvl));
+        CommonTools.SetTheButtonListener(_sureButton, CloseTheUi);
+        SoundControl.Instance.PlaySound("SM01_052_SE", 0.7f);
+        CommonTools.SetTheObjsActive(_myGameObject, true, () =>
+        {
+            CommonTools.PlayTheParticl(_myGameObject.transform, CommonTools.EffectForShowTheUiTable);
+        });
+    }
+
+    private void CloseTheUi()
+    {
+        CommonTools.CloseTheFingerFOrLeader();
+        CommonTools.SetTheObjsActive(_myGameObject, false, () =>
+        {
+            UnityAction action = _sureAction;
+            _sureAction = null;
+            if (action != null) action();
+        });
+    }
+
+    /// <summary>
+    /// 新手指引：界面出现后手指指向确定按钮
+    /// </summary>
+    public IEnumerator ShowTheFingerForButton()
+    {
+        while (!_myGameObject.activeInHierarchy || CommonTools.DoesInTheUiShowAnimation)
+        {
+            yield return null;
+        }
+        CommonTools.ShowTheFingerForLeader(_sureButton.transform.position, 0);
+    }
+}

@@ -1,0 +1,62 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Runs the game from its start (Program.Main) in a process of its own, as a player would:
+    /// typed commands in, what the program prints out. Each run gets a save folder of its own
+    /// unless one is handed in, so a test can play on where a former run stopped.
+    /// </summary>
+    public sealed class GameProcess
+    {
+        public string SaveFolder { get; }
+        public int ServerPort { get; set; }
+
+        public GameProcess(string saveFolder = null)
+        {
+            SaveFolder = saveFolder ?? Directory.CreateTempSubdirectory("game-save-").FullName;
+        }
+
+        public string Play(params string[] commands)
+        {
+            string folder = AppContext.BaseDirectory;
+            ProcessStartInfo start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(folder, "Game.dll") + "\"")
+            {
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+                UseShellExecute = false,
+                WorkingDirectory = folder,
+            };
+            start.Environment["GAME_PREFS_DIR"] = SaveFolder;
+            start.Environment["GAME_RESOURCES_DIR"] = Path.Combine(folder, "Resources");
+            start.Environment["GAME_SERVER_HOST"] = "127.0.0.1";
+            // With no server of the test's own, a port nobody listens on: requests fail at once.
+            start.Environment["GAME_SERVER_PORT"] = (ServerPort == 0 ? 9 : ServerPort).ToString();
+            using (Process process = Process.Start(start))
+            {
+                StringBuilder output = new StringBuilder();
+                process.OutputDataReceived += (s, e) => { if (e.Data != null) lock (output) output.AppendLine(e.Data); };
+                process.ErrorDataReceived += (s, e) => { if (e.Data != null) lock (output) output.AppendLine("ERR " + e.Data); };
+                process.BeginOutputReadLine();
+                process.BeginErrorReadLine();
+                foreach (string command in commands)
+                {
+                    process.StandardInput.WriteLine(command);
+                }
+                process.StandardInput.WriteLine("quit");
+                process.StandardInput.Close();
+                if (!process.WaitForExit(120000))
+                {
+                    process.Kill(true);
+                    throw new TimeoutException("the game did not stop:\n" + output);
+                }
+                process.WaitForExit();
+                lock (output) return output.ToString();
+            }
+        }
+    }
+}
