@@ -25,7 +25,8 @@ public static class Program
             Add<ResourcesInit>("ResourcesInit");
             Add<ConnectServer>("ConnectServer");
             Add<MSDKMessage>("MSDKMessage");
-            Add<LoadingObjsManager>("LoadingObjsManager");
+            // The loading overlay's parts stand hidden until a scene load shows them.
+            Hide(Add<LoadingObjsManager>("LoadingObjsManager"), "_backImage", "loadingAnimationGameObject", "onlyForLoadinInBlack");
             Add<LoadingManager>("LoadingManager");
         },
         // Login.
@@ -45,6 +46,15 @@ public static class Program
         camera.orthographicSize = 6.4f;
         camera.transform.position = new Vector3(0, 0, -10);
         Add<Canvas>("Canvas").renderMode = RenderMode.ScreenSpaceOverlay;
+        Add<PathologicalGames.SpawnPool>("SpawnPool");
+    }
+
+    static void Hide(Component owner, params string[] children)
+    {
+        foreach (string child in children)
+        {
+            owner.transform.Find(child).gameObject.SetActive(false);
+        }
     }
 
     static T Add<T>(string name) where T : Component
@@ -66,7 +76,7 @@ public static class Program
     {
         Boot();
         string line;
-        while ((line = Console.ReadLine()) != null && Command(line, Console.Out))
+        while (!EngineHost.QuitRequested && (line = Console.ReadLine()) != null && Command(line, Console.Out))
         {
         }
     }
@@ -89,7 +99,13 @@ public static class Program
             case "quit":
                 return false;
             case "wait":
-                EngineHost.RunSeconds(Number(arg));
+                // Game time runs at once, but the server's answers come in real time: each frame
+                // leaves them a millisecond to arrive.
+                for (float t = 0; t < Number(arg) && !EngineHost.QuitRequested; t += EngineHost.FrameStep)
+                {
+                    EngineHost.Frame();
+                    System.Threading.Thread.Sleep(1);
+                }
                 break;
             case "click":
                 GameObject target = EngineHost.FindByPath(arg);

@@ -78,6 +78,8 @@ public class LoginManager : MonoBehaviour {
 		}
 	}
 	void Start () {
+		// 场景加载完成，关闭加载遮罩
+		StartCoroutine(LoadingObjsManager.Instance.DinishTheLoadinForGame());
 		// Login state and auto-upload are reset every time this screen opens. Only a successful
 		// server login turns them back on.
 		PlayerDataUtil.isLogin = false;

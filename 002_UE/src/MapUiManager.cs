@@ -73,6 +73,8 @@ public class MapUiManager : MonoBehaviour
     [UsedImplicitly]
     private void Start()
     {
+        //场景加载完成，关闭加载遮罩
+        StartCoroutine(LoadingObjsManager.Instance.DinishTheLoadinForGame());
         Init();
         StartCoroutine(InitTheMap());
     }

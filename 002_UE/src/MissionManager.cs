@@ -39,6 +39,8 @@ public class MissionManager : MonoBehaviour
     [UsedImplicitly]
     private void Start()
     {
+        //场景加载完成，关闭加载遮罩
+        StartCoroutine(LoadingObjsManager.Instance.DinishTheLoadinForGame());
         CommonTools.SetTheButtonListener(_backButton, () => { LoadingManager.LoadLevel(SceneManager.SceneMap); });
         CommonTools.SetTheButtonListener(_missionTabButton, () => { ShowTheTab(true); });
         CommonTools.SetTheButtonListener(_changeTabButton, () => { ShowTheTab(false); });

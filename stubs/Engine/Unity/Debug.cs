@@ -22,6 +22,7 @@ namespace UnityEngine
             string stack = message is Exception ex ? ex.StackTrace ?? "" : "";
             string prefix = type == LogType.Log ? "" : type == LogType.Warning ? "[Warning] " : type == LogType.Exception ? "[Exception] " : "[Error] ";
             Console.Out.WriteLine(prefix + text.Replace("\r", "").Replace("\n", " | "));
+            if (stack.Length > 0) Console.Out.WriteLine(stack);
             Console.Out.Flush();
             Application.RaiseLog(text, stack, type);
         }

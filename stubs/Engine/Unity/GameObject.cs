@@ -99,11 +99,11 @@ namespace UnityEngine
             return null;
         }
 
-        // On a placeholder prefab's clone a missing component is added, as the prefab would have held it (Rule 2).
+        // On a placeholder prefab or its clone a missing component is added, as the prefab would have held it (Rule 2).
         internal Component GetOrLazyAdd(Type type)
         {
             var c = GetComponentRaw(type);
-            if (c == null && m_lazyComponents && !m_destroyed)
+            if (c == null && (m_lazyComponents || m_isAsset) && !m_destroyed)
             {
                 var concrete = Prefabs.ConcreteFor(type);
                 if (concrete != null) c = AddComponent(concrete);
@@ -127,7 +127,7 @@ namespace UnityEngine
                 var c = go.GetComponentRaw(type);
                 if (c != null) return c;
             }
-            return m_lazyComponents ? GetOrLazyAdd(type) : null;
+            return m_lazyComponents || m_isAsset ? GetOrLazyAdd(type) : null;
         }
 
         public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
