@@ -36,6 +36,25 @@ public static class Program
             Add<SoundManager>("SoundManager");
             Add<LoginManager>("LoginManager");
         },
+        // The world map: its controllers, the level buttons of the first chapter and the lock
+        // of the next.
+        ["1"] = () =>
+        {
+            SceneBasics();
+            Camera.main.gameObject.AddComponent<CameraManager>();
+            Add<SoundManager>("SoundManager");
+            LevelManager levels = Add<LevelManager>("LevelManager");
+            for (int i = 1; i <= 8; i++)
+            {
+                GameObject button = new GameObject("Level_" + i);
+                button.transform.SetParent(levels.AllLevelGameObject.transform);
+                button.transform.position = new Vector3(i % 2 == 0 ? 1f : -1f, -5f + 1.2f * i, 0);
+                button.AddComponent<SelfLvlInfo>();
+            }
+            Add<MapUiManager>("MapUiManager");
+            Add<RoleIconInMapManager>("RoleIconInMapManager");
+            Add<MapLock>("MapLock");
+        },
     };
 
     static void SceneBasics()

@@ -12,6 +12,9 @@ namespace Game.Tests
     /// </summary>
     public sealed class GameProcess
     {
+        /// <summary>From the start to the map: the logo, then a guest login.</summary>
+        public static readonly string[] ToMapAsGuest = { "wait 12", "click TourstAndChange", "wait 8" };
+
         public string SaveFolder { get; }
         public int ServerPort { get; set; }
 
