@@ -221,11 +221,11 @@ public class ActiveLevelTools
         var x = theVector3.x - 1;
 
         float thenumberToChange;
-        // Stage 1 steps back to stage 9 of the previous map; when y is 0 the same key is returned
-        // unchanged.
+        // Stage 1 steps back to stage 9 of the previous map; on the first map (y is 1-based) the
+        // same key is returned unchanged.
         if (Mathf.Abs(theVector3.x - 1) <= 0f)
         {
-            if (Mathf.Abs(theVector3.y) <= 0f) return level;
+            if (theVector3.y <= 1f) return level;
             x = MaxActiveLevel;
             thenumberToChange = theVector3.y - 1;
         }

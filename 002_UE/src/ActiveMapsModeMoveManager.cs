@@ -43,7 +43,7 @@ public class ActiveMapsModeMoveManager : MonoBehaviour
         // While a tween runs, clicks are ignored so the map id cannot change twice before the
         // position catches up.
         if (_isMove) return;
-        if (ActiveLevelTools.MapIdForActive < ActiveLevelTools.MaxMapId)
+        if (ActiveLevelTools.MapIdForActive < ActiveLevelTools.MaxMapId - 1)
             MoveTheMapAnimation(-1);
     }
 
@@ -59,7 +59,7 @@ public class ActiveMapsModeMoveManager : MonoBehaviour
 
     public void ShowTheNextLevelMapButton(UnityAction action)
     {
-        if (ActiveLevelTools.MapIdForActive < ActiveLevelTools.MaxMapId)
+        if (ActiveLevelTools.MapIdForActive < ActiveLevelTools.MaxMapId - 1)
             MoveTheMapAnimation(-1, action);
     }
 
@@ -67,7 +67,7 @@ public class ActiveMapsModeMoveManager : MonoBehaviour
     {//更新角色到达[地图地图ID][关卡ID1]的关卡
         // The id changes before the tween starts, so the tween target and the stage keys in its
         // callback already use the new map.
-        if (ActiveLevelTools.MapIdForActive >= 0 && ActiveLevelTools.MapIdForActive <= ActiveLevelTools.MaxMapId)
+        if (ActiveLevelTools.MapIdForActive >= 0 && ActiveLevelTools.MapIdForActive < ActiveLevelTools.MaxMapId)
         {
             _isMove = true;
             ActiveLevelTools.MapIdForActive -= forward;

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -24,16 +25,12 @@ public class ItemForScelectTheActivityLevelManager : MonoBehaviour, IPointerClic
     {
         _netActive = netActive;
         var configId = _netActive.configId;
-        // Only "AC_0" and "AC_1" map to config rows; any other id leaves the item without a map.
-        switch (configId)
-        {
-            case "AC_0":
-                Init(CSVDataInfo.ActivityMapInfor[0]);
-                break;
-            case "AC_1":
-                Init(CSVDataInfo.ActivityMapInfor[1]);
-                break;
-        }
+        // The event's map is the row of the same ConfigId; an event with no row has no map, so its
+        // item is not shown.
+        var ampInformation = CSVDataInfo.ActivityMapInfor.FirstOrDefault(item => item.ConfigId == configId);
+        gameObject.SetActive(ampInformation != null);
+        if (ampInformation != null)
+            Init(ampInformation);
     }
 
     /// <summary>

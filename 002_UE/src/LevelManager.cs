@@ -60,10 +60,11 @@ public class LevelManager : MonoBehaviour
         {
             level = "1";
         }
-        else if (level != "1")
+        else if (level != "1" && !ActiveLevelTools.IsTheLevelActive(level))
         {
             // Unlock gate. x is the main level and y the sub-level. A level opens only when the
-            // step before it has a recorded value above zero.
+            // step before it has a recorded value above zero. An event level ("ac_r_m_i") is gated
+            // by its own button instead (SelfLvlInfoForActive.EndDo: levelOpenNow).
             Vector3 v3De = CommonTools.GetTheLevel(level);
 
             // With y at zero or below, progress on main level x or on main level x-1 is enough.

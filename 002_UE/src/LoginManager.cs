@@ -900,7 +900,7 @@ public class LoginManager : MonoBehaviour {
 		TourstAndChange.gameObject.SetActive (true);
 		AndroidJavaClass jc = new AndroidJavaClass("com.privirex.msnzs.MsnzsUtil");
 		string packagename = jc.CallStatic<string>("GetPackageName");
-	    if(PlayerDataUtil.packagename.Equals("com.kaixin.msnmmx.leshi")){
+	    if(packagename.Equals("com.kaixin.msnmmx.leshi")){
 	    LoginOutLineText.text = CSVDataInfo.Language (474);
 	    LoginOutLine.onClick.RemoveAllListeners ();
 	    LoginOutLine.onClick.AddListener (UserLoginOnClick);

@@ -65,6 +65,7 @@ public class MSDKMessage : MonoBehaviour
                             }
                             break;
                     }
+                    msdkLoginEvent.Invoke();
                     break;
                 case -2:
                     msdkLoginEvent.Invoke();
@@ -327,12 +328,14 @@ public class MSDKMessage : MonoBehaviour
 	}
 	void ShareSDKWechat()
     {    
+		ssdk.shareHandler = OnShareResultHandler;
+		ssdk.ShareContent(PlatformType.WeChat, new ShareContent());
     }
     IEnumerator Share()
     {
 		float i=0.0f;
 		bool isSend = true;
-		string newpath="/mnt/sdcard/SailerMoon/" + shareimage + ".jpg";
+		string newpath=Application.persistentDataPath + "/" + shareimage + ".jpg";
 		if(File.Exists(newpath))
 		{
 		File.Delete(newpath);

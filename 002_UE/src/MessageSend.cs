@@ -817,11 +817,8 @@ public class NetAllMissionInfo : ConnectEventData
 
 
 
-                if (str.Length > 0)
-                {
-                    // The change list is the text after the first '-'.
-                    newStr = str[1].Split('+');
-                }
+                // The change list is the text after the first '-' (none without one).
+                newStr = str.Length > 1 ? str[1].Split('+') : new string[1];
 
                 changeNum = (short)(newStr.Length - 1);
                 this.ChangeInfo = new NetChangeInfo[changeNum];

@@ -34,6 +34,10 @@ public class MissionManager : MonoBehaviour
         {
             Instance = this;
         }
+        //任务列表在任务页里，兑换列表在兑换页里
+        _noOverGrid.transform.SetParent(_missionGameObject.transform);
+        _isOverGrid.transform.SetParent(_missionGameObject.transform);
+        _changeGrid.transform.SetParent(_changeGameObject.transform);
     }
 
     [UsedImplicitly]
@@ -77,6 +81,11 @@ public class MissionManager : MonoBehaviour
     {
         _missionGameObject.SetActive(isMission);
         _changeGameObject.SetActive(!isMission);
+        if (!isMission)
+        {
+            //奖杯可能在任务页领取过，兑换按钮按现在的奖杯刷新
+            CreateChangeThingPreFab();
+        }
     }
 
     /// <summary>
@@ -103,12 +112,14 @@ public class MissionManager : MonoBehaviour
         for (int i = 0; i < noOverItems.Count; i++)
         {
             noOverItems[i].GetComponent<NoOverItem>().Init(noOver[i]);
+            noOverItems[i].name = "NoOverItem" + noOver[i].ID;
         }
 
         List<Transform> isOverItems = CommonTools.AddChildrenInLayoutGroup(_isOverGrid.transform, _isOverPrefab, isOver.Count);
         for (int i = 0; i < isOverItems.Count; i++)
         {
             isOverItems[i].GetComponent<IsOverItem>().Init(isOver[i], isOver[i].Count.Count - 1);
+            isOverItems[i].name = "IsOverItem" + isOver[i].ID;
         }
         SetDataMsg();
     }
@@ -124,6 +135,7 @@ public class MissionManager : MonoBehaviour
         for (int i = 0; i < items.Count; i++)
         {
             items[i].GetComponent<ChangeThingItem>().Init(changes[i]);
+            items[i].name = "ChangeThingItem" + changes[i].ID;
         }
         SetDataMsg();
     }
@@ -144,7 +156,7 @@ public class MissionManager : MonoBehaviour
     }
 
     /// <summary>
-    /// 兑换物品的详细信息，确定之后执行 action（兑换）
+    /// 兑换物品的详细信息，确定之后执行 action（兑换）；次数用完或者奖杯不足时只提示
     /// </summary>
     public void ShowThePurchseTools(ChangeThingInfo info, [CanBeNull] UnityAction action)
     {
@@ -158,7 +170,8 @@ public class MissionManager : MonoBehaviour
         }
         else
         {
-            CommonTools.ShowTheTipsForSureButtonAnd(CSVDataInfo.Language(info.Name), description,
+            string reason = lastTime > 0 ? "奖杯不足，需要" + info.Price + "个奖杯" : "兑换次数已经用完了";
+            CommonTools.ShowTheTipsForSureButtonAnd(CSVDataInfo.Language(info.Name), description + "\n" + reason,
                 CSVDataInfo.Language(35), string.Empty, null, null);
         }
     }

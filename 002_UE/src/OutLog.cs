@@ -18,6 +18,7 @@ public class OutLog : MonoBehaviour
 
 	private void Start()
 	{
+		Application.logMessageReceived += HandleLog;
 		// Stamped to the second, so separate runs get separate file names.
 		this.fileName = DateTime.Now.ToString("yyyyMMddHHmmss") + "_outLog.txt";
 		this.outpath = "/mnt/sdcard/SailerMoon";

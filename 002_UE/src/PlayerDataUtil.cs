@@ -134,7 +134,7 @@ public class PlayerDataUtil
 			NetMapRankingItem netMapRankingItem = value.items.FindLast((NetMapRankingItem c) => c.roleId.Equals(GetUserId()));
 			if (netMapRankingItem != null)
 			{
-				netMapRankingItem.score = CommonTools.GetTheInfoOfLevel(id);
+				netMapRankingItem.score = CommonTools.GetTheInfoOfLevel(id, 1);
 			}
 			value.items.Sort();
 		}
@@ -444,9 +444,9 @@ public class PlayerDataUtil
 		for (int i = 0; i < num; i++)
 		{
 			string text = list[i];
-			LogError("关卡ID=" + text + ",分数=" + CommonTools.GetTheInfoOfLevel(text) + ",星星=" + CommonTools.GetTheInfoOfLevel(text, 0) + "，锁定状态=" + CommonTools.GetTheInfoOfLevel(text, 2) + ",上传时间=" + GetNowTime());
+			LogError("关卡ID=" + text + ",分数=" + CommonTools.GetTheInfoOfLevel(text, 1) + ",星星=" + CommonTools.GetTheInfoOfLevel(text, 0) + "，锁定状态=" + CommonTools.GetTheInfoOfLevel(text, 2) + ",上传时间=" + GetNowTime());
 			ioBuffer.PutString(text);
-			ioBuffer.PutInt(CommonTools.GetTheInfoOfLevel(text));
+			ioBuffer.PutInt(CommonTools.GetTheInfoOfLevel(text, 1));
 			ioBuffer.PutShort(CommonTools.GetTheInfoOfLevel(text, 0));
 			ioBuffer.Add((byte)CommonTools.GetTheInfoOfLevel(text, 2));
 			ioBuffer.PutLong(GetNowTime());
@@ -463,10 +463,10 @@ public class PlayerDataUtil
 			string configid = (z > 0 && z - 1 < CSVDataInfo.ActivityMapInfor.Count) ? CSVDataInfo.ActivityMapInfor[z - 1].ConfigId : ActiveLevelTools.CurrentActiveInfo.configId;
 			NetActiveInfo netActiveInfo = System.Linq.Enumerable.FirstOrDefault(ActiveLevelTools.ActiveInfo.actives, (NetActiveInfo c) => c.configId == configid);
 			long value = (netActiveInfo != null) ? netActiveInfo.id : ActiveLevelTools.CurrentActiveInfo.id;
-			UnityEngine.Debug.Log("id :" + value + "------level:" + text2 + "______defen :" + CommonTools.GetTheInfoOfLevel(text2) + "______xingxingshu :" + CommonTools.GetTheInfoOfLevel(text2, 0));
+			UnityEngine.Debug.Log("id :" + value + "------level:" + text2 + "______defen :" + CommonTools.GetTheInfoOfLevel(text2, 1) + "______xingxingshu :" + CommonTools.GetTheInfoOfLevel(text2, 0));
 			ioBuffer.PutLong(value);
 			ioBuffer.PutString(text2);
-			ioBuffer.PutInt(CommonTools.GetTheInfoOfLevel(text2));
+			ioBuffer.PutInt(CommonTools.GetTheInfoOfLevel(text2, 1));
 			ioBuffer.PutShort(CommonTools.GetTheInfoOfLevel(text2, 0));
 			ioBuffer.PutLong(GetNowTime());
 		}

@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Linq;
 using JetBrains.Annotations;
 using UnityEngine;
 
@@ -63,6 +64,7 @@ public class RoleIconInMapManagerForTheActive : MonoBehaviour
     public void StartTheActive()
     {
         SetTheRoleInformation();
+        PrepareTheNextLevel();
         PlaceOnLevel(ActiveLevelTools.GetTheLevelHadMovetoPrepareLastLevel());
 
         //已经走过的关卡上的锁直接打开
@@ -88,7 +90,47 @@ public class RoleIconInMapManagerForTheActive : MonoBehaviour
             Init();
         }
 
+        GiveTheGiftAfterTheLastLevel();
         CanPlayNow();
+    }
+
+    /// <summary>
+    /// 头像所在的关卡通关之后，同一张地图上的下一关就是要走去的关卡（最后一关之后的地图由地图的礼物打开）
+    /// </summary>
+    private static void PrepareTheNextLevel()
+    {
+        string lastLevel = ActiveLevelTools.GetLastLevel();
+        string nextLevel = ActiveLevelTools.GetTheNextLevel(lastLevel);
+        if (CommonTools.GetTheInfoOfLevel(lastLevel) > 0 && nextLevel != lastLevel
+            && CommonTools.GetTheLevel(nextLevel).y == CommonTools.GetTheLevel(lastLevel).y)
+        {
+            ActiveLevelTools.SetThePrepareLastLevel(nextLevel);
+        }
+    }
+
+    /// <summary>
+    /// 这张地图的最后一关通关之后：地图的通关动画，领取地图的礼物（GiftHadGetkey），然后打开下一张地图
+    /// </summary>
+    private void GiveTheGiftAfterTheLastLevel()
+    {
+        if (CSVDataInfo.ActiveGiftAfterThrow == null)
+        {
+            CSVDataInfo.ActiveGiftAfterThrow = CSVReader.LoadCSV<ActiveGiftAfterThrowTheSmallMap>("mapInfo/ActiveGiftAfterThrowTheSmallMap");
+        }
+        string lastLevel = ActiveLevelTools.ActiveLevelNow(ActiveLevelTools.MaxActiveLevel);
+        ActiveGiftAfterThrowTheSmallMap gift = CSVDataInfo.ActiveGiftAfterThrow.FirstOrDefault(item => item.GiftLevel == lastLevel);
+        if (gift == null || CommonTools.GetTheInfoOfLevel(lastLevel) <= 0 || DataEncryption.Get(gift.GiftHadGetkey, 0) == 1)
+        {
+            return;
+        }
+        CommonTools.CanNotPlayNow();
+        UiForActivityLevelManage.Instance.PlayTheSuccessAnimation(CommonTools.GetTheLevel(lastLevel), () =>
+        {
+            StartCoroutine(CommonTools.ShowTheGetForBoxGift(gift.GiftHadGetkey, gift.GiftType, () =>
+            {
+                UiForActivityLevelManage.Instance.WhenBoxInActiveLevel(CanPlayNow);
+            }, null));
+        });
     }
 
     /// <summary>
@@ -132,6 +174,13 @@ public class RoleIconInMapManagerForTheActive : MonoBehaviour
         ActiveLevelTools.SetTheLevelHadMovetoPrepareLastLevel(level);
         ActiveLevelTools.SetThePrepareLastLevel(level);
         ActiveLevelTools.SetTheLastLevel(level);
+        //走到的关卡打开：这一行的关卡能到达的最远的关卡（LevelInformationForActive 按它显示开放）
+        DataEncryption.Set(ActiveLevelTools.GetKeyForHadUnlockedTheStar(level), (int)CommonTools.GetTheLevel(level).x);
+        SelfLvlInfoForActive button = CommonTools.LevelPlaceDictionary[level] as SelfLvlInfoForActive;
+        if (button != null && CommonTools.GetTheInfoOfLevel(level) <= 0)
+        {
+            button.LevelInfoForActive.SetTheNormalLevelButtonBack();
+        }
         CommonTools.PlayTheParticl(to, CommonTools.EffectNameWhenLevelButtonFirstOpen);
 
         //刚打开的锁后面的关卡变成普通关卡
@@ -139,6 +188,11 @@ public class RoleIconInMapManagerForTheActive : MonoBehaviour
         {
             LevelLock[0].ShowTheNormalLevel();
             LevelLock[0] = null;
+        }
+        //锁打开之后，等着这个锁的宝箱可以领取了
+        if (BoxLock[0] != null)
+        {
+            BoxLock[0].OpenTheBoxAfterAnyLevel();
         }
         _isMove = false;
     }

@@ -314,7 +314,7 @@ public class TimeShopManager : MonoBehaviour
             {
                 if (list[i] == "1")
                 {
-                    CommonTools.SetTheToolsNumInformation((PropsType)int.Parse(list1[i]), int.Parse(list2[i]));
+                    CommonTools.SetTheToolsNumInformation((PropsType)int.Parse(list1[i]), CommonTools.GetTheToolsNumInformation((PropsType)int.Parse(list1[i])) + int.Parse(list2[i]));
                     DataEyeStatistics.getTools(list3[i], int.Parse(list2[i]), "礼包获得道具");
                     commit |= 8;
                 }

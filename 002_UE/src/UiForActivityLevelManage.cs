@@ -235,7 +235,7 @@ public class UiForActivityLevelManage : MonoBehaviour
 
     public void ShowTheNextMap(UnityAction action = null)
     {
-        if (ActiveLevelTools.MapIdForActive >= 4)
+        if (ActiveLevelTools.MapIdForActive >= ActiveLevelTools.MaxMapId - 1)
             return;
 
         if (ActiveMapsModeMoveManager.Instance != null &&
@@ -257,7 +257,7 @@ public class UiForActivityLevelManage : MonoBehaviour
 
     public void SetTheNextButton(bool isShow)
     {
-        if (ActiveLevelTools.MapIdForActive == 4)
+        if (ActiveLevelTools.MapIdForActive == ActiveLevelTools.MaxMapId - 1)
             isShow = false;
         _listOfButtonOnBottom[2].gameObject.SetActive(isShow);
     }

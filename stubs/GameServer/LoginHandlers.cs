@@ -20,8 +20,9 @@ namespace GameServer
             string user = req.String();
             short type = req.Short();
             if (req.Remaining >= 4) req.Int();
-            if (string.IsNullOrEmpty(user))
+            if (string.IsNullOrEmpty(user) || state.RefuseLogins > 0)
             {
+                if (state.RefuseLogins > 0) state.RefuseLogins--;
                 reply.Byte(0);
                 return;
             }

@@ -23,6 +23,9 @@ namespace GameServer
         public readonly List<Mail> Mails = new List<Mail>();
         public readonly Dictionary<string, RedeemCode> RedeemCodes = new Dictionary<string, RedeemCode>();
 
+        /// <summary>Logins refused (209 loginResult 0) before the server takes players again, as in a maintenance window.</summary>
+        public int RefuseLogins;
+
         private long nextRoleId = 10001;
         private long nextActivityId = 1;
         private long nextMailId = 1;

@@ -1,8 +1,9 @@
 // Stand-in for the DataEye analytics SDK (DCAgent, DCAccount): no network; each call is recorded in memory
-// (DCAgent.Recorded, in order). getUID answers the device id given in GAME_DEVICE_ID, else the id made when the SDK
-// was started (initWithAppIdAndChannelId), else "" as an unstarted SDK has none.
+// (DCAgent.Recorded, in order). getUID answers the device id given in GAME_DEVICE_ID, else the phone's device id, which
+// the phone keeps (here the file device-id.txt in the save folder, made on first ask) whether or not the SDK was started.
 using System;
 using System.Collections.Generic;
+using System.IO;
 
 public class DCAgent
 {
@@ -10,7 +11,6 @@ public class DCAgent
     public static readonly List<string> Recorded = new List<string>();
 
     static DCAgent instance;
-    static string uid = string.Empty;
 
     public static DCAgent getInstance()
     {
@@ -20,14 +20,22 @@ public class DCAgent
 
     public void initWithAppIdAndChannelId(string appId, string channelId)
     {
-        if (string.IsNullOrEmpty(uid)) uid = Guid.NewGuid().ToString("N");
         Record("init " + appId + " " + channelId);
     }
 
     public static string getUID()
     {
         string given = Environment.GetEnvironmentVariable("GAME_DEVICE_ID");
-        return string.IsNullOrEmpty(given) ? uid : given;
+        if (!string.IsNullOrEmpty(given)) return given;
+        string file = Path.Combine(UnityEngine.EngineHost.PrefsFolder, "device-id.txt");
+        string uid = File.Exists(file) ? File.ReadAllText(file).Trim() : string.Empty;
+        if (uid.Length == 0)
+        {
+            uid = Guid.NewGuid().ToString("N");
+            Directory.CreateDirectory(UnityEngine.EngineHost.PrefsFolder);
+            File.WriteAllText(file, uid);
+        }
+        return uid;
     }
 
     public static void onKillProcessOrExit()

@@ -1,7 +1,9 @@
 // Stand-in for UnityEngine's Android bridge (AndroidJavaClass) and the phone behind it: the game's own Java helper
 // class com.privirex.msnzs.MsnzsUtil answers from settings (GAME_PACKAGE_NAME, GAME_VERSION_NAME, GAME_GALLERY_DIR)
 // or from this machine (a new UUID, the uptime); AndroidNativeBridge is the UnitySendMessage path the native SDKs
-// use to call back into the game's objects on the next frame.
+// use to call back into the game's objects on the next frame. The channel SDK's helper
+// com.snowfish.cn.ganga.helper.SFOnlineHelper answers through UnitySendMessage: login with the user in GAME_CHANNEL_USER
+// (channel GAME_CHANNEL_ID), else a failed login; pay unpaid unless a test set ChannelSdk.Paid.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -50,6 +52,7 @@ namespace UnityEngine
             new Dictionary<string, Func<string, object[], object>>
             {
                 { "com.privirex.msnzs.MsnzsUtil", MsnzsUtil },
+                { "com.snowfish.cn.ganga.helper.SFOnlineHelper", ChannelSdk.SFOnlineHelper },
             };
 
         /// <summary>What CopyUserID last put on the clipboard.</summary>
@@ -100,6 +103,72 @@ namespace UnityEngine
         {
             string v = Environment.GetEnvironmentVariable(name);
             return string.IsNullOrEmpty(v) ? fallback : v;
+        }
+    }
+
+    /// <summary>The channel SDK on the phone: its login, logout, exit and pay answer the listener the game named.</summary>
+    public static class ChannelSdk
+    {
+        /// <summary>Payments answer paid only when a test's own call set this.</summary>
+        public static bool Paid;
+
+        /// <summary>What setRoleData last reported (roleId, roleName, level).</summary>
+        public static string RoleData = string.Empty;
+
+        static string listener = "MSDKMessage";
+        static string loginMethod = "LoginResult";
+
+        internal static object SFOnlineHelper(string method, object[] args)
+        {
+            string a0 = args.Length > 0 ? Convert.ToString(args[0]) : string.Empty;
+            switch (method)
+            {
+                case "setLoginListener":               // (listener object, method)
+                    listener = a0;
+                    loginMethod = args.Length > 1 ? Convert.ToString(args[1]) : loginMethod;
+                    return null;
+                case "login":                          // (customParams)
+                    string user = AndroidDevice.Setting("GAME_CHANNEL_USER", string.Empty);
+                    if (user.Length == 0)
+                    {
+                        Send(listener, loginMethod, "{\"result\":\"2\",\"customParams\":" + Quote(a0) + "}");
+                        return null;
+                    }
+                    string channel = AndroidDevice.Setting("GAME_CHANNEL_ID", "{E7FDED80-15C8FD56}");
+                    long id = 0;
+                    foreach (char c in user) id = (id * 31 + c) % 1000000007L;     // the channel's number for this user
+                    Send(listener, loginMethod, "{\"result\":\"1\",\"customParams\":" + Quote(a0) + ",\"userinfo\":{\"id\":\"" + id +
+                         "\",\"channelid\":" + Quote(channel) + ",\"channeluserid\":" + Quote(user) + ",\"username\":" + Quote(user) +
+                         ",\"token\":\"" + Guid.NewGuid().ToString("N") + "\",\"productcode\":\"game\"}}");
+                    return null;
+                case "logout":                         // (customParams)
+                    Send(listener, loginMethod, "{\"result\":\"0\",\"customParams\":" + Quote(a0) + "}");
+                    return null;
+                case "exit":                           // (listener, method): no exit dialog of the channel's own
+                    Send(a0, Convert.ToString(args[1]), "{\"result\":\"1\",\"data\":\"\"}");
+                    return null;
+                case "setRoleData":                    // (roleId, roleName, level, zoneId, zoneName)
+                    RoleData = string.Join(",", Array.ConvertAll(args, Convert.ToString));
+                    return null;
+                case "pay":                            // (fen, name, count, desc, callbackUrl, listener, method)
+                    Send(Convert.ToString(args[5]), Convert.ToString(args[6]), Paid
+                        ? "{\"result\":\"0\",\"data\":\"paid\"}"
+                        : "{\"result\":\"1\",\"data\":\"unpaid\"}");
+                    return null;
+                default:
+                    throw new AndroidJavaException("java.lang.NoSuchMethodError: no static method \"" + method +
+                                                   "\" in com.snowfish.cn.ganga.helper.SFOnlineHelper");
+            }
+        }
+
+        static void Send(string target, string method, string json)
+        {
+            AndroidNativeBridge.UnitySendMessage(target, method, json);
+        }
+
+        static string Quote(string s)
+        {
+            return System.Text.Json.JsonSerializer.Serialize(s ?? string.Empty);
         }
     }
 

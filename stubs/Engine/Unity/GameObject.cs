@@ -107,6 +107,8 @@ namespace UnityEngine
             {
                 var concrete = Prefabs.ConcreteFor(type);
                 if (concrete != null) c = AddComponent(concrete);
+                // a placeholder image prefab's renderer shows the image it is named after
+                if (c is SpriteRenderer image && m_isAsset && m_transform.parent == null) image.sprite = Sprite.Placeholder(name);
             }
             return c;
         }

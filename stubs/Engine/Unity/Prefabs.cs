@@ -52,6 +52,7 @@ namespace UnityEngine
                     if (!isGo && (ft.IsAbstract || s_fillChain.Contains(ft))) continue;
                     // under a RectTransform (UI) the child gets one too, so a UI component added later keeps its transform
                     var child = new GameObject(f.Name, false, mb.transform is RectTransform ? typeof(RectTransform) : typeof(Transform));
+                    child.m_lazyComponents = mb.gameObject.m_lazyComponents; // a placeholder prefab's children lend components too (Rule 2)
                     child.m_transform.SetParent(mb.transform, false);
                     Object value = isGo ? child : ft == typeof(Transform) ? child.m_transform : (Object)child.AddComponent(ft);
                     if (mb.m_destroyed) return;

@@ -17,8 +17,23 @@ namespace UnityEngine
 
         public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
 
-        // Untyped: only shipped text data can be told from its path.
-        public static Object Load(string path) => Load(path, typeof(TextAsset));
+        // Untyped: what is shipped at the path: text data, else a picture (.png, .jpg) as a texture holding its bytes.
+        public static Object Load(string path) => Load(path, typeof(TextAsset)) ?? LoadPicture(path);
+
+        static Texture2D LoadPicture(string path)
+        {
+            if (string.IsNullOrEmpty(path)) return null;
+            path = path.Replace('\\', '/').Trim('/');
+            foreach (var ext in new[] { ".png", ".jpg" })
+            {
+                var file = Path.Combine(EngineHost.ResourcesFolder, path + ext);
+                if (!File.Exists(file)) continue;
+                var texture = new Texture2D(2, 2) { name = Path.GetFileName(path) };
+                texture.LoadImage(File.ReadAllBytes(file));
+                return texture;
+            }
+            return null;
+        }
 
         public static Object Load(string path, Type type)
         {

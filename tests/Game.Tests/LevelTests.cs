@@ -1,0 +1,132 @@
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Level play from the start: map, level button, ready screen, Play, the board of scene "2".
+    /// Tiles are dragged at their world positions (mapInfo/map_mode: start + 0.7 per cell).
+    /// </summary>
+    public class LevelTests
+    {
+        /// <summary>Level 1: the tutorial's two swaps make rows of red tiles, which win the level.</summary>
+        static readonly string[] WinLevel1 =
+        {
+            "click CloseBtn", "wait 1", "click _nextButton", "wait 1", "tap Level_1", "wait 2",
+            "click _nextButton", "wait 1", "click PlayButton", "wait 8",
+            // the tutorial's first two hints go on by a tap on the screen
+            "click screenBtn", "wait 1", "click screenBtn", "wait 1",
+            "drag -0.7,-2.25 up", "wait 4",          // cell (2,2) up: red row x=1..3 at y=3
+            "drag 1.4,-0.85 right", "wait 8",        // cell (5,4) right: red column x=5, y=2..4
+        };
+
+        /// <summary>Level 2 (45 s): its tutorial's two swaps, then the time runs out with ice left.</summary>
+        static readonly string[] LoseLevel2 =
+        {
+            "click PlayButton", "wait 8",
+            "click _nextButton", "wait 2", "click _nextButton", "wait 2", "click _nextButton", "wait 2",
+            "tap Level_2", "wait 2", "click _nextButton", "wait 2",
+            "click GoToFightUIManagerGameObject(Clone)/_uitools/PlayButton", "wait 8",
+            "click screenBtn", "wait 1",
+            "drag 0,-1.9 up", "wait 4",               // cell (3,3) up: four in a row, a v special
+            "drag 0,-1.9 up", "wait 4",               // again: the special fires down its column
+            "click screenBtn", "wait 1",
+            "dump GameUiManager",
+            "wait 38", "dump Canvas",
+        };
+
+        static string[] FromTheStart(params string[][] parts)
+        {
+            return GameProcess.ToMapAsGuest.Concat(parts.SelectMany(p => p)).ToArray();
+        }
+
+        [Fact]
+        public void Level_1_is_won_with_the_tutorial_swaps_and_opens_level_2()
+        {
+            using var server = new TestServer();
+            string output = server.Game().Play(FromTheStart(WinLevel1, new[] { "dump Canvas", "click PlayButton", "wait 8", "dump LevelManager" }));
+
+            Assert.DoesNotContain("[Exception]", output);
+            // the success screen, with the score that reached the first star (100)
+            Assert.Contains("SuccessUIManagerGameObject(Clone)", output);
+            Assert.Contains("TipsNameText (0,0) text=\"第1关\"", output);
+            int score = int.Parse(Regex.Match(output, "  score \\(0,0\\) text=\"(\\d+)\"").Groups[1].Value);
+            Assert.True(score >= 100, "score " + score);
+            // back on the map the next level is lit as the newly opened one
+            string level2 = output.Substring(output.LastIndexOf("    Level_2 "));
+            Assert.Contains("eff-guanka-baixing(Clone)", level2.Substring(0, level2.IndexOf("    Level_3 ")));
+        }
+
+        [Fact]
+        public void A_swap_that_matches_nothing_swaps_back_and_costs_no_move()
+        {
+            using var server = new TestServer();
+            string output = server.Game().Play(FromTheStart(WinLevel1.Take(10).ToArray(), new[]
+            {
+                "click skipBtn", "wait 1",
+                "drag -2.1,-3.65 up", "wait 3",         // cell (0,0) e with (0,1) d: no row, no column
+                "dump SpawnPool", "dump GameUiManager",
+            }));
+
+            Assert.DoesNotContain("[Exception]", output);
+            Assert.Contains("  tile_e(Clone) (-2.1,-3.65)", output);
+            Assert.Contains("  tile_d(Clone) (-2.1,-2.95)", output);
+            Assert.Contains("_limitText (0,0) text=\"20\"", output);
+            Assert.Contains("targetNumText (0,0) text=\"6\"", output);
+        }
+
+        [Fact]
+        public void Pause_toggles_sound_resumes_and_quits_to_the_map_for_one_energy()
+        {
+            using var server = new TestServer();
+            const string pause = "StopGameUIManagerGameObject(Clone)/_uiTools/";
+            string output = server.Game().Play(FromTheStart(WinLevel1.Take(10).ToArray(), new[]
+            {
+                "click _stopButton", "wait 1", "click " + pause + "RankButton", "click " + pause + "HeartButton", "dump Canvas",
+                "click " + pause + "BackButton", "wait 2", "dump Canvas",
+                "click _stopButton", "wait 1", "click " + pause + "PlayButton", "wait 1", "dump Canvas",
+                "click SureToChangeTheEnegryGameObject(Clone)/_uiTools/RetryButton", "wait 8", "dump MapUiManager",
+            }));
+
+            Assert.DoesNotContain("[Exception]", output);
+            Assert.DoesNotContain("nothing to click", output.Substring(output.IndexOf("M = 7")));
+            string[] dumps = output.Split("\nCanvas (0,0)\n");
+            Assert.Contains("TipsNameText (0,0) text=\"暂停\"", dumps[1]);
+            Assert.Contains("HeartButton (0,0) sprite=button_sound_OFF", dumps[1]);
+            Assert.Contains("RankButton (0,0) sprite=button_music_OFF", dumps[1]);
+            Assert.DoesNotContain("暂停", dumps[2]);
+            Assert.Contains("TextListUse0 (0,0) text=\"退出将会消耗1点体力\"", dumps[3]);
+            // on the map again, with the energy the level took (5 - 1)
+            Assert.Contains("_enegryText (0,0) text=\"4\"", dumps[3].Substring(dumps[3].IndexOf("MapUiManager (0,0)")));
+        }
+
+        [Fact]
+        public void Level_2_runs_out_of_time_offers_to_continue_then_shows_the_lose_screen()
+        {
+            using var server = new TestServer();
+            string output = server.Game().Play(FromTheStart(WinLevel1, LoseLevel2, new[]
+            {
+                "click BeforeLoseUIManagerGameObject(Clone)/_uiTools/PlayButton", "wait 2", "dump Canvas",
+                "click BeforeLoseUIManagerGameObject(Clone)/_uiTools/BackButton", "wait 2", "dump Canvas",
+                "click LoseUIManagerGameObject(Clone)/_uiTools/RetryButton", "wait 3", "dump Canvas",
+            }));
+
+            Assert.DoesNotContain("[Exception]", output);
+            string[] dumps = output.Split("\nCanvas (0,0)\n");
+            // the tutorial's swaps broke ice (6 to break) and started the clock (45 s)
+            Assert.Matches("_limitText \\(0,0\\) text=\"3\\d\"", output);
+            Assert.Matches("targetNumText \\(0,0\\) text=\"[1-5]\"", output);
+            // the continue offer: 15 more seconds for 6 jewels; the player has none
+            string offer = dumps[dumps.Length - 4];
+            Assert.Contains("BeforeLoseUIManagerGameObject(Clone)", offer);
+            Assert.Contains("TaskTargetText (0,0) text=\"+15\"", offer);
+            Assert.Contains("TextListUse1 (0,0) text=\"6\"", offer);
+            Assert.Contains("TaskDescriptionText (0,0) text=\"宝石不足，是否前往购买？\"", dumps[dumps.Length - 3]);
+            // giving up: the lose screen, whose retry opens level 2's ready screen again
+            Assert.Contains("TaskDescriptionText (0,0) text=\"很遗憾，挑战失败\"", dumps[dumps.Length - 2]);
+            Assert.Contains("GoToFightUIManagerGameObject(Clone)", dumps[dumps.Length - 1]);
+            Assert.Contains("TipsNameText (0,0) text=\"第2关\"", dumps[dumps.Length - 1]);
+        }
+    }
+}
