@@ -121,9 +121,7 @@ public static class Program
                 button.transform.SetParent(i <= 4 ? levels.AllLevelGameObject.transform : firstLock.transform.Find("_mapGameObject"));
                 button.transform.position = new Vector3(i % 2 == 0 ? 1f : -1f, -5f + 1.2f * i, 0);
                 // LevelInfo is not wired in the editor: InitLVL makes it from LevelButtonObjs the first time.
-                SelfLvlInfo level = button.AddComponent<SelfLvlInfo>();
-                UnityEngine.Object.DestroyImmediate(level.LevelInfo.gameObject);
-                level.LevelInfo = null;
+                button.AddComponent<SelfLvlInfo>();
             }
             int[] boxLevels = { 3, 5, 8, 0, 6, 7, 4 };
             for (int i = 0; i < boxLevels.Length; i++)
@@ -229,11 +227,7 @@ public static class Program
                         button.transform.localPosition = new Vector3(i % 2 == 0 ? 1.2f : -1.2f, -4.5f + 1.1f * (i - 1), 0);
                         button.AddComponent<BoxCollider2D>();
                         // Not wired in the editor: Init makes the face from LevelButtonObjsForActive.
-                        SelfLvlInfoForActive level = button.AddComponent<SelfLvlInfoForActive>();
-                        UnityEngine.Object.DestroyImmediate(level.LevelInfo.gameObject);
-                        UnityEngine.Object.DestroyImmediate(level.LevelInfoForActive.gameObject);
-                        level.LevelInfo = null;
-                        level.LevelInfoForActive = null;
+                        button.AddComponent<SelfLvlInfoForActive>();
                     }
                     if (m > 0) continue;
                     LevelLockRorOpenTheStarOfActive starLock = child("StarLock" + (type + 1), map.transform).AddComponent<LevelLockRorOpenTheStarOfActive>();
@@ -270,12 +264,13 @@ public static class Program
             SceneBasics();
             Camera.main.gameObject.AddComponent<Animator>(); // the boss shakes it ("camerashake")
             // The heroine's prefab holds her Live2D model and motion clips (blank art: one-second clips).
-            foreach (RoleNamesInfo row in CSVDataInfo.roleNames)
+            // (03_SailorMercury is the one the bonus at the end of a won level shows.)
+            foreach (string name in CSVDataInfo.roleNames.Select(row => row.name).Append("03_SailorMercury"))
             {
-                RoleBase prefab = Resources.Load<RoleBase>("Prefabs/Role/" + row.name);
+                RoleBase prefab = Resources.Load<RoleBase>("Prefabs/Role/" + name);
                 prefab.mocFile = new TextAsset("moc");
                 prefab.motionFile = new TextAsset("$fps=30\nPARAM_ANGLE_X=" + string.Join(",", new int[30]));
-                prefab.textureFiles = new[] { Resources.Load<Texture2D>("Live2D/" + row.name) };
+                prefab.textureFiles = new[] { Resources.Load<Texture2D>("Live2D/" + name) };
                 for (int i = prefab.allMotions.Count; i < 23; i++)
                 {
                     prefab.allMotions.Add(new TextAsset("$fps=30\nPARAM_ANGLE_X=" + string.Join(",", new int[30])) { name = "motion" + i });
@@ -329,8 +324,14 @@ public static class Program
             bg.bgSprites = Enumerable.Range(0, 6).Select(i => Resources.Load<Sprite>("Texture/BG/bg" + i)).ToArray();
             bg.bg.AddComponent<SpriteRenderer>();
             bg.white.AddComponent<SpriteRenderer>();
+            // The tap mark of the P and skill tiles holds its glow and its ring (a P tile hides the ring).
+            Transform tapSkill = Resources.Load<Transform>("Prefabs/Effect/eff_tapskill");
+            for (int i = tapSkill.childCount; i < 2; i++)
+            {
+                new GameObject(i == 0 ? "glow" : "ring").transform.SetParent(tapSkill, false);
+            }
             // The level's test switches, as the released scene holds them (no test level, no long tap).
-            Add<TestSetting>("TestSetting").isCanLongTap = true;
+            Add<TestSetting>("TestSetting");
         },
     };
 
@@ -400,7 +401,7 @@ public static class Program
                 for (float t = 0; t < Number(arg) && !EngineHost.QuitRequested; t += EngineHost.FrameStep)
                 {
                     EngineHost.Frame();
-                    System.Threading.Thread.Sleep(1);
+                    System.Threading.Thread.Sleep(2);
                 }
                 break;
             case "click":

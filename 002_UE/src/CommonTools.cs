@@ -1648,8 +1648,9 @@ public static class CommonTools
                         ShowGetANewOnMapRoleManager.Instance.Init(role, callBackaction);
                     }
 
-                    // Role rewards leave early, so the shared voice line, the server commit and
-                    // stopAction below never run for type "130".
+                    // Role rewards leave early: the shared voice line and the server commit below
+                    // do not run for type "130"; the box is put away here.
+                    if (stopAction != null) stopAction();
                     yield break;
                 }
             default:
@@ -3311,10 +3312,10 @@ public static class CommonTools
     {
         string key = CSVDataInfo.CollectionForOthersInformation[type].CollectionKeyForSetInfo;
         int num = DataEncryption.Get(key, 0);
-        // With a stored count of 0 no popup appears and sureAction is never called, so a chain
-        // that waits on it stops here.
+        // With a stored count of 0 no popup appears; the chain goes on at once.
         if (num == 0)
         {
+            if (sureAction != null) sureAction();
             return;
         }
 

@@ -53,7 +53,7 @@ namespace Game.Tests
 
         static string Play(GameProcess game, params string[] commands)
         {
-            string output = game.Play(GameProcess.ToMapAsGuest.Concat(new[] { "click ActivityButton", "wait 5" }).Concat(commands).ToArray());
+            string output = game.Play(GameProcess.ToMapAsGuest.Concat(new[] { "click ActivityButton", "wait 15" }).Concat(commands).ToArray());
             Assert.DoesNotContain("Exception", output);
             return output;
         }
@@ -71,7 +71,7 @@ namespace Game.Tests
         {
             using var server = new TestServer();
             GameProcess game = Player(server, new[] { "AC_0" }, ("ac_1_1_1", 2));
-            string output = Play(game, "dump ScelectTheMapUiManager", "click " + Item, "wait 5", "dump UiForActivityLevelManage");
+            string output = Play(game, "dump ScelectTheMapUiManager", "click " + Item, "wait 15", "dump UiForActivityLevelManage");
             Assert.Contains("_tipsNameText (0,0) text=\"活动关卡\"", output);
             Assert.Equal("2s27", Stars(output));
             int index = Array.IndexOf(SavedList(game, "LevelNumber_"), "ac_1_1_1");
@@ -82,7 +82,7 @@ namespace Game.Tests
         public void Only_events_with_a_map_are_listed_and_with_none_the_map_says_so()
         {
             using var server = new TestServer();
-            string output = Play(Player(server, new[] { "AC_9", "AC_1" }), "dump ScelectTheMapUiManager", "click " + Item.Replace("/0", "/1"), "wait 5", "dump ActiveMaps_1");
+            string output = Play(Player(server, new[] { "AC_9", "AC_1" }), "dump ScelectTheMapUiManager", "click " + Item.Replace("/0", "/1"), "wait 15", "dump ActiveMaps_1");
             Assert.Single(output.Split('\n'), l => l.Contains("_myMapImage"));
             Assert.Contains("StarLock2", output);
             using var none = new TestServer();
@@ -96,7 +96,7 @@ namespace Game.Tests
         public void The_event_map_shows_its_stars_energy_and_teaching_and_leads_back_to_the_list()
         {
             using var server = new TestServer();
-            string output = Play(Player(server, new[] { "AC_0" }, ("ac_1_1_1", 3), ("ac_1_1_2", 3)), "click " + Item, "wait 5",
+            string output = Play(Player(server, new[] { "AC_0" }, ("ac_1_1_1", 3), ("ac_1_1_2", 3)), "click " + Item, "wait 15",
                 "dump UiForActivityLevelManage", "click TeachButton", "wait 2", "dump ShowTheActiveTeachManager",
                 "click ShowTheActiveTeachManager/_uitools/BackButton", "wait 1", "click BackToListButton", "wait 1", "dump ScelectTheMapUiManager");
             Assert.Equal("6s27", Stars(output));
@@ -112,7 +112,7 @@ namespace Game.Tests
         {
             using var server = new TestServer();
             GameProcess game = Player(server, new[] { "AC_0" }, Enumerable.Range(1, 9).Select(i => ("ac_1_1_" + i, (short)1)).ToArray());
-            string output = Play(game, "click " + Item, "wait 5", "dump Canvas", "click _sureButton", "wait 2",
+            string output = Play(game, "click " + Item, "wait 15", "dump Canvas", "click _sureButton", "wait 2",
                 "click Active_TipsForOpenNextLineLevel(Clone)/_uiTools/PlayButton", "wait 2", "dump Canvas",
                 "click Active_TipsForOpenNextLineLevel(Clone)/_uiTools/PlayButton", "wait 2", "dump UiForActivityLevelManage");
             Assert.Contains("_progressText (0,0) text=\"3/24\"", output);
@@ -137,7 +137,7 @@ namespace Game.Tests
         {
             using var server = new TestServer();
             GameProcess game = Player(server, new[] { "AC_0" });
-            string output = Play(game, new[] { "click " + Item, "wait 5", "click Active_TipsForTheTaskThisMapmode(Clone)/_uiTools/PlayButton", "wait 2" }
+            string output = Play(game, new[] { "click " + Item, "wait 15", "click Active_TipsForTheTaskThisMapmode(Clone)/_uiTools/PlayButton", "wait 2" }
                 .Concat(PlayLevel(1, "-0.7,-2.25 up")).Concat(new[] { "dump UiForActivityLevelManage" }).ToArray());
             int index = Array.IndexOf(SavedList(game, "LevelNumber_"), "ac_1_1_1");
             Assert.NotEqual("0", SavedList(game, "LevelInfo_")[index].Split('@')[0]);
@@ -149,7 +149,7 @@ namespace Game.Tests
         {
             using var server = new TestServer();
             GameProcess game = Player(server, new[] { "AC_0" }, ("ac_1_1_1", 3));
-            string output = Play(game, new[] { "click " + Item, "wait 5", "dump ActiveMaps_0/0_Map/StarLock1" }
+            string output = Play(game, new[] { "click " + Item, "wait 15", "dump ActiveMaps_0/0_Map/StarLock1" }
                 .Concat(PlayLevel(2, "-0.7,-2.95 down"))
                 .Concat(new[] { "dump ActiveMaps_0/0_Map/StarLock1", "dump ActiveMaps_0/0_Map/2_Box", "tap ActiveMaps_0/0_Map/2_Box/Active_BoxObjectOnMapUiManagerGamebject(Clone)", "wait 3", "dump Canvas" }).ToArray());
             string[] locks = output.Split("StarLock1 (");

@@ -1,4 +1,6 @@
+using System.IO;
 using System.Linq;
+using GameServer;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -128,5 +130,115 @@ namespace Game.Tests
             Assert.Contains("GoToFightUIManagerGameObject(Clone)", dumps[dumps.Length - 1]);
             Assert.Contains("TipsNameText (0,0) text=\"第2关\"", dumps[dumps.Length - 1]);
         }
-    }
+    
+        /// <summary>A run whose guest account has levels 1-9 won, five of each tool and the heroine at level 2.</summary>
+        static GameProcess Seasoned(TestServer server)
+        {
+            GameProcess game = server.Game();
+            File.WriteAllText(Path.Combine(game.SaveFolder, "device-id.txt"), "level-test-device");
+            lock (server.State.Sync)
+            {
+                Account a = server.State.LoginAccount("level-test-device", 0);
+                a.HasData = true;
+                a.DataVersion = 1;
+                a.ClientKey = 7;
+                a.Power = 5;
+                a.SceneMark = -1;
+                a.ItemData = "5|5|5|5|5|5|5|5";
+                a.HeroData = "0,2|1,0|2,0|3,0|4,0|0,2";
+                for (int i = 1; i <= 9; i++)
+                {
+                    a.Maps.Add(new MapRecord { MapId = i.ToString(), Star = 3, Score = 1000 });
+                }
+            }
+            return game;
+        }
+
+        static string PlayLevel(string level, params string[] commands)
+        {
+            using var server = new TestServer();
+            string output = Seasoned(server).Play(GameProcess.ToMapAsGuest.Concat(new[] { "tap Level_" + level, "wait 2" }).Concat(commands).ToArray());
+            Assert.DoesNotContain("[Exception]", output);
+            Assert.DoesNotContain("nothing to", output);
+            return output;
+        }
+
+        /// <summary>The top objects of each board dump (SpawnPool) with their places.</summary>
+        static string[] Boards(string output)
+        {
+            return output.Split("\nSpawnPool (0,0)\n").Skip(1)
+                .Select(d => string.Join("\n", d.Split('\n').TakeWhile(l => l.StartsWith(" ")).Where(l => !l.StartsWith("   ")))).ToArray();
+        }
+
+        [Fact]
+        public void Level_3_a_held_tile_stays_plain_a_hint_shows_and_a_popping_is_made_and_fired_next_to_crystal_and_snow()
+        {
+            string[] boards = Boards(PlayLevel("3", "click PlayButton", "wait 8",
+                "tap -2.45,-1.9 1", "wait 6", "dump SpawnPool",   // a long press (no long tap in the released game), then idle
+                "drag 0.35,0.2 down", "wait 4", "dump SpawnPool", // cell (4,6) down: a T of five c tiles
+                "drag 0.35,-1.9 right", "wait 6", "dump SpawnPool")); // the popping into a row of c
+            Assert.Contains("  tile_e(Clone) (-2.45,-1.9)", boards[0]);
+            Assert.Contains("  eff-pipei(Clone)", boards[0]);
+            Assert.Contains("  tile_c_bomb(Clone) (0.35,-1.9)", boards[1]);
+            Assert.Contains("  snow_2(Clone) (1.75,-3.3)", boards[1]);
+            // the popping blows twice and melts the snow next to it
+            Assert.DoesNotContain("_bomb(Clone)", boards[2]);
+            Assert.DoesNotContain("snow_2(Clone)", boards[2]);
+        }
+
+        [Fact]
+        public void Each_obstacle_level_builds_and_its_obstacles_react_to_a_hit()
+        {
+            const string start = "click PlayButton";
+            // Level 3: three d tiles in a row over fog and crystal: the fog goes, the crystal steps down.
+            string[] boards = Boards(PlayLevel("3", start, "wait 8", "dump SpawnPool", "drag 0.35,-3.3 up", "wait 4", "dump SpawnPool"));
+            Assert.Contains("  fog(Clone) (-0.35,-4)", boards[0]);
+            Assert.DoesNotContain("fog(Clone) (-0.35,-4)", boards[1]);
+            Assert.Contains("  crystal_2(Clone) (1.05,-4)", boards[1]);
+            // Level 4: a match under the drop item lets it fall a row on its way to the exits.
+            boards = Boards(PlayLevel("4", start, "wait 8", "dump SpawnPool", "drag 1.05,-1.55 up", "wait 4", "dump SpawnPool"));
+            Assert.Contains("  drop_3(Clone) (1.75,-0.15)", boards[0]);
+            Assert.Contains("  box_key(Clone)", boards[0]);
+            Assert.Contains("  dropPoint(Clone)", boards[0]);
+            Assert.Contains("  drop_3(Clone) (1.75,-0.85)", boards[1]);
+            // Level 5: a match on ice breaks it; the monsters take their turn and move.
+            boards = Boards(PlayLevel("5", start, "wait 8", "dump SpawnPool", "drag 0.7,-2.95 up", "wait 4", "dump SpawnPool"));
+            Assert.Contains("  ice_1(Clone) (0.7,-2.25)", boards[0]);
+            Assert.DoesNotContain("ice_1(Clone) (0.7,-2.25)", boards[1]);
+            Assert.Contains("  monster_2(Clone) (-0.7,-3.65)", boards[0]);
+            Assert.DoesNotContain("  monster_2(Clone) (-0.7,-3.65)", boards[1]);
+            // Levels 6-8: the tool that clears every red tile hurts the boss (red is one of its colours) until it falls.
+            foreach (string level in new[] { "6", "7", "8" })
+            {
+                string output = PlayLevel(level, start, "wait 8", "dump SpawnPool",
+                    "click PropsButton_REMOVEONEKIND", "wait 1", "tap tile_a(Clone)", "wait 8", "dump SpawnPool", "dump PropsManager");
+                Assert.Contains(level == "6" ? "text=\"12/12\"" : "text=\"15/15\"", output);
+                Assert.Contains("NumText (0,0) text=\"4\"", output);
+                string max = level == "6" ? "12" : "15";
+                MatchCollection hp = Regex.Matches(output, "hp \\(.*\\) text=\"(\\d+)/" + max + "\"");
+                Assert.True(output.Contains("bossdied(Clone)") || int.Parse(hp[hp.Count - 1].Groups[1].Value) < int.Parse(max), "level " + level);
+            }
+        }
+
+        [Fact]
+        public void Boosts_from_the_ready_screen_a_tapped_P_tile_and_the_heroines_skill_clear_tiles()
+        {
+            string output = PlayLevel("7",
+                "click Tool_P", "click Tool_POWER", "wait 1", "click PlayButton", "wait 12", "dump SpawnPool",
+                "tap tile_p(Clone)", "wait 8", "dump SpawnPool", "dump GameUiManager",
+                "tap tile_skill(Clone)", "wait 1", "dump Canvas",
+                "click TipsOfButtonOnUiManager(Clone)/_uiTools/PlayButton", "wait 8", "dump SpawnPool");
+            string[] boards = Boards(output);
+            // two P tiles from the boost; the tapped one clears its ring of tiles
+            Assert.Equal(2, Regex.Matches(boards[0], "  tile_p\\(Clone\\)").Count);
+            Assert.Single(Regex.Matches(boards[1], "  tile_p\\(Clone\\)"));
+            // the power boost filled the skill: a skill tile, its tip, and a tap on "use" spends it
+            Assert.Contains("  tile_skill(Clone)", boards[1]);
+            Assert.Contains("TaskDescriptionText (0,210) text=\"技能：消除周围一片方块\"", output);
+            Assert.DoesNotContain("tile_skill(Clone)", boards[2]);
+            Assert.Contains("remove name === 01_SailorMoon , lvl = 2", output);
+            // no move was spent
+            Assert.Contains("_limitText (0,0) text=\"30\"", output);
+        }
+}
 }

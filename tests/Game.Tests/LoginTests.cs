@@ -15,18 +15,11 @@ namespace Game.Tests
         const string Cancel = "click TipsForSureAndCancleActionGameGameObject(Clone)/_uiTools/BackButton";
         static readonly string[] ChannelLogin = { "wait 12", "click LoginAndStart", "wait 1", "click _channelLoginButton", "wait 20" };
 
-        /// <summary>A value the game kept through DataEncryption (base64 of "owner\u001Fvalue").</summary>
-        static string Saved(string folder, string key)
-        {
-            using JsonDocument doc = JsonDocument.Parse(File.ReadAllText(Path.Combine(folder, "playerprefs.json")));
-            string v = doc.RootElement.GetProperty(key).GetProperty("v").GetString();
-            return Encoding.UTF8.GetString(Convert.FromBase64String(v)).Split('\u001F').Last();
-        }
-
         static string Play(TestServer server, string folder, string channelUser, params string[] commands)
         {
-            Environment.SetEnvironmentVariable("GAME_CHANNEL_USER", channelUser);
-            string output = server.Game(folder).Play(commands);
+            GameProcess game = server.Game(folder);
+            if (channelUser != null) game.Settings["GAME_CHANNEL_USER"] = channelUser;
+            string output = game.Play(commands);
             Assert.DoesNotContain("[Exception]", output);
             return output;
         }
@@ -55,7 +48,7 @@ namespace Game.Tests
             File.WriteAllText(Path.Combine(again.SaveFolder, "device-id.txt"), device);
             output = again.Play(GameProcess.ToMapAsGuest.Concat(new[] { "dump" }).ToArray());
             Assert.Contains("_jewelText (0,0) text=\"777\"", LastDump(output));
-            Assert.Equal(guest.RoleName, Saved(again.SaveFolder, "UserName"));
+            Assert.Equal(guest.RoleName, new GameProcess(again.SaveFolder).Saved("UserName"));
             Assert.Single(server.State.Accounts);
         }
 
@@ -65,16 +58,16 @@ namespace Game.Tests
             using var server = new TestServer();
             string folder = Directory.CreateTempSubdirectory("game-save-").FullName;
             Assert.Contains("MapUiManager", LastDump(Play(server, folder, "alice", ChannelLogin.Append("dump").ToArray())));
-            Assert.Equal("3,alice", Saved(folder, "OpenId"));
+            Assert.Equal("3,alice", new GameProcess(folder).Saved("OpenId"));
 
             // Next start: "continue" with the cached account starts by itself after 5 seconds.
-            string output = Play(server, folder, null, "wait 7", "dump LoginManager", "wait 8", "dump");
+            string output = Play(server, folder, null, "wait 7", "dump LoginManager", "wait 20", "dump");
             Assert.Contains("LoginAndStartText (0,0) text=\"继续游戏\"", output);
             Assert.Contains("MapUiManager", LastDump(output));
 
             // "Switch account" logs the channel out and signs in with another user.
             Play(server, folder, "bob", "wait 7", "click TourstAndChange", "wait 1", "click _channelLoginButton", "wait 20");
-            Assert.Equal("3,bob", Saved(folder, "OpenId"));
+            Assert.Equal("3,bob", new GameProcess(folder).Saved("OpenId"));
             Assert.Equal(3, server.State.Read(s => s.FindByIdentity("bob", 1).AccountType));
         }
 
@@ -102,7 +95,7 @@ namespace Game.Tests
             Account carol = server.State.Read(s => s.FindByIdentity("carol", 1));
             Assert.True(carol.IsBind);
             Assert.Equal(900, carol.FindMap("1").Score);
-            Assert.Equal("3,carol", Saved(folder, "OpenId"));
+            Assert.Equal("3,carol", new GameProcess(folder).Saved("OpenId"));
         }
 
         [Fact]

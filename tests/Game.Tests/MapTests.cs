@@ -11,8 +11,12 @@ namespace Game.Tests
     /// </summary>
     public class MapTests
     {
-        /// <summary>A run whose guest account already has the given levels won (3 stars each) on the server.</summary>
-        static GameProcess Seasoned(TestServer server, int levelsWon, int jewels = 0)
+        /// <summary>
+        /// A run whose guest account already has the given levels won (3 stars each) on the server, with the
+        /// server's copy of its items ("key,count#...") and heroes ("chosen|owned|...", each "id,level").
+        /// Given an energy, the last upload is now, so none has come back since.
+        /// </summary>
+        static GameProcess Seasoned(TestServer server, int levelsWon, int jewels = 0, string items = null, string heroes = null, short energy = -1)
         {
             GameProcess game = server.Game();
             string device = "map-test-device";
@@ -23,7 +27,10 @@ namespace Game.Tests
                 a.HasData = true;
                 a.DataVersion = 1;
                 a.ClientKey = 7;
-                a.Power = 5;
+                a.Power = energy < 0 ? (short)5 : energy;
+                a.ClientTime = energy < 0 ? 0 : server.State.NowMs;
+                a.ItemData = items == null ? string.Empty : "<3>" + items;
+                a.HeroData = heroes == null ? string.Empty : "<2>" + heroes;
                 a.SceneMark = -1; // no butterfly lock opened yet
                 a.Diamond = jewels;
                 for (int i = 1; i <= levelsWon; i++)
@@ -40,6 +47,14 @@ namespace Game.Tests
             using var json = System.Text.Json.JsonDocument.Parse(File.ReadAllText(Path.Combine(game.SaveFolder, "playerprefs.json")));
             string record = System.Text.Encoding.UTF8.GetString(System.Convert.FromBase64String(json.RootElement.GetProperty(key).GetProperty("v").GetString()));
             return record.Substring(record.IndexOf('\u001F') + 1);
+        }
+
+        /// <summary>The first map box already taken: the level-9 guide, which leads to it, stays away.</summary>
+        const string BoxZeroTaken = "GiftBoxHadGotten_0,1";
+
+        static string Decoded(string base64)
+        {
+            return System.Text.Encoding.UTF8.GetString(System.Convert.FromBase64String(base64));
         }
 
         static string Play(GameProcess game, params string[] commands)
@@ -96,28 +111,137 @@ namespace Game.Tests
         public void The_first_gift_box_gives_hero_material_and_leads_to_levelling_the_hero_up()
         {
             using var server = new TestServer();
-            string output = Play(Seasoned(server, 8), "click _nextButton", "wait 1", "tap Box_0", "wait 3", "dump Canvas",
-                "click PlayButton", "wait 2", "click ItemOfRoleInformationForChose(Clone)", "wait 2", "dump Canvas");
+            GameProcess game = Seasoned(server, 8);
+            string output = Play(game, "click _nextButton", "wait 1", "tap Box_0", "wait 3", "dump Canvas",
+                "click PlayButton", "wait 2", "click ItemOfRoleInformationForChose(Clone)", "wait 2", "dump Canvas",
+                "click _upButton", "wait 3", "dump ClectUiForSuccessUpTheHeroLevel_UIManagerGameObject(Clone)");
             Assert.Contains("TaskDescriptionText (0,0) text=\"获得角色材料×1\"", output);
             Assert.Contains("_materialNumText (0,0) text=\"1/1\"", output);
             Assert.Contains("_nextLevelImage (0,0) sprite=Lv_2_2", output);
+            // pressed: the material is spent and the hero is saved at level 2
+            Assert.Contains("_tipsNameText (0,0) text=\"月之少女 Lv_2\"", output);
+            Assert.Equal("0", Saved(game, "CollectionKey_Material"));
+            Assert.Equal("0,2", Decoded(Saved(game, "RoleHadGottenInfo_")));
         }
 
         [Fact]
         public void The_collection_lists_the_collectibles_and_opens_one()
         {
             using var server = new TestServer();
-            string output = Play(Seasoned(server, 4), "click CollectionButton", "wait 2", "click CollectionText0", "wait 2", "dump Canvas");
+            string output = Play(Seasoned(server, 4, items: "wallpaper001_complete_0,1#wallpaper001_complete_3,1"),
+                "click CollectionButton", "wait 2", "click CollectionText0", "wait 2", "dump Canvas",
+                "click ItemForCollectionTextureInformation(Clone)", "wait 2", "dump _textureInformationGameObject", "dump _textureNumText");
             Assert.Contains("CollectionText0 (0,0) text=\"爱心碎片\"", output);
             Assert.Contains("_descriptionText (0,0) text=\"用来提升角色等级\"", output);
+            // the wallpaper with two of its nine pieces shows those two
+            Assert.Contains("_textureNumText (0,0) text=\"2/9\"", output);
+            Assert.Contains("Piece_0 (0,0) sprite=wallpaper001_complete_0", output);
+            Assert.Contains("Piece_3 (0,0) sprite=wallpaper001_complete_3", output);
+            Assert.DoesNotContain("Piece_1 ", output);
         }
 
         [Fact]
-        public void The_settings_switch_the_music_off()
+        public void The_settings_switch_music_sound_and_notices_off_and_pick_the_avatar()
         {
             using var server = new TestServer();
-            string output = Play(Seasoned(server, 4), "click SettingButton", "wait 2", "click _musicButton", "wait 1", "dump Canvas");
+            GameProcess game = Seasoned(server, 4, heroes: "1,1|0,1|1,1");
+            string output = Play(game, "click SettingButton", "wait 2", "click _musicButton", "click _soundButton", "click _noticeButton",
+                "wait 1", "dump Canvas", "click _heroButton", "wait 2", "click ItemOfRoleInformationForChose(Clone)", "wait 2",
+                "dump _heroIconImage");
             Assert.Contains("_musicButton (0,0) sprite=button_music_OFF [button]", output);
+            Assert.Contains("_soundButton (0,0) sprite=button_sound_OFF [button]", output);
+            Assert.Contains("_noticeButton (0,0) sprite=button_notice_OFF [button]", output);
+            Assert.Equal("0", Saved(game, "KeyOfIsShowNotice"));
+            // the first avatar is "the hero I play with": the current hero (1) becomes the icon
+            Assert.Contains("_heroIconImage (0,0) sprite=icon_chara_unknown", output);
+            Assert.Equal("1", Saved(game, "KeyForRoleIconHadChosenForLastHero"));
+            Assert.Equal("1", Saved(game, "KeyForRoleIconUseNow"));
+        }
+
+        [Fact]
+        public void The_butterfly_lock_counts_the_friends_who_helped_and_opens_for_gems_once_confirmed()
+        {
+            using var server = new TestServer();
+            GameProcess game = Seasoned(server, 8, 100, BoxZeroTaken);
+            lock (server.State.Sync)
+            {
+                server.State.LoginAccount("map-test-device", 0).MapHelpers["8"] = new System.Collections.Generic.List<long> { 901, 902 };
+            }
+            string output = Play(game, "tap Butterfly_1", "wait 3", "dump ChapterUnlock(Clone)",
+                "click DiamondUnlock", "wait 2", "dump TipsForSureAndCancleActionGameGameObject(Clone)",
+                "click TipsForSureAndCancleActionGameGameObject(Clone)/_uiTools/BackButton", "wait 2", "dump _jewelText",
+                "click DiamondUnlock", "wait 2", "click TipsForSureAndCancleActionGameGameObject(Clone)/_uiTools/PlayButton", "wait 4",
+                "dump Butterfly_1", "dump _jewelText");
+            Assert.Contains("_keyNumText (0,0) text=\"0/1\"", output);
+            Assert.Contains("_friendNumText (0,0) text=\"2/3\"", output);
+            Assert.Contains("TaskDescriptionText (0,0) text=\"使用30宝石解锁？\"", output);
+            // cancelled first: nothing spent; then confirmed: 30 gems, the area is open and the butterfly gone
+            Assert.Contains("_jewelText (0,0) text=\"100\"", output);
+            Assert.Contains("_jewelText (0,0) text=\"70\"", output);
+            Assert.Equal("1", Saved(game, "ButterflyForLevelLock_"));
+            Assert.DoesNotContain("myLockGameObject", output.Substring(output.LastIndexOf("Butterfly_1 (")));
+        }
+
+        [Fact]
+        public void Each_kind_of_map_box_gives_its_reward_and_the_key_opens_the_butterfly_lock()
+        {
+            using var server = new TestServer();
+            GameProcess game = Seasoned(server, 8, 0, BoxZeroTaken + "#CollectionKey_HeartPiece,18");
+            string output = Play(game,
+                "tap Box_1", "wait 3", "dump _progressText", "click _sureButton", "wait 2", "dump TipsNameText",
+                "click PlayButton", "wait 2",                         // 24 hearts made one energy; the map goes on
+                "tap Box_5", "wait 3", "dump _progressText", "click _sureButton", "wait 2",
+                "tap Box_4", "wait 3", "dump TaskDescriptionText", "click PlayButton", "wait 2",
+                "tap Box_2", "wait 3", "dump TaskDescriptionText", "click PlayButton", "wait 2",
+                "tap Butterfly_1", "wait 3", "dump _keyNumText", "click KeyUnlock", "wait 4",
+                "tap Box_6", "wait 3", "dump _roleNameText", "click _sureButton", "wait 2", "dump Box_6");
+            Assert.Contains("_progressText (0,0) text=\"24/24\"", output);
+            Assert.Contains("TipsNameText (0,0) text=\"体力加1\"", output);
+            Assert.Contains("_progressText (0,0) text=\"3/24\"", output);
+            Assert.Contains("TaskDescriptionText (0,0) text=\"获得彩虹球×2\"", output);
+            Assert.Contains("TaskDescriptionText (0,0) text=\"获得钥匙×1\"", output);
+            Assert.Contains("_keyNumText (0,0) text=\"1/1\"", output);
+            Assert.Contains("_roleNameText (0,0) text=\"水之少女\"", output);
+            Assert.Equal("0", Saved(game, "CollectionKey_HeartPiece"));
+            Assert.Equal("3", Saved(game, "CollectionKey_LevelUpPiece"));
+            Assert.Equal("1", Saved(game, "ButterflyForLevelLock_"));
+            Assert.Equal("0", Saved(game, "CollectionKey_ButterflyKey"));
+            Assert.Equal("1", Saved(game, "GottenKeyForFirstGetRole_02_SailorMercury"));
+            // an opened box leaves the map
+            Assert.DoesNotContain("BoxObjectOnMapUiManagerGamebject", output.Substring(output.LastIndexOf("Box_6 (")));
+        }
+
+        [Fact]
+        public void The_ready_screen_changes_the_hero_sells_a_missing_tool_and_refills_energy_for_gems()
+        {
+            using var server = new TestServer();
+            GameProcess game = Seasoned(server, 8, 100, BoxZeroTaken, heroes: "1,1|0,1|1,1", energy: 0);
+            string output = Play(game, "dump _enegryTimeText", "tap Level_2", "wait 2", "dump TaskImages1",
+                "click HeartButton", "wait 2", "click ItemOfRoleInformationForChose(Clone)", "wait 2", "dump TaskImages1",
+                "click Tool_HVPOPPING", "wait 3", "dump PurchseToolsUIManagerGameObject(Clone)",
+                "click PurchseToolsUIManagerGameObject(Clone)/_uiTools/BackButton", "wait 3",
+                "click GoToFightUIManagerGameObject(Clone)/_uitools/PlayButton", "wait 2", "dump Purchse_EnegryUIManagerGameObject(Clone)",
+                "click Purchse_EnegryUIManagerGameObject(Clone)/_uiTools/PlayButton", "wait 5", "dump");
+            Assert.Contains("_enegryTimeText (0,0) text=\"30:00\"", output);
+            Assert.Contains("TaskImages1 (0,0) sprite=icon_chara01", output);
+            Assert.Contains("TaskImages1 (0,0) sprite=icon_chara00", output);
+            Assert.Equal("0", Saved(game, "RoleInfoHadChosenName_"));
+            Assert.Contains("TipsNameText (0,0) text=\"横竖炸弹\"", output);
+            Assert.Contains("TaskDescriptionText (0,0) text=\"体力不足了，要用10颗宝石把体力补满吗？\"", output);
+            // bought: five energy for 10 gems, one spent on the level that loads
+            Assert.Equal("90", Saved(game, "JewelInformationKey_"));
+            Assert.Equal("4", Saved(game, "EnegryInformationKey_"));
+            Assert.Contains("GameUiManager", output);
+        }
+
+        [Fact]
+        public void Winning_level_1_tells_its_story_on_the_way_back_to_the_map()
+        {
+            using var server = new TestServer();
+            string output = Play(server.Game(), "click CloseBtn", "wait 1", "click _nextButton", "wait 1", "tap Level_1", "wait 2",
+                "click _nextButton", "wait 1", "click PlayButton", "wait 8", "click screenBtn", "wait 1", "click screenBtn", "wait 1",
+                "drag -0.7,-2.25 up", "wait 4", "drag 1.4,-0.85 right", "wait 8", "click PlayButton", "wait 8", "dump _talkText");
+            Assert.Contains("_talkText (0,0) text=\"前面的路还很长，继续加油！\"", output);
         }
     }
 }

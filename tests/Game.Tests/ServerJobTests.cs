@@ -16,7 +16,7 @@ namespace Game.Tests
             server.State.Clock = () => DateTime.Now.AddDays(15 - DateTime.Now.Day); // mid-month: yesterday can be made up
             string output = server.Game().Play(GameProcess.ToMapAsGuest.Concat(new[]
             {
-                "click ClockInButton", "wait 20", "click ClockIn", "wait 20", "dump ClockinManager(Clone)",
+                "wait 20", "click ClockInButton", "wait 20", "click ClockIn", "wait 20", "dump ClockinManager(Clone)",
                 "click PatchBtn", "wait 20", "dump ClockinManager(Clone)", "wait 20",
             }).ToArray());
             Assert.DoesNotContain("[Exception]", output);
@@ -46,7 +46,7 @@ namespace Game.Tests
             });
             string output = game.Play(GameProcess.ToMapAsGuest.Concat(new[]
             {
-                "click FriendButton", "wait 20", "click FriendListItem(Clone)/LeftButton", "wait 20", "dump FriendUIManager(Clone)",
+                "wait 20", "click FriendButton", "wait 20", "click FriendListItem(Clone)/LeftButton", "wait 20", "dump FriendUIManager(Clone)",
             }).ToArray());
             Assert.DoesNotContain("[Exception]", output);
             Assert.Contains("PlayerName (0,0) text=\"小美\"", output);

@@ -22,24 +22,10 @@ namespace Game.Tests
 
         static string Play(GameProcess game, string channelUser, params string[] commands)
         {
-            Environment.SetEnvironmentVariable("GAME_CHANNEL_USER", channelUser);
-            try
-            {
-                string output = game.Play(commands);
-                Assert.DoesNotContain("[Exception]", output);
-                return output;
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("GAME_CHANNEL_USER", null);
-            }
-        }
-
-        static string Saved(string folder, string key)
-        {
-            using JsonDocument doc = JsonDocument.Parse(File.ReadAllText(Path.Combine(folder, "playerprefs.json")));
-            if (!doc.RootElement.TryGetProperty(key, out JsonElement e)) return null;
-            return Encoding.UTF8.GetString(Convert.FromBase64String(e.GetProperty("v").GetString())).Split('\u001F').Last();
+            if (channelUser != null) game.Settings["GAME_CHANNEL_USER"] = channelUser;
+            string output = game.Play(commands);
+            Assert.DoesNotContain("[Exception]", output);
+            return output;
         }
 
         static PayRecord[] Paid(TestServer server)
@@ -56,7 +42,7 @@ namespace Game.Tests
             Assert.Contains("PayResult={\"result\":\"1\"", output);
             Assert.Contains("TaskDescriptionText (0,0) text=\"购买失败\"", output);
             Assert.Contains("_jewelText (0,0) text=\"88\"", output);      // the welcome gift's, no more
-            Assert.Null(Saved(game.SaveFolder, "IsFirstAddition"));
+            Assert.Null(game.Saved("IsFirstAddition"));
             Assert.DoesNotContain(Paid(server), r => r.Kind == 0);
         }
 
@@ -79,7 +65,7 @@ namespace Game.Tests
             Assert.Contains("TitleText (0,0) text=\"限时道具礼包\"", output);
             Assert.Contains("PayResult={\"result\":\"1\"", output);
             Assert.Contains("TaskDescriptionText (0,0) text=\"购买失败\"", output);
-            Assert.Null(Saved(game.SaveFolder, "toolsNum3"));
+            Assert.Null(game.Saved("toolsNum3"));
             Assert.DoesNotContain(Paid(server), r => r.Kind == 0);
         }
 
@@ -123,8 +109,8 @@ namespace Game.Tests
             Assert.Contains("_cupText (0,0) text=\"10\"", output);
             Assert.Contains("TaskDescriptionText (0,0) text=\"获得横竖炸弹\"", output);
             Assert.Contains("text=\"兑换一个横竖炸弹\\n奖杯不足，需要10个奖杯\"", output);
-            Assert.Equal("1", Saved(game.SaveFolder, "toolsNum3"));
-            Assert.Equal("0", Saved(game.SaveFolder, "CupInformationKey_"));
+            Assert.Equal("1", game.Saved("toolsNum3"));
+            Assert.Equal("0", game.Saved("CupInformationKey_"));
         }
 
         [Fact]

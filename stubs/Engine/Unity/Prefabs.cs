@@ -48,6 +48,7 @@ namespace UnityEngine
                     var ft = f.FieldType;
                     bool isGo = ft == typeof(GameObject);
                     if (!isGo && !typeof(Component).IsAssignableFrom(ft)) continue;
+                    if (f.IsDefined(typeof(HideInInspector), true)) continue; // not wired in the inspector: stays null in a scene
                     if (!Object.IsNull(f.GetValue(mb) as Object)) continue;
                     if (!isGo && (ft.IsAbstract || s_fillChain.Contains(ft))) continue;
                     // under a RectTransform (UI) the child gets one too, so a UI component added later keeps its transform
