@@ -88,6 +88,12 @@ public static class Program
                 }
             }
             Resources.Load<GameObject>("Prefabs/Prefabs_ForUi/BoxObjectOnMapUiManagerGamebject").GetComponent<BoxCollider2D>();
+            // The dialog that asks friends to help open a butterfly lock holds its parts in its panel: they close with it.
+            Transform helpDialog = Resources.Load<GameObject>("Prefabs/Prefabs_ForUi/UnlockChapterUIManager").GetComponent<UnlockChapterUIManager>().transform;
+            foreach (Transform part in helpDialog.Cast<Transform>().Where(t => t.name != "_myGameObject").ToList())
+            {
+                part.SetParent(helpDialog.Find("_myGameObject"), false);
+            }
             // The ready screen (opened from here, and in a level for a retry) holds the five boosts a level
             // may start with, and its frame was saved with the lists it makes when it wakes (its clone
             // starts hidden, so it would wake only when shown).
@@ -123,6 +129,11 @@ public static class Program
                 // LevelInfo is not wired in the editor: InitLVL makes it from LevelButtonObjs the first time.
                 button.AddComponent<SelfLvlInfo>();
             }
+            // Level 21, the first past chapter 20 (a 3-star win there offers the share), stands above level 8.
+            GameObject level21 = new GameObject("Level_21");
+            level21.transform.SetParent(levels.AllLevelGameObject.transform);
+            level21.transform.position = new Vector3(1f, 5.8f, 0);
+            level21.AddComponent<SelfLvlInfo>();
             int[] boxLevels = { 3, 5, 8, 0, 6, 7, 4 };
             for (int i = 0; i < boxLevels.Length; i++)
             {
@@ -312,7 +323,12 @@ public static class Program
             }
             Add<PropsManager>("PropsManager");
             Add<ToolsButtonManager>("ToolsButtonManager");
-            Add<ShowShareUiManager>("ShowShareUiManager");
+            // The share panel holds its texts and buttons (hidden with it).
+            ShowShareUiManager share = Add<ShowShareUiManager>("ShowShareUiManager");
+            foreach (string part in new[] { "_titleText", "_descriptionText", "_shareButton", "_closeButton" })
+            {
+                share.transform.Find(part).SetParent(share.transform.Find("_shareGameObject"), false);
+            }
             // The icon's frames and the backgrounds (0..2 by chapter, 5 for the rainbow cut-in).
             IconInfo icon = Add<IconInfo>("IconInfo");
             for (int i = 0; i < 3; i++)
@@ -329,6 +345,12 @@ public static class Program
             for (int i = tapSkill.childCount; i < 2; i++)
             {
                 new GameObject(i == 0 ? "glow" : "ring").transform.SetParent(tapSkill, false);
+            }
+            // The boss's cloud that flies to the task bar when it changes its colours shows its second part on arrival.
+            Transform cloud = Resources.Load<Transform>("Prefabs/Effect/eff-yunwu_UI");
+            for (int i = cloud.childCount; i < 2; i++)
+            {
+                new GameObject(i == 0 ? "cloud" : "arrived").transform.SetParent(cloud, false);
             }
             // The level's test switches, as the released scene holds them (no test level, no long tap).
             Add<TestSetting>("TestSetting");

@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Collections.Generic;
 using JetBrains.Annotations;
 using UnityEngine;
 using UnityEngine.Events;
@@ -28,6 +30,11 @@ public class ClectUiForGetTheUpLevelStarManager : MonoBehaviour
         if (Instance == null)
         {
             Instance = this;
+        }
+        //界面上的东西都在 _myGameObject 下面，随它显示和隐藏
+        foreach (Transform part in new List<Transform>(transform.Cast<Transform>()))
+        {
+            if (part.gameObject != _myGameObject) part.SetParent(_myGameObject.transform);
         }
     }
 

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Collections.Generic;
 using JetBrains.Annotations;
 using UnityEngine;
@@ -36,6 +37,11 @@ public class ClectUiForShowAllHeroHadManager : MonoBehaviour
         {
             Instance = this;
         }
+        //界面上的东西都在 _myGameObject 下面，随它显示和隐藏
+        foreach (Transform part in new List<Transform>(transform.Cast<Transform>()))
+        {
+            if (part.gameObject != _myGameObject) part.SetParent(_myGameObject.transform);
+        }
     }
 
     [UsedImplicitly]
@@ -64,6 +70,8 @@ public class ClectUiForShowAllHeroHadManager : MonoBehaviour
         _materialNumText.gameObject.SetActive(true);
         CommonTools.SetTheObjsActive(_myGameObject, true, null);
         RefreshTheRoles();
+        //升级英雄的指引：手指指向第一个英雄
+        if (type == 1) GuideUiManager.NextStep();
     }
 
     /// <summary>

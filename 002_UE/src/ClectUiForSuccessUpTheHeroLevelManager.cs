@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Collections.Generic;
 using System.Collections;
 using JetBrains.Annotations;
 using UnityEngine;
@@ -26,6 +28,11 @@ public class ClectUiForSuccessUpTheHeroLevelManager : MonoBehaviour
         {
             Instance = this;
         }
+        //界面上的东西都在 _myGameObject 下面，随它显示和隐藏
+        foreach (Transform part in new List<Transform>(transform.Cast<Transform>()))
+        {
+            if (part.gameObject != _myGameObject) part.SetParent(_myGameObject.transform);
+        }
     }
 
     [UsedImplicitly]
@@ -49,11 +56,15 @@ public class ClectUiForSuccessUpTheHeroLevelManager : MonoBehaviour
         {
             CommonTools.PlayTheParticl(_myGameObject.transform, CommonTools.EffectForShowTheUiTable);
         });
+        //升级英雄的指引：手指指向确定按钮
+        GuideUiManager.NextStep();
     }
 
     private void CloseTheUi()
     {
         CommonTools.CloseTheFingerFOrLeader();
+        //升级英雄的指引到这里结束
+        CommonTools.CloseTheGuideUi();
         CommonTools.SetTheObjsActive(_myGameObject, false, () =>
         {
             UnityAction action = _sureAction;

@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Collections.Generic;
 using JetBrains.Annotations;
 using UnityEngine;
 using UnityEngine.Events;
@@ -34,6 +36,11 @@ public class ClectUiForUpTheHeroLevelManager : MonoBehaviour
         {
             Instance = this;
         }
+        //界面上的东西都在 _myGameObject 下面，随它显示和隐藏
+        foreach (Transform part in new List<Transform>(transform.Cast<Transform>()))
+        {
+            if (part.gameObject != _myGameObject) part.SetParent(_myGameObject.transform);
+        }
     }
 
     [UsedImplicitly]
@@ -58,6 +65,8 @@ public class ClectUiForUpTheHeroLevelManager : MonoBehaviour
         CommonTools.SetTheButtonListener(_upButton, UpTheHeroLevel);
         RefreshTheUi();
         CommonTools.SetTheObjsActive(_myGameObject, true, null);
+        //升级英雄的指引：手指指向升级按钮
+        GuideUiManager.NextStep();
     }
 
     private void RefreshTheUi()

@@ -1154,6 +1154,15 @@ public class ConnectServer : MonoBehaviour
         }
     }
     /// <summary>
+    /// 一键领取能量
+    /// </summary>
+    public static void TakeEnergyBatch(UnityAction<ConnectEventData> success, UnityAction<short> fail, IoBuffer buffer)
+    {
+        ConnectMessageEvents.StartConnectListening(412, fail);
+        ConnectMessageEvents.StartDataListening(413, success);
+        RequestServer(412, buffer);
+    }
+    /// <summary>
     /// 一键申请关系
     /// </summary>
     /// <param name="success"></param>

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// 好友列表页：送体力/领体力的列表（类型 FriendListPower）或解除好友的列表（类型 FriendListRemove），
-/// 好友数量和今天还能送/领的体力次数，一键赠送。
+/// 好友数量和今天还能送/领的体力次数，一键赠送、一键领取。
 /// </summary>
 public class FriendListUIManager : MonoBehaviour
 {
@@ -27,6 +27,7 @@ public class FriendListUIManager : MonoBehaviour
     [SerializeField] private Button _powerModeButton;
     [SerializeField] private Button _removeModeButton;
     [SerializeField] private Button _giveAllButton;
+    [SerializeField] private Button _takeAllButton;
     [SerializeField] private GridLayoutGroup _gridLayoutGroup;
 
     private readonly List<NetFriendInfo> _friendList = new List<NetFriendInfo>();
@@ -64,6 +65,7 @@ public class FriendListUIManager : MonoBehaviour
         CommonTools.SetTheButtonListener(_powerModeButton, () => { RefreshFriendListUI(0); });
         CommonTools.SetTheButtonListener(_removeModeButton, () => { RefreshFriendListUI(1); });
         CommonTools.SetTheButtonListener(_giveAllButton, RequestGiveAll);
+        CommonTools.SetTheButtonListener(_takeAllButton, RequestTakeAll);
         RefreshPowerNum();
         if (lastLoadTime == 0 || NowSeconds - lastLoadTime > ReloadSeconds)
         {
@@ -115,6 +117,7 @@ public class FriendListUIManager : MonoBehaviour
             items[i].GetComponent<FriendListItemManager>().FillItemUI(_friendList[i], type);
         }
         _giveAllButton.gameObject.SetActive(_mode == 0);
+        _takeAllButton.gameObject.SetActive(_mode == 0);
     }
 
     public void RefreshFriendNum()
@@ -134,6 +137,41 @@ public class FriendListUIManager : MonoBehaviour
     public void RemoveFriendListItem(NetFriendInfo info)
     {
         _friendList.RemoveAll(f => f == info || f.id == info.id);
+    }
+
+    /// <summary>
+    /// 一键领取体力：和单个领取一样，今天的次数用完或体力满了(5)就不领
+    /// </summary>
+    private void RequestTakeAll()
+    {
+        int waiting = _friendList.FindAll(f => f.takePowerNum > 0).Count;
+        if (PlayerDataUtil.GetTakePowerNum() <= 0 || waiting == 0)
+        {
+            if (FriendUIManager.instance != null) FriendUIManager.instance.ShowToast("今日已经不能再领取体力了!");
+            return;
+        }
+        if (CommonTools.Enegry >= 5)
+        {
+            return;
+        }
+        ConnectServer.TakeEnergyBatch(data =>
+        {
+            NetTakeAllFriendPower result = data as NetTakeAllFriendPower;
+            if (result == null || result.addPower <= 0)
+            {
+                if (FriendUIManager.instance != null) FriendUIManager.instance.ShowToast("领取失败！");
+                return;
+            }
+            PlayerDataUtil.SetTakePowerNum(Mathf.Max(0, PlayerDataUtil.GetTakePowerNum() - waiting));
+            PlayerDataUtil.SetCommitDataType(64);
+            CommonTools.AddTheCollectionInNum("EnegryInformationKey_", result.addPower);
+            lastLoadTime = 0;
+            RefreshPowerNum();
+            LoadTheFriendList();
+        }, code =>
+        {
+            if (FriendUIManager.instance != null) FriendUIManager.instance.ShowToast("领取失败！");
+        }, MessageSend.SetTakeAllFriendPower(PlayerDataUtil.GetUserId()));
     }
 
     /// <summary>

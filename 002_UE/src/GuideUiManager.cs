@@ -9,7 +9,8 @@ using UnityEngine.UI;
 /// 剧情对话和新手指引的界面。
 /// 对话(GuidAllTalkInfo)：点击屏幕一句一句播放，说完关闭并执行关闭回调。
 /// 指引(LeadTalkAllMsgInfo)：一句一句播放，每翻一句执行一次下一步回调；说完后如果不是"说完就关"，
-/// 界面留着(背景不挡点击)等玩家按提示操作，由游戏调用 CloseUI 结束指引。
+/// 界面留着(背景不挡点击)等玩家按提示操作：
+/// 玩家的操作用 NextStep 推进下一步，由游戏调用 CloseUI 结束指引。
 /// </summary>
 public class GuideUiManager : MonoBehaviour
 {
@@ -47,6 +48,7 @@ public class GuideUiManager : MonoBehaviour
     [SerializeField] private Text _talkText;           //说的话
 
     private bool _isBackImageUseRaycast = true;
+    private bool _isWaitForPlayer;      //指引的话说完了，等玩家操作
     private readonly Queue<GuidTalkMsgInfo> _lines = new Queue<GuidTalkMsgInfo>();
     private UnityAction _closeAction;
     private UnityAction _nextAction;
@@ -64,6 +66,11 @@ public class GuideUiManager : MonoBehaviour
             Instance = this;
         }
         CommonTools.SetTheButtonListener(_nextButton, ShowTheNextLine);
+        //说话的角色、名字和话都在对话框里，随对话框收起
+        foreach (Component part in new Component[] { _roleImage, _nameText, _talkText })
+        {
+            part.transform.SetParent(_talkGameObject.transform);
+        }
         gameObject.SetActive(false);
     }
 
@@ -93,6 +100,7 @@ public class GuideUiManager : MonoBehaviour
     public void Init(object data, [CanBeNull] UnityAction action, [CanBeNull] UnityAction next)
     {
         _lines.Clear();
+        _isWaitForPlayer = false;
         Data = data as GuidAllTalkInfo;
         Datas = data as LeadTalkAllMsgInfo;
         _closeAction = action;
@@ -163,7 +171,8 @@ public class GuideUiManager : MonoBehaviour
     /// </summary>
     private void ShowTheNextLine()
     {
-        if (Data == null && Datas == null)
+        // 等玩家操作的时候点屏幕不算一步，由玩家的操作推进(NextStep)
+        if (Data == null && Datas == null || _isWaitForPlayer)
         {
             return;
         }
@@ -178,10 +187,22 @@ public class GuideUiManager : MonoBehaviour
             // 指引的话说完了：收起对话框，背景不再挡点击，等玩家完成操作后由游戏关闭
             _talkGameObject.SetActive(false);
             IsBackImageUseRaycast = false;
+            _isWaitForPlayer = true;
             if (_nextAction != null) _nextAction();
             return;
         }
         CloseUI();
+    }
+
+    /// <summary>
+    /// 等玩家操作的指引：玩家做完了一步(例如打开了指引指向的界面)，执行下一步的回调
+    /// </summary>
+    public static void NextStep()
+    {
+        if (Instance != null && Instance._isWaitForPlayer && Instance._nextAction != null)
+        {
+            Instance._nextAction();
+        }
     }
 
     /// <summary>
@@ -193,6 +214,7 @@ public class GuideUiManager : MonoBehaviour
         var action = _closeAction;
         _closeAction = null;
         _nextAction = null;
+        _isWaitForPlayer = false;
         Data = null;
         Datas = null;
         _lines.Clear();

@@ -216,7 +216,18 @@ public class MapUiManager : MonoBehaviour
         //6，满足条件的第一阶段的锁打开
         CommonTools.LockMapEvent.Invoke();
 
-        //7，刚通关的关卡的剧情，然后新手指引，最后可以操作
+        //7，关卡里拿到的宝箱，回到地图时展示获得的东西（每个宝箱只展示一次）
+        foreach (LvlInfo info in CSVDataInfo.LvlInfo.Where(l => CommonTools.LevelPlaceDictionary.ContainsKey(l.x)).ToList())
+        {
+            for (int boxType = 0; boxType < 2; boxType++)
+            {
+                bool isShown = false;
+                StartCoroutine(CommonTools.CanShowTheGetCollectionobjs(new BoxInformation(info), boxType, () => { isShown = true; }));
+                while (!isShown) yield return null;
+            }
+        }
+
+        //8，刚通关的关卡的剧情，然后新手指引，最后可以操作
         string lastLevel = GameManager.Instance != null ? GameManager.Instance.CurLevelStr : string.Empty;
         UnityAction startLeader = () =>
         {

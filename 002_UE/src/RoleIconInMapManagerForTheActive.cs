@@ -67,8 +67,8 @@ public class RoleIconInMapManagerForTheActive : MonoBehaviour
         PrepareTheNextLevel();
         PlaceOnLevel(ActiveLevelTools.GetTheLevelHadMovetoPrepareLastLevel());
 
-        //已经走过的关卡上的锁直接打开
-        if (LevelLock[1] != null)
+        //已经走过的关卡上的锁直接打开（挡在下一关前面的锁要等头像走过去，见下面的 3）
+        if (LevelLock[1] != null && LevelLock[1] != LevelLock[0])
         {
             LevelLock[1].CheckCanOpen(1);
         }

@@ -153,7 +153,8 @@ public class SettlementInfo : MonoBehaviour
         {
             _level = GameManager.Instance.CurLevelStr;
             CommonTools.AddLevelInfoToList(info.LevelInfo.x,info.StarCount,info.Integeral,1,false);
-            StartCoroutine(InitTheNextLevel());
+            // An event level's next level is opened on its event map (RoleIconInMapManagerForTheActive).
+            if (!ActiveLevelTools.IsTheLevelActive(_level)) StartCoroutine(InitTheNextLevel());
             StartCoroutine(GetNewRoleNow());
             BoxInformation infor = GameManager.Instance.taskInfo.BoxInfors;
             // The star box shows only when the level has one that has not been collected and the

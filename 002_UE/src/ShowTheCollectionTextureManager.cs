@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Collections.Generic;
 using JetBrains.Annotations;
 using UnityEngine;
@@ -47,6 +48,15 @@ public class ShowTheCollectionTextureManager : MonoBehaviour
         if (Instance == null)
         {
             Instance = this;
+        }
+        //界面上的东西都在 _myGameObject 下面，随它显示和隐藏
+        foreach (Transform part in new List<Transform>(transform.Cast<Transform>()))
+        {
+            if (part.gameObject != _myGameObject) part.SetParent(_myGameObject.transform);
+        }
+        foreach (Component part in new Component[] { _completeImage, _textureNumText, _textureBackButton })
+        {
+            part.transform.SetParent(_textureInformationGameObject.transform);
         }
         for (int i = 0; i < PiecesOfTexture; i++)
         {

@@ -1,35 +1,11 @@
-using JetBrains.Annotations;
 using UnityEngine;
 
 /// <summary>
 /// 奖励列表的提示：标题、说明和一个放奖励的格子(由 CommonTools.ShowInitTheRewardList 的回调填写)，
 /// 关闭按钮关掉界面
 /// </summary>
-public class TipOnShowRewardListManager : MonoBehaviour
+public class TipOnShowRewardListManager : TipsUiManagerBase<TipOnShowRewardListManager>
 {
-    public static TipOnShowRewardListManager Instance;
-
-    [SerializeField] private UiToolsForTabList _uiTools;
-
-    [UsedImplicitly]
-    private void Awake()
-    {
-        if (Instance == null)
-        {
-            Instance = this;
-        }
-        _uiTools.MyGameObject.SetActive(false);
-    }
-
-    [UsedImplicitly]
-    private void OnDestroy()
-    {
-        if (Instance == this)
-        {
-            Instance = null;
-        }
-    }
-
     public void ShowTheTipOnUi(string tipsName, string tipsInfor)
     {
         CommonTools.SetTheTextString(_uiTools.TipsNameText, tipsName, 25);

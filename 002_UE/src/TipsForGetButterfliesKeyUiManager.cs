@@ -5,33 +5,8 @@ using UnityEngine.Events;
 /// <summary>
 /// 获得蝴蝶钥匙的提示：标题、说明、钥匙图标、现在拥有的钥匙数量和确定按钮
 /// </summary>
-public class TipsForGetButterfliesKeyUiManager : MonoBehaviour
+public class TipsForGetButterfliesKeyUiManager : TipsUiManagerBase<TipsForGetButterfliesKeyUiManager>
 {
-    public static TipsForGetButterfliesKeyUiManager Instance;
-
-    [SerializeField] private UiToolsForTabList _uiTools;
-
-    private UnityAction _sureAction;
-
-    [UsedImplicitly]
-    private void Awake()
-    {
-        if (Instance == null)
-        {
-            Instance = this;
-        }
-        _uiTools.MyGameObject.SetActive(false);
-    }
-
-    [UsedImplicitly]
-    private void OnDestroy()
-    {
-        if (Instance == this)
-        {
-            Instance = null;
-        }
-    }
-
     /// <param name="specAction">不为0时图标上播放获得特效</param>
     public void Init(string tipsName, string description, string sureText, [CanBeNull] Sprite objectIcon, [CanBeNull] UnityAction sureAction, int specAction)
     {
@@ -52,12 +27,5 @@ public class TipsForGetButterfliesKeyUiManager : MonoBehaviour
         {
             CommonTools.PlayTheParticl(_uiTools.TaskImages[0].transform, "eff_baoxianghuoqu");
         }
-    }
-
-    private void OnClickTheSureButton()
-    {
-        var action = _sureAction;
-        _sureAction = null;
-        _uiTools.CloseTheUi(action);
     }
 }

@@ -5,33 +5,8 @@ using UnityEngine.Events;
 /// <summary>
 /// 获得体力的提示：标题、说明、体力图标、现在的体力和确定按钮
 /// </summary>
-public class TipsForGetEnergyUiManager : MonoBehaviour
+public class TipsForGetEnergyUiManager : TipsUiManagerBase<TipsForGetEnergyUiManager>
 {
-    public static TipsForGetEnergyUiManager Instance;
-
-    [SerializeField] private UiToolsForTabList _uiTools;
-
-    private UnityAction _sureAction;
-
-    [UsedImplicitly]
-    private void Awake()
-    {
-        if (Instance == null)
-        {
-            Instance = this;
-        }
-        _uiTools.MyGameObject.SetActive(false);
-    }
-
-    [UsedImplicitly]
-    private void OnDestroy()
-    {
-        if (Instance == this)
-        {
-            Instance = null;
-        }
-    }
-
     public void Init(string tipsName, string description, string sureText, string objectIconName, [CanBeNull] UnityAction sureAction)
     {
         _sureAction = sureAction;
@@ -45,12 +20,5 @@ public class TipsForGetEnergyUiManager : MonoBehaviour
         {
             _uiTools.ShowTheUi(null);
         }
-    }
-
-    private void OnClickTheSureButton()
-    {
-        var action = _sureAction;
-        _sureAction = null;
-        _uiTools.CloseTheUi(action);
     }
 }

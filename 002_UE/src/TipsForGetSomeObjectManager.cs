@@ -5,33 +5,8 @@ using UnityEngine.Events;
 /// <summary>
 /// 获得物品的提示：标题、说明、获得物品的图标(一个或几个)和确定按钮，确定后关闭界面再执行回调
 /// </summary>
-public class TipsForGetSomeObjectManager : MonoBehaviour
+public class TipsForGetSomeObjectManager : TipsUiManagerBase<TipsForGetSomeObjectManager>
 {
-    public static TipsForGetSomeObjectManager Instance;
-
-    [SerializeField] private UiToolsForTabList _uiTools;
-
-    private UnityAction _sureAction;
-
-    [UsedImplicitly]
-    private void Awake()
-    {
-        if (Instance == null)
-        {
-            Instance = this;
-        }
-        _uiTools.MyGameObject.SetActive(false);
-    }
-
-    [UsedImplicitly]
-    private void OnDestroy()
-    {
-        if (Instance == this)
-        {
-            Instance = null;
-        }
-    }
-
     /// <summary>
     /// 获得一个物品
     /// </summary>
@@ -92,12 +67,5 @@ public class TipsForGetSomeObjectManager : MonoBehaviour
             return;
         }
         _uiTools.ShowTheUi(null);
-    }
-
-    private void OnClickTheSureButton()
-    {
-        var action = _sureAction;
-        _sureAction = null;
-        _uiTools.CloseTheUi(action);
     }
 }

@@ -5,33 +5,8 @@ using UnityEngine.Events;
 /// <summary>
 /// 活动地图打开下一条线路的提示：标题、说明、提示图片和确定按钮，确定后关闭再执行回调
 /// </summary>
-public class TipsForShowOpenTheNext : MonoBehaviour
+public class TipsForShowOpenTheNext : TipsUiManagerBase<TipsForShowOpenTheNext>
 {
-    public static TipsForShowOpenTheNext Instance;
-
-    [SerializeField] private UiToolsForTabList _uiTools;
-
-    private UnityAction _sureAction;
-
-    [UsedImplicitly]
-    private void Awake()
-    {
-        if (Instance == null)
-        {
-            Instance = this;
-        }
-        _uiTools.MyGameObject.SetActive(false);
-    }
-
-    [UsedImplicitly]
-    private void OnDestroy()
-    {
-        if (Instance == this)
-        {
-            Instance = null;
-        }
-    }
-
     public void Init(string tipsName, string description, string sureText, string[] objectIcon, [CanBeNull] UnityAction sureAction)
     {
         _sureAction = sureAction;
@@ -54,12 +29,5 @@ public class TipsForShowOpenTheNext : MonoBehaviour
         {
             _uiTools.ShowTheUi(null);
         }
-    }
-
-    private void OnClickTheSureButton()
-    {
-        var action = _sureAction;
-        _sureAction = null;
-        _uiTools.CloseTheUi(action);
     }
 }

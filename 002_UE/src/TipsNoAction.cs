@@ -1,34 +1,10 @@
-using JetBrains.Annotations;
 using UnityEngine;
 
 /// <summary>
 /// 没有确定回调的提示：标题、内容和一个关闭按钮
 /// </summary>
-public class TipsNoAction : MonoBehaviour
+public class TipsNoAction : TipsUiManagerBase<TipsNoAction>
 {
-    public static TipsNoAction Instance;
-
-    [SerializeField] private UiToolsForTabList _uiTools;
-
-    [UsedImplicitly]
-    private void Awake()
-    {
-        if (Instance == null)
-        {
-            Instance = this;
-        }
-        _uiTools.MyGameObject.SetActive(false);
-    }
-
-    [UsedImplicitly]
-    private void OnDestroy()
-    {
-        if (Instance == this)
-        {
-            Instance = null;
-        }
-    }
-
     public void Init(string tipsName, string description)
     {
         CommonTools.SetTheTextString(_uiTools.TipsNameText, tipsName, 25);

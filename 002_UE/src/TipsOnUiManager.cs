@@ -1,34 +1,10 @@
-using JetBrains.Annotations;
 using UnityEngine;
 
 /// <summary>
 /// 没有按钮操作的提示(标题+内容)，由 CommonTools.ShowTheTipOnUi / CloseTheTipOnUi 打开和关闭
 /// </summary>
-public class TipsOnUiManager : MonoBehaviour
+public class TipsOnUiManager : TipsUiManagerBase<TipsOnUiManager>
 {
-    public static TipsOnUiManager Instance;
-
-    [SerializeField] private UiToolsForTabList _uiTools;
-
-    [UsedImplicitly]
-    private void Awake()
-    {
-        if (Instance == null)
-        {
-            Instance = this;
-        }
-        _uiTools.MyGameObject.SetActive(false);
-    }
-
-    [UsedImplicitly]
-    private void OnDestroy()
-    {
-        if (Instance == this)
-        {
-            Instance = null;
-        }
-    }
-
     /// <summary>
     /// 显示提示，重复调用只刷新文字
     /// </summary>

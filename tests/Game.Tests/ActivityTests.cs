@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using GameServer;
 using Xunit;
@@ -20,7 +19,7 @@ namespace Game.Tests
         {
             GameProcess game = server.Game();
             string device = "activity-test-device";
-            File.WriteAllText(Path.Combine(game.SaveFolder, "device-id.txt"), device);
+            game.DeviceId = device;
             lock (server.State.Sync)
             {
                 long now = server.State.NowMs;
@@ -37,18 +36,10 @@ namespace Game.Tests
             return game;
         }
 
-        static string Saved(GameProcess game, string key)
-        {
-            using var json = System.Text.Json.JsonDocument.Parse(File.ReadAllText(Path.Combine(game.SaveFolder, "playerprefs.json")));
-            if (!json.RootElement.TryGetProperty(key, out var entry)) return null;
-            string record = System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(entry.GetProperty("v").GetString()));
-            return record.Substring(record.IndexOf('\u001F') + 1);
-        }
-
         /// <summary>A list of the save: its items are Base64 too.</summary>
         static string[] SavedList(GameProcess game, string key)
         {
-            return Saved(game, key).Split(',').Select(i => System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(i))).ToArray();
+            return game.Saved(key).Split(',').Select(i => System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(i))).ToArray();
         }
 
         static string Play(GameProcess game, params string[] commands)
@@ -117,13 +108,10 @@ namespace Game.Tests
                 "click Active_TipsForOpenNextLineLevel(Clone)/_uiTools/PlayButton", "wait 2", "dump UiForActivityLevelManage");
             Assert.Contains("_progressText (0,0) text=\"3/24\"", output);
             Assert.Contains("TaskDescriptionText (0,0) text=\"下一张地图已经开启\"", output);
-            Assert.Equal("1", Saved(game, "ActiveGiftAfterThrow_1_1"));
+            Assert.Equal("1", game.Saved("ActiveGiftAfterThrow_1_1"));
             Assert.Contains("UpMapButton (0,0) [button]", output);
             Assert.Contains("Course1 (0,0) sprite=course01", output);
         }
-
-        const string Blocked = "a won level's settlement stops: SettlementInfo.ShowLunaAnim spawns Prefabs/Role/03_SailorMercury, "
-            + "whose Live2D files scene \"2\" does not give (RoleBase.Awake throws), so no win is saved (level helper)";
 
         /// <summary>Plays event level i of the first map: its button, the ready screen, one swap, the success screen.</summary>
         static string[] PlayLevel(int level, string swap)
@@ -132,7 +120,7 @@ namespace Game.Tests
                 "drag " + swap, "wait 40", "click SuccessUIManagerGameObject(Clone)/_uiTools/PlayButton", "wait 8" };
         }
 
-        [Fact(Skip = Blocked)]
+        [Fact]
         public void An_event_level_is_played_from_its_button_and_its_result_is_kept_on_the_event_map()
         {
             using var server = new TestServer();
@@ -141,10 +129,11 @@ namespace Game.Tests
                 .Concat(PlayLevel(1, "-0.7,-2.25 up")).Concat(new[] { "dump UiForActivityLevelManage" }).ToArray());
             int index = Array.IndexOf(SavedList(game, "LevelNumber_"), "ac_1_1_1");
             Assert.NotEqual("0", SavedList(game, "LevelInfo_")[index].Split('@')[0]);
+            Assert.DoesNotContain("2", SavedList(game, "LevelNumber_")); // no main-map level opened by it
             Assert.Matches("^[123]s27$", Stars(output));
         }
 
-        [Fact(Skip = Blocked)]
+        [Fact]
         public void The_key_won_in_a_level_opens_its_star_lock_and_the_box_behind_it()
         {
             using var server = new TestServer();
@@ -155,8 +144,9 @@ namespace Game.Tests
             string[] locks = output.Split("StarLock1 (");
             Assert.Contains("_mapGameObject", locks[1]);
             Assert.DoesNotContain("_mapGameObject", locks[2]);
-            Assert.Equal("3", Saved(game, "ActiveKeyForStarHadLock_ac11StarLock1"));
-            Assert.Equal("1", Saved(game, "GiftBoxHadGotten_3"));
+            Assert.Equal("3", game.Saved("ActiveKeyForStarHadLock_ac11StarLock1"));
+            Assert.Equal("1", game.Saved("GiftBoxHadGotten_3"));
+            Assert.Contains("_progressText (0,0) text=\"3/24\"", output); // the box's three level-up pieces
         }
     }
 }

@@ -64,6 +64,8 @@ namespace Game.Tests
                 if (inherited.StartsWith("GAME_")) start.Environment.Remove(inherited);
             }
             start.Environment["GAME_PREFS_DIR"] = SaveFolder;
+            // A repeatable run: the same random tiles each time.
+            start.Environment["GAME_RANDOM_SEED"] = "5";
             start.Environment["GAME_RESOURCES_DIR"] = Path.Combine(folder, "Resources");
             start.Environment["GAME_SERVER_HOST"] = "127.0.0.1";
             // With no server of the test's own, a port nobody listens on: requests fail at once.

@@ -220,6 +220,43 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>Level 6's fixed rows (y 0-4) hold specials side by side, shapes for special matches, a P tile and ice as marks.</summary>
+        [Fact]
+        public void Level_6_two_specials_swapped_fire_together_and_a_tapped_P_tile_clears_its_ring()
+        {
+            // h (2,0) with v (3,0): a cross through (3,0) melts the ice at the row's end and up the column
+            string[] boards = Boards(PlayLevel("6", "click PlayButton", "wait 8", "drag -0.7,-4 right", "wait 5", "dump SpawnPool"));
+            Assert.Contains("  eff-hengxiaoF(Clone) (-0,-4)", boards[0]);
+            Assert.Contains("  eff-shuxiaoF(Clone) (-0,-4)", boards[0]);
+            Assert.DoesNotContain("ice_1(Clone) (2.1,-4)", boards[0]);
+            Assert.DoesNotContain("ice_1(Clone) (-0,-1.9)", boards[0]);
+            Assert.Contains("  ice_1(Clone) (-1.4,-1.9)", boards[0]);
+            // the P tile (0,4) clears its ring (ice at (1,3)); then popping (5,4) onto popping (5,3): a 5x5 blast reaches (3,1)
+            boards = Boards(PlayLevel("6", "click PlayButton", "wait 8", "tap -2.1,-1.2", "wait 5", "dump SpawnPool",
+                "drag 1.4,-1.2 down", "wait 1", "dump SpawnPool"));
+            Assert.DoesNotContain("tile_p(Clone)", boards[0]);
+            Assert.DoesNotContain("ice_1(Clone) (-1.4,-1.9)", boards[0]);
+            Assert.Contains("  ice_1(Clone) (-0,-3.3)", boards[0]);
+            Assert.Contains("  eff-sifangxiaochuD(Clone)", boards[1]);
+            Assert.DoesNotContain("ice_1(Clone) (-0,-3.3)", boards[1]);
+            Assert.Contains("  ice_1(Clone) (2.1,-4)", boards[1]);
+        }
+
+        [Fact]
+        public void Level_6_matches_of_four_five_and_six_make_h_rainbow_and_paint_and_the_back_key_pauses()
+        {
+            string output = PlayLevel("6", "click PlayButton", "wait 8",
+                "drag 1.4,-3.3 right", "wait 4", "dump SpawnPool",   // e into (6,1): four e in column 6
+                "drag 1.4,-2.6 left", "wait 4", "dump SpawnPool",    // a into (4,2): five a in column 4
+                "drag -2.1,-2.6 right", "wait 4", "dump SpawnPool",  // d into (1,2): column 1 y1-4 and row 2 x1-3, bent
+                "key Escape", "wait 1", "dump Canvas");
+            string[] boards = Boards(output);
+            Assert.Contains("  tile_e_h(Clone) (2.1,-4)", boards[0]);
+            Assert.Contains("  tile_rainbow(Clone) (0.7,-4)", boards[1]);
+            Assert.Contains("  tile_d_paint(Clone)", boards[2]);
+            Assert.Contains("TipsNameText (0,0) text=\"暂停\"", output.Substring(output.LastIndexOf("\nCanvas (0,0)\n")));
+        }
+
         [Fact]
         public void Boosts_from_the_ready_screen_a_tapped_P_tile_and_the_heroines_skill_clear_tiles()
         {

@@ -20,7 +20,7 @@ namespace Game.Tests
         {
             GameProcess game = server.Game();
             string device = "map-test-device";
-            File.WriteAllText(Path.Combine(game.SaveFolder, "device-id.txt"), device);
+            game.DeviceId = device;
             lock (server.State.Sync)
             {
                 Account a = server.State.LoginAccount(device, 0);
@@ -39,14 +39,6 @@ namespace Game.Tests
                 }
             }
             return game;
-        }
-
-        /// <summary>A value of the save (a record is Base64 of "owner\u001Fvalue").</summary>
-        static string Saved(GameProcess game, string key)
-        {
-            using var json = System.Text.Json.JsonDocument.Parse(File.ReadAllText(Path.Combine(game.SaveFolder, "playerprefs.json")));
-            string record = System.Text.Encoding.UTF8.GetString(System.Convert.FromBase64String(json.RootElement.GetProperty(key).GetProperty("v").GetString()));
-            return record.Substring(record.IndexOf('\u001F') + 1);
         }
 
         /// <summary>The first map box already taken: the level-9 guide, which leads to it, stays away.</summary>
@@ -104,7 +96,7 @@ namespace Game.Tests
             string output = Play(game, "tap Level_3", "wait 2", "click PlayButton", "wait 4", "dump");
             Assert.Contains("GameUiManager", output);
             Assert.DoesNotContain("MapUiManager", output);
-            Assert.Equal("4", Saved(game, "EnegryInformationKey_"));
+            Assert.Equal("4", game.Saved("EnegryInformationKey_"));
         }
 
         [Fact]
@@ -114,14 +106,44 @@ namespace Game.Tests
             GameProcess game = Seasoned(server, 8);
             string output = Play(game, "click _nextButton", "wait 1", "tap Box_0", "wait 3", "dump Canvas",
                 "click PlayButton", "wait 2", "click ItemOfRoleInformationForChose(Clone)", "wait 2", "dump Canvas",
-                "click _upButton", "wait 3", "dump ClectUiForSuccessUpTheHeroLevel_UIManagerGameObject(Clone)");
+                "click _upButton", "wait 3", "dump ClectUiForSuccessUpTheHeroLevel_UIManagerGameObject(Clone)",
+                "click _sureButton", "wait 2", "click _backButton", "wait 2", "tap Level_8", "wait 2", "dump Canvas");
             Assert.Contains("TaskDescriptionText (0,0) text=\"获得角色材料×1\"", output);
             Assert.Contains("_materialNumText (0,0) text=\"1/1\"", output);
             Assert.Contains("_nextLevelImage (0,0) sprite=Lv_2_2", output);
             // pressed: the material is spent and the hero is saved at level 2
             Assert.Contains("_tipsNameText (0,0) text=\"月之少女 Lv_2\"", output);
-            Assert.Equal("0", Saved(game, "CollectionKey_Material"));
-            Assert.Equal("0,2", Decoded(Saved(game, "RoleHadGottenInfo_")));
+            Assert.Equal("0", game.Saved("CollectionKey_Material"));
+            Assert.Equal("0,2", Decoded(game.Saved("RoleHadGottenInfo_")));
+            // the guide ends with the level-up: the closed screens keep nothing on show, a level opens
+            string last = output.Substring(output.LastIndexOf("Canvas (0,0)"));
+            Assert.DoesNotContain("Lv_2\"", last);
+            Assert.Contains("TipsNameText (0,0) text=\"第8关\"", last);
+        }
+
+        [Fact]
+        public void The_shop_guide_after_level_7_gives_two_boosts_and_lets_the_player_on()
+        {
+            using var server = new TestServer();
+            GameProcess game = Seasoned(server, 7);
+            string output = Play(game, "click _nextButton", "wait 1", "dump _talkText", "click _nextButton", "wait 2",
+                "dump TaskDescriptionText", "click PlayButton", "wait 2", "tap Level_8", "wait 2", "dump TipsNameText");
+            Assert.Contains("_talkText (0,0) text=\"点击这里可以购买道具，先送你两个试试吧。\"", output);
+            Assert.Contains("TaskDescriptionText (0,0) text=\"获得P方块,横竖炸弹×1\"", output);
+            Assert.Contains("TipsNameText (0,0) text=\"第8关\"", output);
+            Assert.Equal("1", game.Saved("toolsNum3"));
+        }
+
+        [Fact]
+        public void A_box_won_in_a_level_shows_its_reward_once_back_on_the_map()
+        {
+            using var server = new TestServer();
+            const string drop = "BoxInLevel_476_3_1"; // level 4's drop box, taken in the level on the player's other phone
+            GameProcess game = Seasoned(server, 4, items: drop + ",1#" + drop + "_NotShowGetAnimation,1");
+            string output = Play(game, "wait 2", "dump TaskDescriptionText", "click PlayButton", "wait 2", "tap Level_4", "wait 2", "dump TipsNameText");
+            Assert.Contains("TaskDescriptionText (0,0) text=\"获得横竖炸弹×1\"", output);
+            Assert.Contains("TipsNameText (0,0) text=\"第4关\"", output);
+            Assert.Null(game.Saved(drop + "_NotShowGetAnimation"));
         }
 
         [Fact]
@@ -151,11 +173,11 @@ namespace Game.Tests
             Assert.Contains("_musicButton (0,0) sprite=button_music_OFF [button]", output);
             Assert.Contains("_soundButton (0,0) sprite=button_sound_OFF [button]", output);
             Assert.Contains("_noticeButton (0,0) sprite=button_notice_OFF [button]", output);
-            Assert.Equal("0", Saved(game, "KeyOfIsShowNotice"));
+            Assert.Equal("0", game.Saved("KeyOfIsShowNotice"));
             // the first avatar is "the hero I play with": the current hero (1) becomes the icon
             Assert.Contains("_heroIconImage (0,0) sprite=icon_chara_unknown", output);
-            Assert.Equal("1", Saved(game, "KeyForRoleIconHadChosenForLastHero"));
-            Assert.Equal("1", Saved(game, "KeyForRoleIconUseNow"));
+            Assert.Equal("1", game.Saved("KeyForRoleIconHadChosenForLastHero"));
+            Assert.Equal("1", game.Saved("KeyForRoleIconUseNow"));
         }
 
         [Fact]
@@ -178,7 +200,7 @@ namespace Game.Tests
             // cancelled first: nothing spent; then confirmed: 30 gems, the area is open and the butterfly gone
             Assert.Contains("_jewelText (0,0) text=\"100\"", output);
             Assert.Contains("_jewelText (0,0) text=\"70\"", output);
-            Assert.Equal("1", Saved(game, "ButterflyForLevelLock_"));
+            Assert.Equal("1", game.Saved("ButterflyForLevelLock_"));
             Assert.DoesNotContain("myLockGameObject", output.Substring(output.LastIndexOf("Butterfly_1 (")));
         }
 
@@ -202,11 +224,11 @@ namespace Game.Tests
             Assert.Contains("TaskDescriptionText (0,0) text=\"获得钥匙×1\"", output);
             Assert.Contains("_keyNumText (0,0) text=\"1/1\"", output);
             Assert.Contains("_roleNameText (0,0) text=\"水之少女\"", output);
-            Assert.Equal("0", Saved(game, "CollectionKey_HeartPiece"));
-            Assert.Equal("3", Saved(game, "CollectionKey_LevelUpPiece"));
-            Assert.Equal("1", Saved(game, "ButterflyForLevelLock_"));
-            Assert.Equal("0", Saved(game, "CollectionKey_ButterflyKey"));
-            Assert.Equal("1", Saved(game, "GottenKeyForFirstGetRole_02_SailorMercury"));
+            Assert.Equal("0", game.Saved("CollectionKey_HeartPiece"));
+            Assert.Equal("3", game.Saved("CollectionKey_LevelUpPiece"));
+            Assert.Equal("1", game.Saved("ButterflyForLevelLock_"));
+            Assert.Equal("0", game.Saved("CollectionKey_ButterflyKey"));
+            Assert.Equal("1", game.Saved("GottenKeyForFirstGetRole_02_SailorMercury"));
             // an opened box leaves the map
             Assert.DoesNotContain("BoxObjectOnMapUiManagerGamebject", output.Substring(output.LastIndexOf("Box_6 (")));
         }
@@ -225,12 +247,12 @@ namespace Game.Tests
             Assert.Contains("_enegryTimeText (0,0) text=\"30:00\"", output);
             Assert.Contains("TaskImages1 (0,0) sprite=icon_chara01", output);
             Assert.Contains("TaskImages1 (0,0) sprite=icon_chara00", output);
-            Assert.Equal("0", Saved(game, "RoleInfoHadChosenName_"));
+            Assert.Equal("0", game.Saved("RoleInfoHadChosenName_"));
             Assert.Contains("TipsNameText (0,0) text=\"横竖炸弹\"", output);
             Assert.Contains("TaskDescriptionText (0,0) text=\"体力不足了，要用10颗宝石把体力补满吗？\"", output);
             // bought: five energy for 10 gems, one spent on the level that loads
-            Assert.Equal("90", Saved(game, "JewelInformationKey_"));
-            Assert.Equal("4", Saved(game, "EnegryInformationKey_"));
+            Assert.Equal("90", game.Saved("JewelInformationKey_"));
+            Assert.Equal("4", game.Saved("EnegryInformationKey_"));
             Assert.Contains("GameUiManager", output);
         }
 

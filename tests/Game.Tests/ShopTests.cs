@@ -13,7 +13,7 @@ namespace Game.Tests
     [CollectionDefinition("Shop, alone", DisableParallelization = true)]
     public class ShopCollection { }
 
-    /// <summary>Shops (gems, limited gift), the welcome gift, missions, the back key, the nickname and the debug gates, from the start.</summary>
+    /// <summary>Shops (gems, limited gift), the welcome gift, missions, the share after a win, the back key, the nickname and the debug gates, from the start.</summary>
     [Collection("Shop, alone")]
     public class ShopTests
     {
@@ -137,6 +137,53 @@ namespace Game.Tests
             Assert.Contains("_jewelText (0,0) text=\"88\"", output);
             Assert.Contains("ActiveMyselfForDebugApk (0,0)", output);
             Assert.DoesNotContain("buttonForDebuGameObject", output);
+        }
+
+        /// <summary>
+        /// Level 21, the first past level 20, for a player whose levels 1-20 are won: its tutorial's two hints, then its one
+        /// move, a swap that makes the three red tiles asked for, wins with 3 stars (60 points or more, 60 needed). Then the
+        /// share button on the screen that opens, with the share SDK answering shareResult (unset: it fails).
+        /// </summary>
+        static string ShareAfterWinningLevel21(GameProcess game, TestServer server, string shareResult, params string[] then)
+        {
+            if (shareResult != null) game.Settings["GAME_SHARE_RESULT"] = shareResult;
+            game.DeviceId = "share-device";
+            lock (server.State.Sync)
+            {
+                Account a = server.State.LoginAccount("share-device", 0);
+                a.HasData = true;
+                a.DataVersion = 1;
+                a.ClientKey = 7;
+                a.Power = 5;
+                a.SceneMark = -1;
+                for (int i = 1; i <= 20; i++) a.Maps.Add(new MapRecord { MapId = i.ToString(), Star = 3, Score = 1000 });
+            }
+            return Play(game, null, GameProcess.ToMapAsGuest.Concat(new[]
+            {
+                "tap Level_21", "wait 2", "click PlayButton", "wait 8", "click screenBtn", "wait 1", "click screenBtn", "wait 1",
+                "drag -0.7,-2.25 up", "wait 8", "dump ShowShareUiManager",
+                "click _shareButton", "wait 3",
+            }).Concat(then).Append("dump Canvas").ToArray());
+        }
+
+        [Fact]
+        public void A_three_star_win_past_level_20_offers_the_share_and_only_a_shared_one_gives_the_days_jewels()
+        {
+            using var server = new TestServer();
+            GameProcess game = server.Game();
+            string output = ShareAfterWinningLevel21(game, server, "success");
+            Assert.Contains("_descriptionText (0,0) text=\"三星通关！分享给好友，可以领取10颗宝石哦~\"", output);
+            Assert.Contains("TaskDescriptionText (0,0) text=\"获得宝石10颗\"", output);
+            Assert.Contains("SuccessUIManagerGameObject(Clone)", output);
+            Assert.Equal("10", game.Saved("JewelInformationKey_"));
+            Assert.Equal("0", game.Saved("SharePackageNum"));
+
+            using var other = new TestServer();
+            game = other.Game();
+            output = ShareAfterWinningLevel21(game, other, null, "click _closeButton", "wait 1");
+            Assert.Contains("SuccessUIManagerGameObject(Clone)", output);
+            Assert.DoesNotContain("获得宝石", output);
+            Assert.Equal("1", game.Saved("SharePackageNum"));
         }
 
         /// <summary>

@@ -53,7 +53,7 @@ namespace UnityEngine
                     if (!isGo && (ft.IsAbstract || s_fillChain.Contains(ft))) continue;
                     // under a RectTransform (UI) the child gets one too, so a UI component added later keeps its transform
                     var child = new GameObject(f.Name, false, mb.transform is RectTransform ? typeof(RectTransform) : typeof(Transform));
-                    child.m_lazyComponents = mb.gameObject.m_lazyComponents; // a placeholder prefab's children lend components too (Rule 2)
+                    child.m_lazyComponents = mb.gameObject.m_lazyComponents || mb.gameObject.m_isAsset; // a placeholder prefab's stand-in parts lend components too (Rule 2)
                     child.m_transform.SetParent(mb.transform, false);
                     Object value = isGo ? child : ft == typeof(Transform) ? child.m_transform : (Object)child.AddComponent(ft);
                     if (mb.m_destroyed) return;
@@ -137,7 +137,8 @@ namespace UnityEngine
         {
             var go = new GameObject(src.name, false, null, withTransform: false)
             {
-                m_activeSelf = src.m_activeSelf, m_lazyComponents = lazy, tag = src.tag, layer = src.layer
+                // the clone of a placeholder (or of a stand-in part of one) lends components (Rule 2); parts the code made don't
+                m_activeSelf = src.m_activeSelf, m_lazyComponents = lazy && (src.m_lazyComponents || src.m_isAsset), tag = src.tag, layer = src.layer
             };
             map[src] = go;
             foreach (var c in src.m_components)

@@ -3,8 +3,9 @@ namespace UnityEngine
 {
     public static class Random
     {
-        static System.Random s_rng = new System.Random();
-        static int s_seed;
+        // A fixed start from the setting GAME_RANDOM_SEED (a test's repeatable run); else a new one each start, as Unity.
+        static int s_seed = int.TryParse(System.Environment.GetEnvironmentVariable("GAME_RANDOM_SEED"), out int fixedSeed) ? fixedSeed : System.Environment.TickCount;
+        static System.Random s_rng = new System.Random(s_seed);
 
         public static int seed { get => s_seed; set { s_seed = value; s_rng = new System.Random(value); } }
 
