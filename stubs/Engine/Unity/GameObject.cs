@@ -12,6 +12,7 @@ namespace UnityEngine
         [NonSerialized] internal bool m_activeSelf = true;
         [NonSerialized] internal bool m_isAsset;        // placeholder prefab (Rule 2): never part of a scene
         [NonSerialized] internal bool m_lazyComponents; // clone (or part of a clone) of a placeholder prefab
+        [NonSerialized] internal bool m_placeholderRoot; // the clone itself: it lends components to GetComponentInChildren too
         [NonSerialized] internal bool m_dontDestroy;    // root kept across scene loads
 
         public GameObject() : this("New Game Object") { }
@@ -129,7 +130,7 @@ namespace UnityEngine
                 var c = go.GetComponentRaw(type);
                 if (c != null) return c;
             }
-            return m_lazyComponents || m_isAsset ? GetOrLazyAdd(type) : null;
+            return m_placeholderRoot || m_isAsset ? GetOrLazyAdd(type) : null;
         }
 
         public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);

@@ -107,6 +107,7 @@ namespace UnityEngine
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             var root = CloneStructure(srcGo, null, map, fromAsset);
             root.name = srcGo.name + "(Clone)";
+            root.m_placeholderRoot = srcGo.m_isAsset || srcGo.m_placeholderRoot;
             foreach (var pair in map.ToList())
                 if (pair.Key is Component src) CopyFields(src, (Component)pair.Value, map);
 
