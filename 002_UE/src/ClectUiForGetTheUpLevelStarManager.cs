@@ -1,5 +1,3 @@
-using System.Linq;
-using System.Collections.Generic;
 using JetBrains.Annotations;
 using UnityEngine;
 using UnityEngine.Events;
@@ -8,11 +6,8 @@ using UnityEngine.UI;
 /// <summary>
 /// 获得碎片（升级碎片或体力碎片）的界面：显示这次获得的数量和集满一个的进度
 /// </summary>
-public class ClectUiForGetTheUpLevelStarManager : MonoBehaviour
+public class ClectUiForGetTheUpLevelStarManager : PanelUiManagerBase<ClectUiForGetTheUpLevelStarManager>
 {
-    public static ClectUiForGetTheUpLevelStarManager Instance;
-
-    [SerializeField] private GameObject _myGameObject;
     [SerializeField] private Text _tipsNameText;
     [SerializeField] private Text _descriptionText;
     [SerializeField] private Text _sureText;
@@ -23,29 +18,6 @@ public class ClectUiForGetTheUpLevelStarManager : MonoBehaviour
     [SerializeField] private Button _sureButton;
 
     private UnityAction _sureAction;
-
-    [UsedImplicitly]
-    private void Awake()
-    {
-        if (Instance == null)
-        {
-            Instance = this;
-        }
-        //界面上的东西都在 _myGameObject 下面，随它显示和隐藏
-        foreach (Transform part in new List<Transform>(transform.Cast<Transform>()))
-        {
-            if (part.gameObject != _myGameObject) part.SetParent(_myGameObject.transform);
-        }
-    }
-
-    [UsedImplicitly]
-    private void OnDestroy()
-    {
-        if (Instance == this)
-        {
-            Instance = null;
-        }
-    }
 
     /// <param name="type">收集表的序号（CollectionForType）</param>
     /// <param name="newAdd">这次获得的数量</param>

@@ -1,4 +1,3 @@
-using System.Linq;
 using System.Collections.Generic;
 using JetBrains.Annotations;
 using UnityEngine;
@@ -9,11 +8,8 @@ using UnityEngine.UI;
 /// 所有英雄的界面（点击英雄进入升级界面）；
 /// 用 "BulletinUiManager" 预制体建立时是公告界面（标题和内容）。
 /// </summary>
-public class ClectUiForShowAllHeroHadManager : MonoBehaviour
+public class ClectUiForShowAllHeroHadManager : PanelUiManagerBase<ClectUiForShowAllHeroHadManager>
 {
-    public static ClectUiForShowAllHeroHadManager Instance;
-
-    [SerializeField] private GameObject _myGameObject;
     [SerializeField] private Text _tipsNameText;
     [SerializeField] private Text _descriptionText;
     /// <summary>
@@ -29,29 +25,6 @@ public class ClectUiForShowAllHeroHadManager : MonoBehaviour
     public UnityEvent CloseEvent = new UnityEvent();
 
     private int _typeIndexForUi;
-
-    [UsedImplicitly]
-    private void Awake()
-    {
-        if (Instance == null)
-        {
-            Instance = this;
-        }
-        //界面上的东西都在 _myGameObject 下面，随它显示和隐藏
-        foreach (Transform part in new List<Transform>(transform.Cast<Transform>()))
-        {
-            if (part.gameObject != _myGameObject) part.SetParent(_myGameObject.transform);
-        }
-    }
-
-    [UsedImplicitly]
-    private void OnDestroy()
-    {
-        if (Instance == this)
-        {
-            Instance = null;
-        }
-    }
 
     /// <summary>
     /// 英雄列表

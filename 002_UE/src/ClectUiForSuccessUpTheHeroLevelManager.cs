@@ -1,5 +1,3 @@
-using System.Linq;
-using System.Collections.Generic;
 using System.Collections;
 using JetBrains.Annotations;
 using UnityEngine;
@@ -9,40 +7,14 @@ using UnityEngine.UI;
 /// <summary>
 /// 英雄升级成功的界面
 /// </summary>
-public class ClectUiForSuccessUpTheHeroLevelManager : MonoBehaviour
+public class ClectUiForSuccessUpTheHeroLevelManager : PanelUiManagerBase<ClectUiForSuccessUpTheHeroLevelManager>
 {
-    public static ClectUiForSuccessUpTheHeroLevelManager Instance;
-
-    [SerializeField] private GameObject _myGameObject;
     [SerializeField] private Image _roleIconImage;
     [SerializeField] private Image _levelImage;
     [SerializeField] private Text _tipsNameText;
     [SerializeField] private Button _sureButton;
 
     private UnityAction _sureAction;
-
-    [UsedImplicitly]
-    private void Awake()
-    {
-        if (Instance == null)
-        {
-            Instance = this;
-        }
-        //界面上的东西都在 _myGameObject 下面，随它显示和隐藏
-        foreach (Transform part in new List<Transform>(transform.Cast<Transform>()))
-        {
-            if (part.gameObject != _myGameObject) part.SetParent(_myGameObject.transform);
-        }
-    }
-
-    [UsedImplicitly]
-    private void OnDestroy()
-    {
-        if (Instance == this)
-        {
-            Instance = null;
-        }
-    }
 
     public void Init(RoleInfo roleInfo, [CanBeNull] UnityAction sureAction)
     {

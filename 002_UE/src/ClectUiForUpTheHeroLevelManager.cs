@@ -1,5 +1,3 @@
-using System.Linq;
-using System.Collections.Generic;
 using JetBrains.Annotations;
 using UnityEngine;
 using UnityEngine.Events;
@@ -8,16 +6,13 @@ using UnityEngine.UI;
 /// <summary>
 /// 英雄升级界面：用升级材料（收集表第1项）把英雄升一级
 /// </summary>
-public class ClectUiForUpTheHeroLevelManager : MonoBehaviour
+public class ClectUiForUpTheHeroLevelManager : PanelUiManagerBase<ClectUiForUpTheHeroLevelManager>
 {
-    public static ClectUiForUpTheHeroLevelManager Instance;
-
     /// <summary>
     /// 每升一级需要的材料
     /// </summary>
     public const int MaterialForUpLevel = 1;
 
-    [SerializeField] private GameObject _myGameObject;
     [SerializeField] private Image _roleIconImage;
     [SerializeField] private Image _levelImage;
     [SerializeField] private Image _nextLevelImage;
@@ -28,29 +23,6 @@ public class ClectUiForUpTheHeroLevelManager : MonoBehaviour
 
     private RoleInfo _roleInfo;
     private UnityAction _closeAction;
-
-    [UsedImplicitly]
-    private void Awake()
-    {
-        if (Instance == null)
-        {
-            Instance = this;
-        }
-        //界面上的东西都在 _myGameObject 下面，随它显示和隐藏
-        foreach (Transform part in new List<Transform>(transform.Cast<Transform>()))
-        {
-            if (part.gameObject != _myGameObject) part.SetParent(_myGameObject.transform);
-        }
-    }
-
-    [UsedImplicitly]
-    private void OnDestroy()
-    {
-        if (Instance == this)
-        {
-            Instance = null;
-        }
-    }
 
     private static string KeyForMaterial
     {

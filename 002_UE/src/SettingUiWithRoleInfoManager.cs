@@ -1,5 +1,3 @@
-using System.Linq;
-using System.Collections.Generic;
 using JetBrains.Annotations;
 using UnityEngine;
 using UnityEngine.Events;
@@ -8,11 +6,8 @@ using UnityEngine.UI;
 /// <summary>
 /// 设置界面：背景音乐、音效、公告的开关，玩家的头像英雄、名字和ID
 /// </summary>
-public class SettingUiWithRoleInfoManager : MonoBehaviour
+public class SettingUiWithRoleInfoManager : PanelUiManagerBase<SettingUiWithRoleInfoManager>
 {
-    public static SettingUiWithRoleInfoManager Instance;
-
-    [SerializeField] private GameObject _myGameObject;
     [SerializeField] private Text _tipsNameText;
     [SerializeField] private Text _playerNameText;
     [SerializeField] private Text _playerIdText;
@@ -24,29 +19,6 @@ public class SettingUiWithRoleInfoManager : MonoBehaviour
     [SerializeField] private Button _backButton;
 
     private UnityAction _closeAction;
-
-    [UsedImplicitly]
-    private void Awake()
-    {
-        if (Instance == null)
-        {
-            Instance = this;
-        }
-        //界面上的东西都在 _myGameObject 下面，随它显示和隐藏
-        foreach (Transform part in new List<Transform>(transform.Cast<Transform>()))
-        {
-            if (part.gameObject != _myGameObject) part.SetParent(_myGameObject.transform);
-        }
-    }
-
-    [UsedImplicitly]
-    private void OnDestroy()
-    {
-        if (Instance == this)
-        {
-            Instance = null;
-        }
-    }
 
     public void Init([CanBeNull] UnityAction closeAction = null)
     {

@@ -8,16 +8,13 @@ using UnityEngine.UI;
 /// <summary>
 /// 收集界面：壁纸（9块碎片拼成一张）和其它收集品的列表；点击壁纸显示它的碎片
 /// </summary>
-public class ShowTheCollectionTextureManager : MonoBehaviour
+public class ShowTheCollectionTextureManager : PanelUiManagerBase<ShowTheCollectionTextureManager>
 {
-    public static ShowTheCollectionTextureManager Instance;
-
     /// <summary>
     /// 一张壁纸的碎片数
     /// </summary>
     public const int PiecesOfTexture = 9;
 
-    [SerializeField] private GameObject _myGameObject;
     [SerializeField] private Text _tipsNameText;
     [SerializeField] private Button _backButton;
     /// <summary>
@@ -42,18 +39,9 @@ public class ShowTheCollectionTextureManager : MonoBehaviour
 
     private UnityAction _closeAction;
 
-    [UsedImplicitly]
-    private void Awake()
+    protected override void Awake()
     {
-        if (Instance == null)
-        {
-            Instance = this;
-        }
-        //界面上的东西都在 _myGameObject 下面，随它显示和隐藏
-        foreach (Transform part in new List<Transform>(transform.Cast<Transform>()))
-        {
-            if (part.gameObject != _myGameObject) part.SetParent(_myGameObject.transform);
-        }
+        base.Awake();
         foreach (Component part in new Component[] { _completeImage, _textureNumText, _textureBackButton })
         {
             part.transform.SetParent(_textureInformationGameObject.transform);
@@ -71,15 +59,6 @@ public class ShowTheCollectionTextureManager : MonoBehaviour
             _pieceImages.Add(piece.GetComponent<Image>() ?? piece.gameObject.AddComponent<Image>());
         }
         _textureInformationGameObject.SetActive(false);
-    }
-
-    [UsedImplicitly]
-    private void OnDestroy()
-    {
-        if (Instance == this)
-        {
-            Instance = null;
-        }
     }
 
     public void Init([CanBeNull] UnityAction closeAction = null)
