@@ -8,12 +8,8 @@ using UnityEngine;
 /// 失败前的继续游戏界面：用宝石买步数(或时间)接着玩，放弃就打开失败界面。
 /// 价格和增加的步数/时间来自 mapInfo/CotinueGameBeforeLose，同一关每多买一次按下一行的价格。
 /// </summary>
-public class ContinueGameUiManager : MonoBehaviour
+public class ContinueGameUiManager : UiToolsManagerBase<ContinueGameUiManager>
 {
-    public static ContinueGameUiManager Instance;
-
-    [SerializeField] private UiToolsForTabList _uiTools;
-
     /// <summary>
     /// 继续游戏的价格表(第几次购买、加几步、加几秒、要几颗宝石...)
     /// </summary>
@@ -22,25 +18,6 @@ public class ContinueGameUiManager : MonoBehaviour
     private TaskInfo _taskInfo;
     private int _purchaseTimes;
     private CotinueGameBeforeLose _infoNow;
-
-    [UsedImplicitly]
-    private void Awake()
-    {
-        if (Instance == null)
-        {
-            Instance = this;
-        }
-        _uiTools.MyGameObject.SetActive(false);
-    }
-
-    [UsedImplicitly]
-    private void OnDestroy()
-    {
-        if (Instance == this)
-        {
-            Instance = null;
-        }
-    }
 
     /// <summary>
     /// 步数或时间用完没有完成任务时打开

@@ -6,37 +6,15 @@ using UnityEngine.Events;
 /// 体力不足时用宝石补满体力的界面：现在的体力、价格、拥有的宝石，购买和关闭按钮。
 /// 买好以后关闭界面再执行回调(比如重新开始关卡)；宝石不够时询问是否去买宝石。
 /// </summary>
-public class EnegryPurchaseManager : MonoBehaviour
+public class EnegryPurchaseManager : UiToolsManagerBase<EnegryPurchaseManager>
 {
-    public static EnegryPurchaseManager Instance;
-
     /// <summary>
     /// 补满体力要花的宝石
     /// </summary>
     public const int EnegryPrice = 10;
 
-    [SerializeField] private UiToolsForTabList _uiTools;
 
     private UnityAction _action;
-
-    [UsedImplicitly]
-    private void Awake()
-    {
-        if (Instance == null)
-        {
-            Instance = this;
-        }
-        _uiTools.MyGameObject.SetActive(false);
-    }
-
-    [UsedImplicitly]
-    private void OnDestroy()
-    {
-        if (Instance == this)
-        {
-            Instance = null;
-        }
-    }
 
     /// <summary>
     /// 打开界面

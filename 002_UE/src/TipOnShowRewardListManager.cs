@@ -4,7 +4,7 @@ using UnityEngine;
 /// 奖励列表的提示：标题、说明和一个放奖励的格子(由 CommonTools.ShowInitTheRewardList 的回调填写)，
 /// 关闭按钮关掉界面
 /// </summary>
-public class TipOnShowRewardListManager : TipsUiManagerBase<TipOnShowRewardListManager>
+public class TipOnShowRewardListManager : UiToolsManagerBase<TipOnShowRewardListManager>
 {
     public void ShowTheTipOnUi(string tipsName, string tipsInfor)
     {

@@ -5,7 +5,7 @@ using UnityEngine.Events;
 /// <summary>
 /// 获得蝴蝶钥匙的提示：标题、说明、钥匙图标、现在拥有的钥匙数量和确定按钮
 /// </summary>
-public class TipsForGetButterfliesKeyUiManager : TipsUiManagerBase<TipsForGetButterfliesKeyUiManager>
+public class TipsForGetButterfliesKeyUiManager : UiToolsManagerBase<TipsForGetButterfliesKeyUiManager>
 {
     /// <param name="specAction">不为0时图标上播放获得特效</param>
     public void Init(string tipsName, string description, string sureText, [CanBeNull] Sprite objectIcon, [CanBeNull] UnityAction sureAction, int specAction)

@@ -5,7 +5,7 @@ using UnityEngine.Events;
 /// <summary>
 /// 获得体力的提示：标题、说明、体力图标、现在的体力和确定按钮
 /// </summary>
-public class TipsForGetEnergyUiManager : TipsUiManagerBase<TipsForGetEnergyUiManager>
+public class TipsForGetEnergyUiManager : UiToolsManagerBase<TipsForGetEnergyUiManager>
 {
     public void Init(string tipsName, string description, string sureText, string objectIconName, [CanBeNull] UnityAction sureAction)
     {

@@ -5,7 +5,7 @@ using UnityEngine.Events;
 /// <summary>
 /// 获得物品的提示：标题、说明、获得物品的图标(一个或几个)和确定按钮，确定后关闭界面再执行回调
 /// </summary>
-public class TipsForGetSomeObjectManager : TipsUiManagerBase<TipsForGetSomeObjectManager>
+public class TipsForGetSomeObjectManager : UiToolsManagerBase<TipsForGetSomeObjectManager>
 {
     /// <summary>
     /// 获得一个物品

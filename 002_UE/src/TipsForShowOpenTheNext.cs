@@ -5,7 +5,7 @@ using UnityEngine.Events;
 /// <summary>
 /// 活动地图打开下一条线路的提示：标题、说明、提示图片和确定按钮，确定后关闭再执行回调
 /// </summary>
-public class TipsForShowOpenTheNext : TipsUiManagerBase<TipsForShowOpenTheNext>
+public class TipsForShowOpenTheNext : UiToolsManagerBase<TipsForShowOpenTheNext>
 {
     public void Init(string tipsName, string description, string sureText, string[] objectIcon, [CanBeNull] UnityAction sureAction)
     {

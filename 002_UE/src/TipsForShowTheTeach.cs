@@ -5,7 +5,7 @@ using UnityEngine.Events;
 /// <summary>
 /// 活动地图的玩法说明：标题、说明、说明图片(一张或几张)和确定按钮，确定后关闭再执行回调
 /// </summary>
-public class TipsForShowTheTeach : TipsUiManagerBase<TipsForShowTheTeach>
+public class TipsForShowTheTeach : UiToolsManagerBase<TipsForShowTheTeach>
 {
     public void Init(string tipsName, string description, string sureText, string[] objectIcon, [CanBeNull] UnityAction sureAction)
     {

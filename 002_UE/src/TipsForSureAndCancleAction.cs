@@ -6,33 +6,9 @@ using UnityEngine.Events;
 /// 确定/取消的提示框：确定执行 sureAction，取消执行 cancleAction，都是关闭界面之后执行。
 /// 取消的文字和回调都没有时只显示确定按钮(强制更新之类)
 /// </summary>
-public class TipsForSureAndCancleAction : MonoBehaviour
+public class TipsForSureAndCancleAction : UiToolsManagerBase<TipsForSureAndCancleAction>
 {
-    public static TipsForSureAndCancleAction Instance;
-
-    [SerializeField] private UiToolsForTabList _uiTools;
-
-    private UnityAction _sureAction;
     private UnityAction _cancleAction;
-
-    [UsedImplicitly]
-    private void Awake()
-    {
-        if (Instance == null)
-        {
-            Instance = this;
-        }
-        _uiTools.MyGameObject.SetActive(false);
-    }
-
-    [UsedImplicitly]
-    private void OnDestroy()
-    {
-        if (Instance == this)
-        {
-            Instance = null;
-        }
-    }
 
     public void Init(string tipsName, string description, string sureText, string cancleText, [CanBeNull] UnityAction sureAction, [CanBeNull] UnityAction cancleAction)
     {

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// 没有确定回调的提示：标题、内容和一个关闭按钮
 /// </summary>
-public class TipsNoAction : TipsUiManagerBase<TipsNoAction>
+public class TipsNoAction : UiToolsManagerBase<TipsNoAction>
 {
     public void Init(string tipsName, string description)
     {

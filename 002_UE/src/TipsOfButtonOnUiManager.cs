@@ -6,33 +6,9 @@ using UnityEngine.Events;
 /// 按钮旁边弹出的小提示(技能说明...)：标题、说明、确定按钮和可选的取消按钮，
 /// 由 CommonTools.ShowTheTipsOfButton 打开，位置由调用方设置
 /// </summary>
-public class TipsOfButtonOnUiManager : MonoBehaviour
+public class TipsOfButtonOnUiManager : UiToolsManagerBase<TipsOfButtonOnUiManager>
 {
-    public static TipsOfButtonOnUiManager Instance;
-
-    [SerializeField] private UiToolsForTabList _uiTools;
-
-    private UnityAction _sureAction;
     private UnityAction _cancleAction;
-
-    [UsedImplicitly]
-    private void Awake()
-    {
-        if (Instance == null)
-        {
-            Instance = this;
-        }
-        _uiTools.MyGameObject.SetActive(false);
-    }
-
-    [UsedImplicitly]
-    private void OnDestroy()
-    {
-        if (Instance == this)
-        {
-            Instance = null;
-        }
-    }
 
     /// <summary>
     /// 显示提示

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// 没有按钮操作的提示(标题+内容)，由 CommonTools.ShowTheTipOnUi / CloseTheTipOnUi 打开和关闭
 /// </summary>
-public class TipsOnUiManager : TipsUiManagerBase<TipsOnUiManager>
+public class TipsOnUiManager : UiToolsManagerBase<TipsOnUiManager>
 {
     /// <summary>
     /// 显示提示，重复调用只刷新文字

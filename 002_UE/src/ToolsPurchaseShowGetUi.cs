@@ -5,32 +5,9 @@ using UnityEngine.Events;
 /// <summary>
 /// 用宝石买到道具后的获得界面：道具图标、名字、获得数量、现在的数量和剩余宝石，确定后关闭再执行回调
 /// </summary>
-public class ToolsPurchaseShowGetUi : MonoBehaviour
+public class ToolsPurchaseShowGetUi : UiToolsManagerBase<ToolsPurchaseShowGetUi>
 {
-    public static ToolsPurchaseShowGetUi Instance;
-
-    [SerializeField] private UiToolsForTabList _uiTools;
-
     private UnityAction _action;
-
-    [UsedImplicitly]
-    private void Awake()
-    {
-        if (Instance == null)
-        {
-            Instance = this;
-        }
-        _uiTools.MyGameObject.SetActive(false);
-    }
-
-    [UsedImplicitly]
-    private void OnDestroy()
-    {
-        if (Instance == this)
-        {
-            Instance = null;
-        }
-    }
 
     /// <summary>
     /// 显示买到的道具

@@ -7,33 +7,10 @@ using UnityEngine.Events;
 /// 购买成功后显示获得界面，再执行回调；关闭按钮也执行回调(调用方用 OnlyCloseTheUi 关掉本界面)。
 /// 宝石不够时询问是否去买宝石。
 /// </summary>
-public class ToolsPurchseManager : MonoBehaviour
+public class ToolsPurchseManager : UiToolsManagerBase<ToolsPurchseManager>
 {
-    public static ToolsPurchseManager Instance;
-
-    [SerializeField] private UiToolsForTabList _uiTools;
-
     private PropsType _propsType;
     private UnityAction _action;
-
-    [UsedImplicitly]
-    private void Awake()
-    {
-        if (Instance == null)
-        {
-            Instance = this;
-        }
-        _uiTools.MyGameObject.SetActive(false);
-    }
-
-    [UsedImplicitly]
-    private void OnDestroy()
-    {
-        if (Instance == this)
-        {
-            Instance = null;
-        }
-    }
 
     /// <summary>
     /// 打开购买界面

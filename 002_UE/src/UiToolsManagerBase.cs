@@ -3,9 +3,9 @@ using UnityEngine;
 using UnityEngine.Events;
 
 /// <summary>
-/// 提示框的共同部分：单例，界面框 _uiTools（开始时隐藏），确定按钮先关闭界面再执行回调
+/// 用 UiToolsForTabList 界面框的界面的共同部分：单例，界面框 _uiTools（开始时隐藏），确定按钮先关闭界面再执行回调
 /// </summary>
-public abstract class TipsUiManagerBase<T> : MonoBehaviour where T : TipsUiManagerBase<T>
+public abstract class UiToolsManagerBase<T> : MonoBehaviour where T : UiToolsManagerBase<T>
 {
     public static T Instance;
 
