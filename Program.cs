@@ -134,6 +134,11 @@ public static class Program
             level21.transform.SetParent(levels.AllLevelGameObject.transform);
             level21.transform.position = new Vector3(1f, 5.8f, 0);
             level21.AddComponent<SelfLvlInfo>();
+            // Level 22, whose board starts with no move (the game reshuffles it), stands left of level 21.
+            GameObject level22 = new GameObject("Level_22");
+            level22.transform.SetParent(levels.AllLevelGameObject.transform);
+            level22.transform.position = new Vector3(-1f, 5.8f, 0);
+            level22.AddComponent<SelfLvlInfo>();
             int[] boxLevels = { 3, 5, 8, 0, 6, 7, 4 };
             for (int i = 0; i < boxLevels.Length; i++)
             {
@@ -351,6 +356,12 @@ public static class Program
             for (int i = cloud.childCount; i < 2; i++)
             {
                 new GameObject(i == 0 ? "cloud" : "arrived").transform.SetParent(cloud, false);
+            }
+            // A demon's puff shows one part where it comes out and the other where it leaves.
+            Transform puff = Resources.Load<Transform>("Prefabs/Effect/eff_smallghost");
+            for (int i = puff.childCount; i < 2; i++)
+            {
+                new GameObject(i == 0 ? "out" : "leave").transform.SetParent(puff, false);
             }
             // The level's test switches, as the released scene holds them (no test level, no long tap).
             Add<TestSetting>("TestSetting");

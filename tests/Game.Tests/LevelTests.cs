@@ -1,5 +1,8 @@
+using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text;
 using GameServer;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -131,8 +134,8 @@ namespace Game.Tests
             Assert.Contains("TipsNameText (0,0) text=\"第2关\"", dumps[dumps.Length - 1]);
         }
     
-        /// <summary>A run whose guest account has levels 1-9 won, five of each tool and the heroine at level 2.</summary>
-        static GameProcess Seasoned(TestServer server)
+        /// <summary>A run whose guest account has the levels up to won (9 unless told) won, five of each tool and the heroine at level 2.</summary>
+        static GameProcess Seasoned(TestServer server, int won = 9)
         {
             GameProcess game = server.Game();
             File.WriteAllText(Path.Combine(game.SaveFolder, "device-id.txt"), "level-test-device");
@@ -146,7 +149,7 @@ namespace Game.Tests
                 a.SceneMark = -1;
                 a.ItemData = "5|5|5|5|5|5|5|5";
                 a.HeroData = "0,2|1,0|2,0|3,0|4,0|0,2";
-                for (int i = 1; i <= 9; i++)
+                for (int i = 1; i <= won; i++)
                 {
                     a.Maps.Add(new MapRecord { MapId = i.ToString(), Star = 3, Score = 1000 });
                 }
@@ -156,8 +159,13 @@ namespace Game.Tests
 
         static string PlayLevel(string level, params string[] commands)
         {
+            return PlayLevel(level, 9, commands);
+        }
+
+        static string PlayLevel(string level, int won, params string[] commands)
+        {
             using var server = new TestServer();
-            string output = Seasoned(server).Play(GameProcess.ToMapAsGuest.Concat(new[] { "tap Level_" + level, "wait 2" }).Concat(commands).ToArray());
+            string output = Seasoned(server, won).Play(GameProcess.ToMapAsGuest.Concat(new[] { "tap Level_" + level, "wait 2" }).Concat(commands).ToArray());
             Assert.DoesNotContain("[Exception]", output);
             Assert.DoesNotContain("nothing to", output);
             return output;
@@ -211,12 +219,16 @@ namespace Game.Tests
             foreach (string level in new[] { "6", "7", "8" })
             {
                 string output = PlayLevel(level, start, "wait 8", "dump SpawnPool",
-                    "click PropsButton_REMOVEONEKIND", "wait 1", "tap tile_a(Clone)", "wait 8", "dump SpawnPool", "dump PropsManager");
+                    "click PropsButton_REMOVEONEKIND", "wait 1", "tap tile_a(Clone)", "wait 8", "dump SpawnPool", "dump PropsManager", "dump GameUiManager");
                 Assert.Contains(level == "6" ? "text=\"12/12\"" : "text=\"15/15\"", output);
                 Assert.Contains("NumText (0,0) text=\"4\"", output);
                 string max = level == "6" ? "12" : "15";
                 MatchCollection hp = Regex.Matches(output, "hp \\(.*\\) text=\"(\\d+)/" + max + "\"");
                 Assert.True(output.Contains("bossdied(Clone)") || int.Parse(hp[hp.Count - 1].Groups[1].Value) < int.Parse(max), "level " + level);
+                if (level != "8") continue;
+                // On level 8 red is also the prism's first colour: its count (10 hits) goes down.
+                Match prism = Regex.Match(output, "sprite=prism\n\\s+targetNumText \\(0,0\\) text=\"(\\d+)\"");
+                Assert.True(int.Parse(prism.Groups[1].Value) < 10, prism.Value);
             }
         }
 
@@ -277,5 +289,120 @@ namespace Game.Tests
             // no move was spent
             Assert.Contains("_limitText (0,0) text=\"30\"", output);
         }
-}
+
+        /// <summary>
+        /// Level 8 won for the first time (levels 1-7 won) with its 35 moves left: the tool on red fells the boss and breaks
+        /// the prism. The bonus turns the moves into specials (moves down, score up), then the success screen; the level is
+        /// kept with its stars and score, level 9 is opened and on the map the lock past level 8 now asks to be tapped.
+        /// </summary>
+        [Fact]
+        public void A_level_won_with_moves_left_spends_them_in_the_bonus_then_is_saved_and_opens_the_next()
+        {
+            using var server = new TestServer();
+            GameProcess game = Seasoned(server, 7);
+            string output = game.Play(FromTheStart(new[]
+            {
+                "click _nextButton", "wait 1", "click _nextButton", "wait 1", "dump LevelManager", // the map's words on the shop
+                "tap Level_8", "wait 2", "click PlayButton", "wait 8", "click screenBtn", "wait 2", // the tutorial's one hint
+                "click PropsButton_REMOVEONEKIND", "wait 1", "tap tile_a(Clone)",
+            }, Enumerable.Repeat(new[] { "wait 15", "dump SettlementInfo" }, 5).SelectMany(c => c).ToArray(),
+                new[] { "wait 15", "dump Canvas", "click PlayButton", "wait 8", "dump LevelManager" }));
+
+            Assert.DoesNotContain("[Exception]", output);
+            Assert.DoesNotContain("nothing to", output);
+            var panels = output.Split("\nSettlementInfo (0,0)\n").Skip(1)
+                .Select(d => (moves: int.Parse(Regex.Match(d, "limitNum \\(0,0\\) text=\"(\\d+)\"").Groups[1].Value),
+                              score: int.Parse(Regex.Match(d, "score \\(0,0\\) text=\"(\\d+)\"").Groups[1].Value))).ToArray();
+            // won (1000 points) on the tool alone, every move still there; then the bonus spends them all as the score grows
+            Assert.Equal(35, panels[0].moves);
+            Assert.True(panels[0].score >= 1000);
+            Assert.InRange(panels[1].moves, 1, 34);
+            Assert.Equal(0, panels.Last().moves);
+            Assert.All(panels.Zip(panels.Skip(1)), p => Assert.True(p.Second.score > p.First.score && p.Second.moves <= p.First.moves));
+            Assert.Contains("SuccessUIManagerGameObject(Clone)", output);
+            Assert.Contains("TipsNameText (0,0) text=\"第8关\"", output);
+            // the save: level 8 with 3 stars and the final score, level 9 open (stars@score@open, one Base64 entry a level)
+            string[] levels = game.Saved("LevelInfo_").Split(',').Select(e => Encoding.UTF8.GetString(Convert.FromBase64String(e))).ToArray();
+            Assert.Equal("3@" + panels.Last().score + "@1", levels[7]);
+            Assert.Equal("0@0@1", levels[8]);
+            string[] maps = output.Split("\nLevelManager (0,0)\n").Skip(1).Select(d => d.Substring(d.IndexOf("Butterfly_1 ")))
+                .Select(d => d.Substring(0, d.IndexOf("Level_1 "))).ToArray();
+            Assert.DoesNotContain("_tapMeAnimation", maps[0]);
+            Assert.Contains("_tapMeAnimation", maps[1]);
+        }
+
+        [Fact]
+        public void Level_4_tiles_fall_through_the_portal_and_the_drop_tool_takes_the_box_key()
+        {
+            string output = PlayLevel("4", "click PlayButton", "wait 8", "dump SpawnPool",
+                "drag 2.45,-3.65 left", "wait 5", "dump SpawnPool",   // cell (7,1) left: three d in column 7, under the portal's exit (7,3)
+                "click PropsButton_DROPBOX", "wait 1", "tap box_key(Clone)", "wait 6", "dump SpawnPool", "dump GameUiManager", "dump PropsManager");
+            string[] boards = Boards(output);
+            // c, b, d stand above the entrance (7,5); after the match they stand under the exit, the hole (7,4) between stays empty
+            Assert.Contains("  tile_c(Clone) (2.45,0.55)", boards[0]);
+            Assert.Contains("  tile_b(Clone) (2.45,-0.15)", boards[0]);
+            Assert.Contains("  tile_d(Clone) (2.45,-0.85)", boards[0]);
+            Assert.Contains("  tile_c(Clone) (2.45,-2.25)", boards[1]);
+            Assert.Contains("  tile_b(Clone) (2.45,-2.95)", boards[1]);
+            Assert.Contains("  tile_d(Clone) (2.45,-3.65)", boards[1]);
+            Assert.DoesNotContain("(2.45,-1.55)", boards[1]);
+            // the drop tool takes the key off the board into the box bar; one of five tools used, no move
+            Assert.Contains("  box_key(Clone)", boards[1]);
+            Assert.DoesNotContain("box_key(Clone)", boards[2]);
+            Assert.Contains("_boxImage (0,0) sprite=icon_key", output);
+            Assert.Contains("PropsButton_DROPBOX (0,0) sprite=icon_tool_dropbox [button]\n      NumText (0,0) text=\"4\"", output);
+            Assert.Contains("_limitText (0,0) text=\"29\"", output);
+        }
+
+        [Fact]
+        public void A_vine_freed_of_its_ice_is_collected_and_level_7s_boss_sets_demons_that_move_each_turn()
+        {
+            // Level 5: clearing every e tile melts the ice over the single vine (0,0): it goes, 2 vines of 3 are left.
+            string output = PlayLevel("5", "click PlayButton", "wait 8", "dump SpawnPool",
+                "click PropsButton_REMOVEONEKIND", "wait 1", "tap tile_e(Clone)", "wait 10", "dump SpawnPool", "dump GameUiManager");
+            string[] boards = Boards(output);
+            Assert.Contains("  vine_1(Clone) (-2.8,-4.35)", boards[0]);
+            Assert.DoesNotContain("vine_1(Clone)", boards[1]);
+            Assert.Contains("sprite=vine_1\n      targetNumText (0,0) text=\"2\"", output);
+            // Level 7: the tutorial's two swaps and a third; on the third move the boss puts two demons on the board,
+            // and on the next each takes another tile's place
+            boards = Boards(PlayLevel("7", "click PlayButton", "wait 8", "drag 0,-1.55 up", "wait 5", "drag 0,-2.25 up", "wait 6",
+                "drag -2.8,0.55 down", "wait 8", "dump SpawnPool", "drag -2.1,-3.65 up", "wait 8", "dump SpawnPool"));
+            Assert.Contains("  small_ghost(Clone) (-2.1,-4.35)", boards[0]);
+            Assert.Contains("  small_ghost(Clone) (2.1,-4.35)", boards[0]);
+            Assert.Equal(2, Regex.Matches(boards[1], "  small_ghost\\(Clone\\)").Count);
+            Assert.Contains("  small_ghost(Clone) (-2.1,-3.65)", boards[1]);
+            Assert.Contains("  small_ghost(Clone) (-0.7,-2.25)", boards[1]);
+        }
+
+        [Fact]
+        public void Level_8_cleared_f_tiles_send_their_charge_to_the_skill_button()
+        {
+            string[] boards = Boards(PlayLevel("8", "click PlayButton", "wait 8", "click PropsButton_REMOVEONEKIND", "wait 1", "tap tile_f(Clone)",
+                "wait 4", "dump SpawnPool", "wait 0.25", "dump SpawnPool", "wait 0.25", "dump SpawnPool", "wait 0.25", "dump SpawnPool",
+                "wait 3", "dump SpawnPool"));
+            // the charge flies from the cleared f tiles to the skill button (0,0) and is taken in there
+            float[][] orbs = boards.Select(b => Regex.Matches(b, "  eff-fentuowei\\(Clone\\) \\((-?[\\d.]+),(-?[\\d.]+)\\)")
+                .Select(m => Math.Abs(float.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture)) + Math.Abs(float.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture))).ToArray()).ToArray();
+            Assert.Contains(orbs.SelectMany(o => o), d => d > 0.5f);
+            Assert.Contains(orbs.SelectMany(o => o), d => d < 0.05f);
+            Assert.Empty(orbs.Last());
+        }
+
+        /// <summary>Level 22's board (mapInfo/map_mode element22) holds no move: the game shows its banner and reshuffles it.</summary>
+        [Fact]
+        public void Level_22_a_board_with_no_move_is_reshuffled_into_one_that_has_a_move()
+        {
+            const string board = "LeveSceneMainControlGameobject(Clone)";
+            string output = PlayLevel("22", 22, "click PlayButton", "wait 5", "dump " + board, "wait 10", "dump " + board, "dump SpawnPool", "dump GameUiManager");
+            string[] dumps = output.Split("\n" + board);
+            Assert.Contains("refreshTran (0,-50)", dumps[1]);
+            Assert.DoesNotContain("refreshTran", dumps[2]);
+            // the same 42 tiles, now with a move: after a while the hint marks it; no move spent
+            string tiles = Boards(output)[0];
+            Assert.Equal(42, Regex.Matches(tiles, "  tile_[a-e]\\(Clone\\)").Count);
+            Assert.Contains("  eff-pipei(Clone)", tiles);
+            Assert.Contains("_limitText (0,0) text=\"20\"", output);
+        }
+    }
 }
