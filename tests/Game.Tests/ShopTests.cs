@@ -160,7 +160,8 @@ namespace Game.Tests
             }
             return Play(game, null, GameProcess.ToMapAsGuest.Concat(new[]
             {
-                "tap Level_21", "wait 2", "click PlayButton", "wait 8", "click screenBtn", "wait 1", "click screenBtn", "wait 1",
+                // level 21 tells its story first (StoryAnimationsOnUiManager)
+                "tap Level_21", "wait 2", "dump GuideUiManager", "click _nextButton", "wait 2", "click PlayButton", "wait 8", "click screenBtn", "wait 1", "click screenBtn", "wait 1",
                 "drag -0.7,-2.25 up", "wait 8", "dump ShowShareUiManager",
                 "click _shareButton", "wait 3",
             }).Concat(then).Append("dump Canvas").ToArray());
@@ -172,6 +173,7 @@ namespace Game.Tests
             using var server = new TestServer();
             GameProcess game = server.Game();
             string output = ShareAfterWinningLevel21(game, server, "success");
+            Assert.Contains("text=\"新的篇章开始了，大家一起出发吧！\"", output);
             Assert.Contains("_descriptionText (0,0) text=\"三星通关！分享给好友，可以领取10颗宝石哦~\"", output);
             Assert.Contains("TaskDescriptionText (0,0) text=\"获得宝石10颗\"", output);
             Assert.Contains("SuccessUIManagerGameObject(Clone)", output);
