@@ -15,17 +15,8 @@ public class ClockItem : MonoBehaviour
     /// </summary>
     public GameObject HadClockIn;
 
-    public ClockInInfo Data;
-
-    /// <summary>
-    /// 状态：1 已签到，0 未签到
-    /// </summary>
-    public int State;
-
     public void Init(ClockInInfo data, int state)
     {
-        Data = data;
-        State = state;
         CommonTools.SetTheSpriteOfImage(Icon, ResourceManager.SpriteOfHero(data.Icon));
         CommonTools.SetTheTextString(DayText, "第" + data.Day + "天");
         CommonTools.SetTheTextString(CountText, "×" + data.Count);

@@ -75,13 +75,4 @@ public class Live2DManager : MonoBehaviour
         motionMgr.updateParam(live2DModel);
         live2DModel.update();
     }
-
-    void OnRenderObject()
-    {
-        if (live2DModel == null)
-        {
-            return;
-        }
-        live2DModel.draw();
-    }
 }

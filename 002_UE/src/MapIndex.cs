@@ -20,18 +20,8 @@ public struct MapIndex : IEquatable<MapIndex>
         return x == other.x && y == other.y;
     }
 
-    public override bool Equals(object obj)
-    {
-        return obj is MapIndex && Equals((MapIndex)obj);
-    }
-
     public override int GetHashCode()
     {
         return (x * 397) ^ y;
-    }
-
-    public override string ToString()
-    {
-        return "(" + x + "," + y + ")";
     }
 }

@@ -95,14 +95,6 @@ public class Timer : MonoBehaviour
     }
 
     /// <summary>
-    /// 剩余时间
-    /// </summary>
-    public float GetLeftTime()
-    {
-        return Mathf.Max(timeTarget - timeNow, 0f);
-    }
-
-    /// <summary>
     /// 暂停
     /// </summary>
     public void pauseTimer()

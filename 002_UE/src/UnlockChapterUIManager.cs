@@ -20,7 +20,6 @@ public class UnlockChapterUIManager : MonoBehaviour
 
     private Transform _itemPrefab;
     private UnityAction _closeAction;
-    private string _mapId;
     private readonly List<NetFriendInfo> _friendList = new List<NetFriendInfo>();
 
     [UsedImplicitly]
@@ -44,9 +43,8 @@ public class UnlockChapterUIManager : MonoBehaviour
     /// <summary>
     /// 打开求助对话框
     /// </summary>
-    public void ShowDialog(string mapId, [CanBeNull] UnityAction closeAction)
+    public void ShowDialog([CanBeNull] UnityAction closeAction)
     {
-        _mapId = mapId;
         _closeAction = closeAction;
         CommonTools.SetTheTextString(_titleText, CSVDataInfo.Language(198));
         SetDialogText(string.Empty);

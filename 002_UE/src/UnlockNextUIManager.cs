@@ -164,11 +164,11 @@ public class UnlockNextUIManager : MonoBehaviour
         if (UnlockChapterUIManager.instance == null)
         {
             var chapter = ResourceManager.CreateAndSetTheUi<UnlockChapterUIManager>(CommonTools.GetTheCanvas().transform, "UnlockChapterUIManager");
-            chapter.ShowDialog(mapId, RefreshTheHelper);
+            chapter.ShowDialog(RefreshTheHelper);
         }
         else
         {
-            UnlockChapterUIManager.instance.ShowDialog(mapId, RefreshTheHelper);
+            UnlockChapterUIManager.instance.ShowDialog(RefreshTheHelper);
         }
     }
 

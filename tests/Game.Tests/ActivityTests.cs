@@ -99,7 +99,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Winning_the_last_level_of_a_map_gives_its_gift_and_opens_the_next_map()
+        public void A_map_whose_levels_are_all_won_gives_its_gift_and_opens_the_next_map()
         {
             using var server = new TestServer();
             GameProcess game = Player(server, new[] { "AC_0" }, Enumerable.Range(1, 9).Select(i => ("ac_1_1_" + i, (short)1)).ToArray());

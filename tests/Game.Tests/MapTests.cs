@@ -78,7 +78,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Winning_the_last_level_before_a_free_lock_opens_its_area()
+        public void A_free_lock_shows_its_area_once_the_level_before_it_is_won()
         {
             using var server = new TestServer();
             string output = Play(Seasoned(server, 4), "dump ButterflyForFirst_0");

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Runs alone: its runs set the channel user for the whole test process, and one plays in this process.</summary>
+    /// <summary>Runs alone: one test plays in this process and sets its settings (the channel user, the server) for the whole test process.</summary>
     [CollectionDefinition("Shop, alone", DisableParallelization = true)]
     public class ShopCollection { }
 
