@@ -100,6 +100,8 @@ public class GameUiManager : MonoBehaviour
         }
         if (scoreTextInImages.TranCh == null || scoreTextInImages.TranCh.Length == 0)
         {
+            // 分数是 int，位数最多和 int.MaxValue 一样
+            scoreTextInImages.MaxLongLength = int.MaxValue.ToString().Length;
             scoreTextInImages.TranCh = new Transform[scoreTextInImages.MaxLongLength];
             for (int i = 0; i < scoreTextInImages.MaxLongLength; i++)
             {

@@ -42,11 +42,16 @@ public class PropsManager : MonoBehaviour
     private readonly Dictionary<PropsType, Button> _buttons = new Dictionary<PropsType, Button>();
 
     /// <summary>
+    /// 没有库存格子的道具(砸一个方块、重新排列)不能拥有：用宝石买下后还没用掉的
+    /// </summary>
+    private readonly List<PropsType> _boughtProps = new List<PropsType>();
+
+    /// <summary>
     /// 选中的道具是否还有可以用的数量
     /// </summary>
     public bool IsCanUseProps
     {
-        get { return propsType != PropsType.NONE && CommonTools.GetTheToolsNumInformation(propsType) > 0; }
+        get { return propsType != PropsType.NONE && (CommonTools.GetTheToolsNumInformation(propsType) > 0 || _boughtProps.Contains(propsType)); }
     }
 
     [UsedImplicitly]
@@ -59,11 +64,6 @@ public class PropsManager : MonoBehaviour
         // 道具栏上的按钮：按钮图片是道具图标，下面一个文本显示数量
         foreach (var pt in ToolsInLevel)
         {
-            // 没有库存格子的道具不能拥有，也不放到道具栏上
-            if ((int)pt >= CommonTools.ToolsNum.Count)
-            {
-                continue;
-            }
             var buttonObj = new GameObject("PropsButton_" + pt);
             buttonObj.transform.SetParent(_toolsBarTransform, false);
             buttonObj.AddComponent<Image>();
@@ -100,7 +100,8 @@ public class PropsManager : MonoBehaviour
         if (propsType != PropsType.NONE)
         {
             int num = CommonTools.GetTheToolsNumInformation(propsType);
-            if (num > 0)
+            // 用宝石买下的不扣数量
+            if (!_boughtProps.Remove(propsType) && num > 0)
             {
                 CommonTools.SetTheToolsNumInformation(propsType, num - 1);
                 DataEyeStatistics.UseTools(propsType, 1, "关卡中使用");
@@ -137,7 +138,7 @@ public class PropsManager : MonoBehaviour
         {
             return;
         }
-        if (CommonTools.GetTheToolsNumInformation(pt) <= 0)
+        if (CommonTools.GetTheToolsNumInformation(pt) <= 0 && !_boughtProps.Contains(pt))
         {
             ShowThePurchseTools(pt);
             return;
@@ -168,6 +169,7 @@ public class PropsManager : MonoBehaviour
     private void ShowThePurchseTools(PropsType pt)
     {
         CommonTools.CanNotPlayNow();
+        long jewel = CommonTools.Jewel;
         var manager = ToolsPurchseManager.Instance;
         if (manager == null)
         {
@@ -179,6 +181,12 @@ public class PropsManager : MonoBehaviour
             {
                 RefreshTheButtons();
                 CommonTools.CanPlayNow();
+                // 没有库存格子的道具花了宝石就是买下了，直接选中
+                if ((int)pt >= CommonTools.ToolsNum.Count && CommonTools.Jewel < jewel)
+                {
+                    _boughtProps.Add(pt);
+                    OnClickTheToolsButton(pt);
+                }
             });
         });
     }

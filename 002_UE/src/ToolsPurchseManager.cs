@@ -60,12 +60,6 @@ public class ToolsPurchseManager : UiToolsManagerBase<ToolsPurchseManager>
 
     private void PurchaseNow()
     {
-        if ((int)_propsType >= CommonTools.ToolsNum.Count)
-        {
-            // 没有库存格子的道具买不了
-            Debug.LogWarning("ToolsPurchseManager: no stock slot for " + _propsType);
-            return;
-        }
         ToolsPurchaseInfo info = CSVDataInfo.ToolsPurchaseInfo[(int)_propsType];
         int price = info.ToolsPriceNow;
         if (CommonTools.Jewel < price)
@@ -75,7 +69,11 @@ public class ToolsPurchseManager : UiToolsManagerBase<ToolsPurchseManager>
             return;
         }
         CommonTools.Jewel -= price;
-        CommonTools.SetTheToolsNumInformation(_propsType, CommonTools.GetTheToolsNumInformation(_propsType) + 1);
+        // 没有库存格子的道具不记数量，买下的由 PropsManager 直接选中
+        if ((int)_propsType < CommonTools.ToolsNum.Count)
+        {
+            CommonTools.SetTheToolsNumInformation(_propsType, CommonTools.GetTheToolsNumInformation(_propsType) + 1);
+        }
         DataEyeStatistics.UseTools("宝石", price, "购买道具");
         DataEyeStatistics.getTools(CSVDataInfo.Language(info.ToolsNameLanguageIndex), 1, "宝石购买");
         // 道具和宝石都要上传

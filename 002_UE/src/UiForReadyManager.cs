@@ -301,6 +301,7 @@ public class UiForReadyManager : MonoBehaviour
         }
 
         RoleInfo roleInfoN = CommonTools.GetTheCurrentChosenRoleInformation();
+        GameManager.Instance.roleInfo = roleInfoN;
         CommonTools.SetTheSpriteOfImage(_uitools.TaskImages[1], ResourceManager.SpriteOfHero(roleInfoN.IconName));
         CommonTools.SetTheSpriteOfImage(_uitools.TaskImages[2], ResourceManager.SpriteOfHero(CommonTools.GetTheRoleLevel(roleInfoN.lvl)));
     }

@@ -113,7 +113,8 @@ public class UiToolsForTabList : MonoBehaviour
         }
         if (ImageForTextNums != null && (ImageForTextNums.TranCh == null || ImageForTextNums.TranCh.Length == 0))
         {
-            // 图片数字的每一位
+            // 图片数字的每一位：分数是 int，位数最多和 int.MaxValue 一样
+            ImageForTextNums.MaxLongLength = int.MaxValue.ToString().Length;
             ImageForTextNums.TranCh = new Transform[ImageForTextNums.MaxLongLength];
             for (int i = 0; i < ImageForTextNums.MaxLongLength; i++)
             {

@@ -146,6 +146,7 @@ namespace Game.Tests
                 a.DataVersion = 1;
                 a.ClientKey = 7;
                 a.Power = 5;
+                a.Diamond = 40;
                 a.SceneMark = -1;
                 a.ItemData = "5|5|5|5|5|5|5|5";
                 a.HeroData = "0,2|1,0|2,0|3,0|4,0|0,2";
@@ -272,7 +273,8 @@ namespace Game.Tests
         [Fact]
         public void Boosts_from_the_ready_screen_a_tapped_P_tile_and_the_heroines_skill_clear_tiles()
         {
-            string output = PlayLevel("7",
+            // level 5's ready screen first lends its trial heroine (level 1); level 7's shows and plays the chosen one (level 2)
+            string output = PlayLevel("5", "click GoToFightUIManagerGameObject(Clone)/_uitools/BackButton", "wait 2", "tap Level_7", "wait 2",
                 "click Tool_P", "click Tool_POWER", "wait 1", "click PlayButton", "wait 12", "dump SpawnPool",
                 "tap tile_p(Clone)", "wait 8", "dump SpawnPool", "dump GameUiManager",
                 "tap tile_skill(Clone)", "wait 1", "dump Canvas",
@@ -325,6 +327,9 @@ namespace Game.Tests
             string[] levels = game.Saved("LevelInfo_").Split(',').Select(e => Encoding.UTF8.GetString(Convert.FromBase64String(e))).ToArray();
             Assert.Equal("3@" + panels.Last().score + "@1", levels[7]);
             Assert.Equal("0@0@1", levels[8]);
+            // the success screen shows every digit of that score
+            string shown = output.Substring(output.IndexOf("ImageForTextNums", output.IndexOf("SuccessUIManagerGameObject(Clone) (")));
+            Assert.Equal(panels.Last().score.ToString(), string.Concat(Regex.Matches(shown.Remove(shown.IndexOf("GridLayoutGroup")), "num0(\\d)").Select(m => m.Groups[1].Value)));
             string[] maps = output.Split("\nLevelManager (0,0)\n").Skip(1).Select(d => d.Substring(d.IndexOf("Butterfly_1 ")))
                 .Select(d => d.Substring(0, d.IndexOf("Level_1 "))).ToArray();
             Assert.DoesNotContain("_tapMeAnimation", maps[0]);
@@ -403,6 +408,26 @@ namespace Game.Tests
             Assert.Equal(42, Regex.Matches(tiles, "  tile_[a-e]\\(Clone\\)").Count);
             Assert.Contains("  eff-pipei(Clone)", tiles);
             Assert.Contains("_limitText (0,0) text=\"20\"", output);
+        }
+
+        [Fact]
+        public void Tools_bought_for_jewels_smash_a_tile_and_reshuffle_the_board()
+        {
+            const string buy = "click PurchseToolsUIManagerGameObject(Clone)/_uiTools/PlayButton", got = "click PurchseToolsShowGetUIManagerGameObject(Clone)/_uiTools/PlayButton";
+            string output = PlayLevel("6", "click PlayButton", "wait 8", "dump SpawnPool",
+                "click PropsButton_DESTORYELE", "wait 1", buy, "wait 1", got, "wait 1", "tap tile_a(Clone)", "wait 6", "dump SpawnPool",
+                "click PropsButton_REFRESH", "wait 1", buy, "wait 1", "dump Canvas", got, "wait 1", "tap tile_a(Clone)", "wait 10", "dump SpawnPool");
+            string[] boards = Boards(output);
+            // the smash (20 jewels) takes the tapped tile
+            Assert.Contains("  tile_a(Clone) (0.7,-3.3)", boards[0]);
+            Assert.Contains("  eff_zhuanyin(Clone) (0.7,-3.3)", boards[1]);
+            Assert.DoesNotContain("tile_a(Clone) (0.7,-3.3)", boards[1]);
+            // the reshuffle (the last 20 jewels) puts the same tiles in other places
+            Assert.Contains("PurchseToolsShowGetUIManagerGameObject(Clone) (0,0)\n    _uiTools (0,0)\n      TipsNameText (0,0) text=\"重新排列\"", output);
+            Assert.Contains("TextListUse1 (0,0) text=\"0\"", output);
+            string[][] tiles = boards.Skip(1).Select(b => b.Split('\n').Where(l => l.StartsWith("  tile_")).OrderBy(l => l).ToArray()).ToArray();
+            Assert.Equal(tiles[0].Select(l => l.Remove(l.IndexOf(' ', 2))), tiles[1].Select(l => l.Remove(l.IndexOf(' ', 2))));
+            Assert.NotEqual(tiles[0], tiles[1]);
         }
     }
 }
