@@ -94,6 +94,13 @@ public static class Program
             {
                 part.SetParent(helpDialog.Find("_myGameObject"), false);
             }
+            // The check-in screen's week: the seven day cells in its grid.
+            ClockinUIManager clockin = Resources.Load<GameObject>("Prefabs/Prefabs_ForUi/ClockinManager").GetComponent<ClockinUIManager>();
+            for (int i = clockin.ItemList.Count; i < 7; i++)
+            {
+                clockin.ItemList.Add(new GameObject("ClockItem" + (i + 1)).AddComponent<ClockItem>());
+                clockin.ItemList[i].transform.SetParent(clockin.Gird.transform);
+            }
             // The ready screen (opened from here, and in a level for a retry) holds the five boosts a level
             // may start with, and its frame was saved with the lists it makes when it wakes (its clone
             // starts hidden, so it would wake only when shown).

@@ -147,14 +147,14 @@ public class ClockinUIManager : MonoBehaviour
                     });
         //补签: 补一天本月漏签的日子，奖励按补签后的连续天数
         PatchBtn.onClick.RemoveAllListeners();
-        PatchBtn.onClick.AddListener(() => ConnectServer.RoleSupplementCheckin((ConnectEventData msg) =>
+        PatchBtn.onClick.AddListener(() => { if (CommonTools.ClockInCount > 0) ConnectServer.RoleSupplementCheckin((ConnectEventData msg) =>
         {
             NetCheckInInfo result = (NetCheckInInfo)(object)msg;
             if (result.status != 1) { CheckError(result.status); return; }
             CommonTools.ClockInCount -= 1;
             SetDataMsg(ClockList[result.continueNum % 7 == 0 ? 6 : result.continueNum % 7 - 1]);
             Refresh(result);
-        }, (short type) => { }, MessageSend.SetCheckIn()));
+        }, (short type) => { }, MessageSend.SetCheckIn()); });
 
 
     }

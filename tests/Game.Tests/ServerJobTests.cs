@@ -12,20 +12,22 @@ namespace Game.Tests
     public class ServerJobTests
     {
         [Fact]
-        public void Daily_check_in_then_a_make_up_day_and_the_gems_are_recorded()
+        public void Daily_check_in_then_a_make_up_day_shown_in_the_week_a_second_refused_and_the_gems_are_recorded()
         {
             using var server = new TestServer();
             server.State.Clock = () => DateTime.Now.AddDays(15 - DateTime.Now.Day); // mid-month: yesterday can be made up
             string output = server.Game().Play(GameProcess.ToMapAsGuest.Concat(new[]
             {
                 "wait 20", "click ClockInButton", "wait 20", "click ClockIn", "wait 20", "dump ClockinManager(Clone)",
-                "click PatchBtn", "wait 20", "dump ClockinManager(Clone)", "wait 20",
+                "click PatchBtn", "wait 20", "dump ClockinManager(Clone)", "click PatchBtn", "wait 20",
             }).ToArray());
             Assert.DoesNotContain("[Exception]", output);
+            Assert.Contains("DayText (0,0) text=\"第7天\"", output);
+            Assert.Equal(new[] { 1, 2 }, output.Split("ClockinManager(Clone) (0,0)").Skip(1).Select(d => d.Split("HadClockIn").Length - 1)); // days claimed
             Assert.Contains("ClockInText (0,0) text=\"关闭\"", output);              // done today: the button only closes
             Assert.Contains("TsMsg (0,0) text=\"" + (DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month) - 2) + "天后清空签到信息\"", output);
             Account guest = server.State.Read(s => s.Accounts.Values.Single());
-            Assert.Equal(2, guest.CheckIns.Count);
+            Assert.Equal(2, guest.CheckIns.Count);                                   // the second make-up: no day missed (ClockInCount 0), not asked
             PayRecord gems = server.State.Read(s => guest.PayRecords.Single());     // day 1: 10 gems, sent as "1!10!time"
             Assert.Equal(1, gems.Kind);
             Assert.Equal(10, gems.Amount);
