@@ -88,11 +88,15 @@ public static class Program
                 }
             }
             Resources.Load<GameObject>("Prefabs/Prefabs_ForUi/BoxObjectOnMapUiManagerGamebject").GetComponent<BoxCollider2D>();
-            // The dialog that asks friends to help open a butterfly lock holds its parts in its panel: they close with it.
-            Transform helpDialog = Resources.Load<GameObject>("Prefabs/Prefabs_ForUi/UnlockChapterUIManager").GetComponent<UnlockChapterUIManager>().transform;
-            foreach (Transform part in helpDialog.Cast<Transform>().Where(t => t.name != "_myGameObject").ToList())
+            // The dialog that asks friends to help open a butterfly lock, and the friends screen, hold their parts in their
+            // panel: they close with it.
+            foreach (Transform dialog in new Component[] { Resources.Load<GameObject>("Prefabs/Prefabs_ForUi/UnlockChapterUIManager").GetComponent<UnlockChapterUIManager>(),
+                Resources.Load<GameObject>("Prefabs/Prefabs_ForUi/FriendUIManager").GetComponent<FriendUIManager>() }.Select(c => c.transform))
             {
-                part.SetParent(helpDialog.Find("_myGameObject"), false);
+                foreach (Transform part in dialog.Cast<Transform>().Where(t => t.name != "_myGameObject").ToList())
+                {
+                    part.SetParent(dialog.Find("_myGameObject"), false);
+                }
             }
             // The check-in screen's week: the seven day cells in its grid.
             ClockinUIManager clockin = Resources.Load<GameObject>("Prefabs/Prefabs_ForUi/ClockinManager").GetComponent<ClockinUIManager>();

@@ -34,7 +34,7 @@ namespace Game.Tests
         }
     
         [Fact]
-        public void The_friend_list_shows_friends_and_gives_one_energy()
+        public void The_friend_list_shows_friends_and_gives_one_energy_and_back_closes_the_screen()
         {
             using var server = new TestServer();
             GameProcess game = server.Game();
@@ -51,10 +51,12 @@ namespace Game.Tests
             string output = game.Play(GameProcess.ToMapAsGuest.Concat(new[]
             {
                 "wait 20", "click FriendButton", "wait 20", "click FriendListItem(Clone)/LeftButton", "wait 20", "dump FriendUIManager(Clone)",
+                "click _backButton", "wait 2", "dump Canvas",
             }).ToArray());
             Assert.DoesNotContain("[Exception]", output);
             Assert.Contains("PlayerName (0,0) text=\"小美\"", output);
             Assert.Contains("_givePowerNumText (0,0) text=\"4\"", output);
+            Assert.DoesNotContain("_friendListTabButton", output.Substring(output.LastIndexOf("Canvas (0,0)")));
             Assert.Equal(1, server.State.Read(s => s.FindByIdentity("device-mei", 0).EnergyFrom.Count));
         }
 
