@@ -13,7 +13,7 @@ namespace Game.Tests
     [CollectionDefinition("Shop, alone", DisableParallelization = true)]
     public class ShopCollection { }
 
-    /// <summary>Shops (gems, limited gift), the welcome gift, missions, the share after a win, the back key, the nickname and the debug gates, from the start.</summary>
+    /// <summary>Shops (gems, limited gift), the welcome gift, missions, a hero picked on the ready screen, the share after a win, the back key, the nickname and the debug gates, from the start.</summary>
     [Collection("Shop, alone")]
     public class ShopTests
     {
@@ -139,6 +139,26 @@ namespace Game.Tests
             Assert.DoesNotContain("buttonForDebuGameObject", output);
         }
 
+        [Fact]
+        public void The_ready_screen_takes_the_second_hero_named_by_its_place()
+        {
+            using var server = new TestServer();
+            GameProcess game = server.Game();
+            game.DeviceId = "hero-device";
+            lock (server.State.Sync)
+            {
+                Account a = server.State.LoginAccount("hero-device", 0);
+                (a.HasData, a.DataVersion, a.ClientKey, a.Power, a.SceneMark) = (true, 1, 7, 5, -1);
+                a.ItemData = "<3>GiftBoxHadGotten_0,1";
+                a.HeroData = "<2>0,1|0,1|1,1";   // hero 0 chosen, heroes 0 and 1 owned
+                for (int i = 1; i <= 8; i++) a.Maps.Add(new MapRecord { MapId = i.ToString(), Star = 3, Score = 1000 });
+            }
+            string output = Play(game, null, GameProcess.ToMapAsGuest.Concat(new[]
+                { "tap Level_2", "wait 2", "click HeartButton", "wait 2", "click ItemOfRoleInformationForChose(Clone)#2", "wait 2", "dump TaskImages1" }).ToArray());
+            Assert.Contains("TaskImages1 (0,0) sprite=icon_chara01", output);
+            Assert.Equal("1", game.Saved("RoleInfoHadChosenName_"));
+        }
+
         /// <summary>
         /// Level 21, the first past level 20, for a player whose levels 1-20 are won: its tutorial's two hints, then its one
         /// move, a swap that makes the three red tiles asked for, wins with 3 stars (60 points or more, 60 needed). Then the
@@ -193,7 +213,7 @@ namespace Game.Tests
         /// the test's process (the only test that does).
         /// </summary>
         [Fact]
-        public void A_paid_answer_gives_the_gems_with_the_first_bonus_once_and_the_gift_adds_to_the_tools()
+        public void A_paid_answer_gives_the_gems_with_the_first_bonus_once_a_second_pack_too_and_the_gift_adds_to_the_tools()
         {
             using var server = new TestServer();
             long now = server.State.NowMs;
@@ -209,7 +229,7 @@ namespace Game.Tests
                 Program.Boot();
                 foreach (string line in ChannelLogin.Concat(new[]
                 {
-                    "click GetBtn", "wait 3", "click _jewelButton", "wait 2", "click BuyBtn", "wait 3", "click BuyBtn", "wait 3",
+                    "click GetBtn", "wait 3", "click _jewelButton", "wait 2", "click BuyBtn", "wait 3", "click ItemPrefab(Clone)#2/BuyBtn", "wait 3",
                     "dump MapUiManager", "click Close", "wait 2",
                     "click GiftButton", "wait 3", "click Buy", "wait 3", "click Buy", "wait 3", "click Buy", "wait 3", "dump Canvas",
                 }))
@@ -229,10 +249,10 @@ namespace Game.Tests
                 Environment.SetEnvironmentVariable("GAME_CHANNEL_USER", null);
             }
             string text = output.ToString();
-            Assert.Contains("_jewelText (0,0) text=\"148\"", text);               // 88 + (20 + 20 first bonus) + 20
+            Assert.Contains("_jewelText (0,0) text=\"193\"", text);               // 88 + (20 + 20 first bonus) + 65 (the second pack: 60, 5 more)
             Assert.Contains("text=\"已经达到了购买数量上限了", text);                 // the gift sells twice
             Assert.Equal(6, CommonTools.GetTheToolsNumInformation(3));              // 3 + 3: each gift adds to the stock
-            Assert.Equal(new[] { "40!2", "20!2", "120!12", "120!12" },
+            Assert.Equal(new[] { "40!2", "65!6", "120!12", "120!12" },
                 Paid(server).Where(r => r.Kind == 0).Select(r => r.Amount + "!" + r.Extra).ToArray());
         }
     }

@@ -50,22 +50,31 @@ namespace UnityEngine
                     if (!g.m_destroyed) yield return g;
         }
 
+        // A name, or a part of a path, may end in #N (N from 1): NAME#N is the Nth active object of that name in dump's order
+        // (depth-first from the roots, a parent before its children, inactive ones and what they hold left out; /NAME#N
+        // among the roots); a/b#N is the Nth active child b of a.
         public static GameObject FindByPath(string nameOrPath)
         {
             if (string.IsNullOrEmpty(nameOrPath)) return null;
-            if (!nameOrPath.Contains('/'))
-                return LiveObjectsInOrder().FirstOrDefault(g => g.name == nameOrPath && g.activeInHierarchy);
             bool rooted = nameOrPath.StartsWith("/");
-            var parts = nameOrPath.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
-            var starts = rooted ? SceneRoots.Where(g => g.name == parts[0]) : LiveObjectsInOrder().Where(g => g.name == parts[0]);
+            var parts = nameOrPath.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries).Select(NameAndNth).ToArray();
+            var starts = (rooted ? SceneRoots : LiveObjectsInOrder()).Where(g => g.name == parts[0].name);
+            if (parts[0].nth > 0) starts = starts.Where(g => g.activeInHierarchy).Skip(parts[0].nth - 1).Take(1);
             foreach (var s in starts)
             {
                 var t = s.m_transform;
                 for (int i = 1; i < parts.Length && t != null; i++)
-                    t = t.m_children.FirstOrDefault(c => c.name == parts[i]);
+                    t = t.m_children.Where(c => c.name == parts[i].name && (parts[i].nth == 0 || c.m_gameObject.activeInHierarchy))
+                        .Skip(Math.Max(parts[i].nth - 1, 0)).FirstOrDefault();
                 if (t != null && t.m_gameObject.activeInHierarchy) return t.m_gameObject;
             }
             return null;
+        }
+
+        static (string name, int nth) NameAndNth(string part)
+        {
+            int hash = part.LastIndexOf('#');
+            return hash > 0 && int.TryParse(part.Substring(hash + 1), out int n) && n > 0 ? (part.Substring(0, hash), n) : (part, 0);
         }
 
         // ---- lifecycle messages ----
