@@ -88,11 +88,22 @@ public static class Program
                 }
             }
             Resources.Load<GameObject>("Prefabs/Prefabs_ForUi/BoxObjectOnMapUiManagerGamebject").GetComponent<BoxCollider2D>();
-            // The dialog that asks friends to help open a butterfly lock holds its parts in its panel: they close with it.
-            Transform helpDialog = Resources.Load<GameObject>("Prefabs/Prefabs_ForUi/UnlockChapterUIManager").GetComponent<UnlockChapterUIManager>().transform;
-            foreach (Transform part in helpDialog.Cast<Transform>().Where(t => t.name != "_myGameObject").ToList())
+            // The dialog that asks friends to help open a butterfly lock, and the friends screen, hold their parts in their
+            // panel: they close with it.
+            foreach (Transform dialog in new Component[] { Resources.Load<GameObject>("Prefabs/Prefabs_ForUi/UnlockChapterUIManager").GetComponent<UnlockChapterUIManager>(),
+                Resources.Load<GameObject>("Prefabs/Prefabs_ForUi/FriendUIManager").GetComponent<FriendUIManager>() }.Select(c => c.transform))
             {
-                part.SetParent(helpDialog.Find("_myGameObject"), false);
+                foreach (Transform part in dialog.Cast<Transform>().Where(t => t.name != "_myGameObject").ToList())
+                {
+                    part.SetParent(dialog.Find("_myGameObject"), false);
+                }
+            }
+            // The check-in screen's week: the seven day cells in its grid.
+            ClockinUIManager clockin = Resources.Load<GameObject>("Prefabs/Prefabs_ForUi/ClockinManager").GetComponent<ClockinUIManager>();
+            for (int i = clockin.ItemList.Count; i < 7; i++)
+            {
+                clockin.ItemList.Add(new GameObject("ClockItem" + (i + 1)).AddComponent<ClockItem>());
+                clockin.ItemList[i].transform.SetParent(clockin.Gird.transform);
             }
             // The ready screen (opened from here, and in a level for a retry) holds the five boosts a level
             // may start with, and its frame was saved with the lists it makes when it wakes (its clone
