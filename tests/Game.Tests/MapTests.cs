@@ -234,6 +234,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void A_lock_opened_with_its_key_stays_open_through_trips_into_levels()
+        {
+            using var server = new TestServer();
+            // levels 1-4 and 8 won: the first lock opens on this map load, the key opens the next
+            GameProcess game = Seasoned(server, 8, 0, BoxZeroTaken + "#CollectionKey_ButterflyKey,1");
+            lock (server.State.Sync)
+            {
+                server.State.LoginAccount("map-test-device", 0).Maps.RemoveAll(m => m.MapId is "5" or "6" or "7");
+            }
+            string[] trip = { "tap Level_1", "wait 2", "click PlayButton", "wait 8", "click _stopButton", "wait 1",
+                "click StopGameUIManagerGameObject(Clone)/_uiTools/PlayButton", "wait 1",
+                "click SureToChangeTheEnegryGameObject(Clone)/_uiTools/RetryButton", "wait 8" };
+            string output = Play(game, new[] { "tap Butterfly_1", "wait 3", "click KeyUnlock", "wait 4" }
+                .Concat(trip).Concat(trip).Append("dump Butterfly_1").ToArray());
+            Assert.Equal("3", game.Saved("EnegryInformationKey_"));
+            Assert.Equal("1", game.Saved("ButterflyForLevelLock_"));
+            Assert.DoesNotContain("myLockGameObject", output.Substring(output.LastIndexOf("Butterfly_1 (")));
+        }
+
+        [Fact]
         public void The_ready_screen_changes_the_hero_sells_a_missing_tool_and_refills_energy_for_gems()
         {
             using var server = new TestServer();

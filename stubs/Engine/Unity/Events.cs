@@ -30,10 +30,11 @@ namespace UnityEngine.Events
             _calls.Clear();
         }
 
-        // A copy, so listeners added or removed while the event runs take effect next time.
+        // A copy, so listeners added or removed while the event runs take effect next time; as in Unity,
+        // a listener whose target object has been destroyed is not called.
         protected System.Delegate[] Calls()
         {
-            return _calls.ToArray();
+            return _calls.FindAll(c => !(c.Target is Object o) || o).ToArray();
         }
     }
 
