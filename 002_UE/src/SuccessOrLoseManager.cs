@@ -127,8 +127,7 @@ public class SuccessOrLoseManager : MonoBehaviour {
     private IEnumerator ShowTheItemInTheBox()
     {
 
-        // Starts from the task's box info; the drop branch below replaces it with the first drop
-        // box entry.
+        // The task's box info (the star box); the drop branch below reads the first drop box entry.
         var info = GameManager.Instance.taskInfo.BoxInfors;
 
         yield return new WaitForSeconds(0f);
@@ -161,21 +160,19 @@ public class SuccessOrLoseManager : MonoBehaviour {
         }
         if (GameUiManager.Instance.isShowBoxDrop)
         {
-            // This reassignment is also captured by the star box's OnComplete closure, which runs
-            // after the 0.5 s shake and so reads the drop info by then.
-            info = GameUiManager.Instance._boxDrop[0];
+            var drop = GameUiManager.Instance._boxDrop[0];
             
-            CommonTools.SetTheSpriteOfImage(_uiTools.TaskImages[1], CommonTools.GetImageForBox(info.BoxDrops[0]));
+            CommonTools.SetTheSpriteOfImage(_uiTools.TaskImages[1], CommonTools.GetImageForBox(drop.BoxDrops[0]));
 
-            if (info.BoxDrops[0] != "78")//- - b_no_box
+            if (drop.BoxDrops[0] != "78")//- - b_no_box
             {
                 StartCoroutine(CommonTools.PlayTheParticl(_uiTools.TaskImages[1].transform, "eff_baoxianghuoqu", 5));
             }
 
             _uiTools.TaskImages[1].transform.DOShakeRotation(0.5f, new Vector3(35, 35, 35), 15, 25).SetUpdate(true).OnComplete(()=> 
             {
-                CommonTools.SetTheSpriteOfImage(_uiTools.TaskImages[1], CommonTools.GetImageInBox(info, 1));
-                CommonTools.SetTheGridCellSize(_uiTools.OtherGameObject.GetComponent<GridLayoutGroup>(), CommonTools.GetImageInBox(info, 1));
+                CommonTools.SetTheSpriteOfImage(_uiTools.TaskImages[1], CommonTools.GetImageInBox(drop, 1));
+                CommonTools.SetTheGridCellSize(_uiTools.OtherGameObject.GetComponent<GridLayoutGroup>(), CommonTools.GetImageInBox(drop, 1));
                 DoTweenAnimationCtrl.ChangeScaleAndDoAction(_uiTools.TaskImages[1].transform, Vector3.one, 0.5f, null);
 
             });

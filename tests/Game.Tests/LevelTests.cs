@@ -206,7 +206,7 @@ namespace Game.Tests
             // Level 4: a match under the drop item lets it fall a row on its way to the exits.
             boards = Boards(PlayLevel("4", start, "wait 8", "dump SpawnPool", "drag 1.05,-1.55 up", "wait 4", "dump SpawnPool"));
             Assert.Contains("  drop_3(Clone) (1.75,-0.15)", boards[0]);
-            Assert.Contains("  box_key(Clone)", boards[0]);
+            Assert.Contains("  box_tools(Clone)", boards[0]);
             Assert.Contains("  dropPoint(Clone)", boards[0]);
             Assert.Contains("  drop_3(Clone) (1.75,-0.85)", boards[1]);
             // Level 5: a match on ice breaks it; the monsters take their turn and move.
@@ -332,11 +332,11 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Level_4_tiles_fall_through_the_portal_and_the_drop_tool_takes_the_box_key()
+        public void Level_4_tiles_fall_through_the_portal_and_the_drop_tool_takes_the_drop_box()
         {
             string output = PlayLevel("4", "click PlayButton", "wait 8", "dump SpawnPool",
                 "drag 2.45,-3.65 left", "wait 5", "dump SpawnPool",   // cell (7,1) left: three d in column 7, under the portal's exit (7,3)
-                "click PropsButton_DROPBOX", "wait 1", "tap box_key(Clone)", "wait 6", "dump SpawnPool", "dump GameUiManager", "dump PropsManager");
+                "click PropsButton_DROPBOX", "wait 1", "tap box_tools(Clone)", "wait 6", "dump SpawnPool", "dump GameUiManager", "dump PropsManager");
             string[] boards = Boards(output);
             // c, b, d stand above the entrance (7,5); after the match they stand under the exit, the hole (7,4) between stays empty
             Assert.Contains("  tile_c(Clone) (2.45,0.55)", boards[0]);
@@ -346,10 +346,10 @@ namespace Game.Tests
             Assert.Contains("  tile_b(Clone) (2.45,-2.95)", boards[1]);
             Assert.Contains("  tile_d(Clone) (2.45,-3.65)", boards[1]);
             Assert.DoesNotContain("(2.45,-1.55)", boards[1]);
-            // the drop tool takes the key off the board into the box bar; one of five tools used, no move
-            Assert.Contains("  box_key(Clone)", boards[1]);
-            Assert.DoesNotContain("box_key(Clone)", boards[2]);
-            Assert.Contains("_boxImage (0,0) sprite=icon_key", output);
+            // the drop tool takes the drop box off the board into the box bar; one of five tools used, no move
+            Assert.Contains("  box_tools(Clone)", boards[1]);
+            Assert.DoesNotContain("box_tools(Clone)", boards[2]);
+            Assert.Contains("_boxImage (0,0) sprite=presentbox1", output);
             Assert.Contains("PropsButton_DROPBOX (0,0) sprite=icon_tool_dropbox [button]\n      NumText (0,0) text=\"4\"", output);
             Assert.Contains("_limitText (0,0) text=\"29\"", output);
         }

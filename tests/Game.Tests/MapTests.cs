@@ -254,6 +254,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Level_4_won_shows_and_credits_its_star_box_and_its_one_drop_box()
+        {
+            using var server = new TestServer();
+            GameProcess game = Seasoned(server, 8, 0, BoxZeroTaken + "#toolsNum1,5#toolsNum2,2");
+            string[] uses = { "DROPBOX box_tools", "DROPBOX drop_2", "DROPBOX drop_3", "DROPBOX drop_1", "DROPBOX drop_1",
+                "REMOVEONEKIND tile_a", "REMOVEONEKIND tile_b" };
+            string output = Play(game, new[] { "tap Level_4", "wait 2", "click PlayButton", "wait 8", "dump SpawnPool" }
+                .Concat(uses.SelectMany(u => new[] { "click PropsButton_" + u.Split(' ')[0], "wait 1", "tap " + u.Split(' ')[1] + "(Clone)", "wait 8" }))
+                .Concat(new[] { "wait 8", "dump Canvas", "click PlayButton", "wait 8", "dump TaskDescriptionText", "click PlayButton", "wait 3", "dump TaskDescriptionText" }).ToArray());
+            Assert.DoesNotContain("box_key", output);
+            Assert.Contains("TaskImages0 (0,0) sprite=icon_tool_p", output);
+            Assert.Contains("TaskImages1 (0,0) sprite=icon_tool_hvpopping", output);
+            // back on the map each box shows what it gave, which was credited once
+            Assert.Contains("TaskDescriptionText (0,0) text=\"获得P方块×1\"", output);
+            Assert.Contains("TaskDescriptionText (0,0) text=\"获得横竖炸弹×1\"", output);
+            Assert.Equal("1", game.Saved("toolsNum4"));
+            Assert.Equal("1", game.Saved("toolsNum3"));
+        }
+
+        [Fact]
         public void The_ready_screen_changes_the_hero_sells_a_missing_tool_and_refills_energy_for_gems()
         {
             using var server = new TestServer();
