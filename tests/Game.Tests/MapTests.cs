@@ -208,7 +208,8 @@ namespace Game.Tests
         public void Each_kind_of_map_box_gives_its_reward_and_the_key_opens_the_butterfly_lock()
         {
             using var server = new TestServer();
-            GameProcess game = Seasoned(server, 8, 0, BoxZeroTaken + "#CollectionKey_HeartPiece,18");
+            // the hero of level 3 (1) already owned, so the role box has another to give
+            GameProcess game = Seasoned(server, 8, 0, BoxZeroTaken + "#CollectionKey_HeartPiece,18", "0,1|0,1|1,1");
             string output = Play(game,
                 "tap Box_1", "wait 3", "dump _progressText", "click _sureButton", "wait 2", "dump TipsNameText",
                 "click PlayButton", "wait 2",                         // 24 hearts made one energy; the map goes on
@@ -223,12 +224,12 @@ namespace Game.Tests
             Assert.Contains("TaskDescriptionText (0,0) text=\"获得彩虹球×2\"", output);
             Assert.Contains("TaskDescriptionText (0,0) text=\"获得钥匙×1\"", output);
             Assert.Contains("_keyNumText (0,0) text=\"1/1\"", output);
-            Assert.Contains("_roleNameText (0,0) text=\"水之少女\"", output);
+            Assert.Contains("_roleNameText (0,0) text=\"木之少女\"", output);
             Assert.Equal("0", game.Saved("CollectionKey_HeartPiece"));
             Assert.Equal("3", game.Saved("CollectionKey_LevelUpPiece"));
             Assert.Equal("1", game.Saved("ButterflyForLevelLock_"));
             Assert.Equal("0", game.Saved("CollectionKey_ButterflyKey"));
-            Assert.Equal("1", game.Saved("GottenKeyForFirstGetRole_02_SailorMercury"));
+            Assert.Equal("1", game.Saved("GottenKeyForFirstGetRole_04_SailorJupiter"));
             // an opened box leaves the map
             Assert.DoesNotContain("BoxObjectOnMapUiManagerGamebject", output.Substring(output.LastIndexOf("Box_6 (")));
         }
