@@ -208,7 +208,8 @@ namespace Game.Tests
         public void Each_kind_of_map_box_gives_its_reward_and_the_key_opens_the_butterfly_lock()
         {
             using var server = new TestServer();
-            GameProcess game = Seasoned(server, 8, 0, BoxZeroTaken + "#CollectionKey_HeartPiece,18");
+            // the hero of level 3 (1) already owned, so the role box has another to give
+            GameProcess game = Seasoned(server, 8, 0, BoxZeroTaken + "#CollectionKey_HeartPiece,18", "0,1|0,1|1,1");
             string output = Play(game,
                 "tap Box_1", "wait 3", "dump _progressText", "click _sureButton", "wait 2", "dump TipsNameText",
                 "click PlayButton", "wait 2",                         // 24 hearts made one energy; the map goes on
@@ -223,14 +224,54 @@ namespace Game.Tests
             Assert.Contains("TaskDescriptionText (0,0) text=\"获得彩虹球×2\"", output);
             Assert.Contains("TaskDescriptionText (0,0) text=\"获得钥匙×1\"", output);
             Assert.Contains("_keyNumText (0,0) text=\"1/1\"", output);
-            Assert.Contains("_roleNameText (0,0) text=\"水之少女\"", output);
+            Assert.Contains("_roleNameText (0,0) text=\"木之少女\"", output);
             Assert.Equal("0", game.Saved("CollectionKey_HeartPiece"));
             Assert.Equal("3", game.Saved("CollectionKey_LevelUpPiece"));
             Assert.Equal("1", game.Saved("ButterflyForLevelLock_"));
             Assert.Equal("0", game.Saved("CollectionKey_ButterflyKey"));
-            Assert.Equal("1", game.Saved("GottenKeyForFirstGetRole_02_SailorMercury"));
+            Assert.Equal("1", game.Saved("GottenKeyForFirstGetRole_04_SailorJupiter"));
             // an opened box leaves the map
             Assert.DoesNotContain("BoxObjectOnMapUiManagerGamebject", output.Substring(output.LastIndexOf("Box_6 (")));
+        }
+
+        [Fact]
+        public void A_lock_opened_with_its_key_stays_open_through_trips_into_levels()
+        {
+            using var server = new TestServer();
+            // levels 1-4 and 8 won: the first lock opens on this map load, the key opens the next
+            GameProcess game = Seasoned(server, 8, 0, BoxZeroTaken + "#CollectionKey_ButterflyKey,1");
+            lock (server.State.Sync)
+            {
+                server.State.LoginAccount("map-test-device", 0).Maps.RemoveAll(m => m.MapId is "5" or "6" or "7");
+            }
+            string[] trip = { "tap Level_1", "wait 2", "click PlayButton", "wait 8", "click _stopButton", "wait 1",
+                "click StopGameUIManagerGameObject(Clone)/_uiTools/PlayButton", "wait 1",
+                "click SureToChangeTheEnegryGameObject(Clone)/_uiTools/RetryButton", "wait 8" };
+            string output = Play(game, new[] { "tap Butterfly_1", "wait 3", "click KeyUnlock", "wait 4" }
+                .Concat(trip).Concat(trip).Append("dump Butterfly_1").ToArray());
+            Assert.Equal("3", game.Saved("EnegryInformationKey_"));
+            Assert.Equal("1", game.Saved("ButterflyForLevelLock_"));
+            Assert.DoesNotContain("myLockGameObject", output.Substring(output.LastIndexOf("Butterfly_1 (")));
+        }
+
+        [Fact]
+        public void Level_4_won_shows_and_credits_its_star_box_and_its_one_drop_box()
+        {
+            using var server = new TestServer();
+            GameProcess game = Seasoned(server, 8, 0, BoxZeroTaken + "#toolsNum1,5#toolsNum2,2");
+            string[] uses = { "DROPBOX box_tools", "DROPBOX drop_2", "DROPBOX drop_3", "DROPBOX drop_1", "DROPBOX drop_1",
+                "REMOVEONEKIND tile_a", "REMOVEONEKIND tile_b" };
+            string output = Play(game, new[] { "tap Level_4", "wait 2", "click PlayButton", "wait 8", "dump SpawnPool" }
+                .Concat(uses.SelectMany(u => new[] { "click PropsButton_" + u.Split(' ')[0], "wait 1", "tap " + u.Split(' ')[1] + "(Clone)", "wait 8" }))
+                .Concat(new[] { "wait 8", "dump Canvas", "click PlayButton", "wait 8", "dump TaskDescriptionText", "click PlayButton", "wait 3", "dump TaskDescriptionText" }).ToArray());
+            Assert.DoesNotContain("box_key", output);
+            Assert.Contains("TaskImages0 (0,0) sprite=icon_tool_p", output);
+            Assert.Contains("TaskImages1 (0,0) sprite=icon_tool_hvpopping", output);
+            // back on the map each box shows what it gave, which was credited once
+            Assert.Contains("TaskDescriptionText (0,0) text=\"获得P方块×1\"", output);
+            Assert.Contains("TaskDescriptionText (0,0) text=\"获得横竖炸弹×1\"", output);
+            Assert.Equal("1", game.Saved("toolsNum4"));
+            Assert.Equal("1", game.Saved("toolsNum3"));
         }
 
         [Fact]
