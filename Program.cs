@@ -112,8 +112,10 @@ public static class Program
             }
             LevelManager levels = Add<LevelManager>("LevelManager");
             // The first chapter (levels 1-4), the area its free lock opens once level 4 is won (levels 5-8),
-            // and the butterfly lock after level 8 whose area the next chapter would fill. The gift boxes
-            // stand by the levels that open them (GiftBoxAfterLevelInformation.GiftLockLevel).
+            // and the area the butterfly lock after level 8 opens (levels 9-20). Above it level 21, the first
+            // past chapter 20 (a 3-star win there offers the share), and level 22, whose board starts with no
+            // move (the game reshuffles it). The gift boxes stand by the levels that open them
+            // (GiftBoxAfterLevelInformation.GiftLockLevel).
             LevelLockManagerForFirst firstLock = new GameObject("ButterflyForFirst_0").AddComponent<LevelLockManagerForFirst>();
             firstLock.transform.SetParent(levels.AllLevelGameObject.transform);
             inspector(firstLock, "_myOpenLevel", "4");
@@ -121,24 +123,14 @@ public static class Program
             nextLock.transform.SetParent(levels.AllLevelGameObject.transform);
             nextLock.transform.position = new Vector3(0, 6.2f, 0);
             inspector(nextLock, "_myOpenLevel", "8");
-            for (int i = 1; i <= 8; i++)
+            for (int i = 1; i <= 22; i++)
             {
                 GameObject button = new GameObject("Level_" + i);
-                button.transform.SetParent(i <= 4 ? levels.AllLevelGameObject.transform : firstLock.transform.Find("_mapGameObject"));
+                button.transform.SetParent(i <= 4 || i > 20 ? levels.AllLevelGameObject.transform : (i <= 8 ? firstLock.transform : nextLock.transform).Find("_mapGameObject"));
                 button.transform.position = new Vector3(i % 2 == 0 ? 1f : -1f, -5f + 1.2f * i, 0);
                 // LevelInfo is not wired in the editor: InitLVL makes it from LevelButtonObjs the first time.
                 button.AddComponent<SelfLvlInfo>();
             }
-            // Level 21, the first past chapter 20 (a 3-star win there offers the share), stands above level 8.
-            GameObject level21 = new GameObject("Level_21");
-            level21.transform.SetParent(levels.AllLevelGameObject.transform);
-            level21.transform.position = new Vector3(1f, 5.8f, 0);
-            level21.AddComponent<SelfLvlInfo>();
-            // Level 22, whose board starts with no move (the game reshuffles it), stands left of level 21.
-            GameObject level22 = new GameObject("Level_22");
-            level22.transform.SetParent(levels.AllLevelGameObject.transform);
-            level22.transform.position = new Vector3(-1f, 5.8f, 0);
-            level22.AddComponent<SelfLvlInfo>();
             int[] boxLevels = { 3, 5, 8, 0, 6, 7, 4 };
             for (int i = 0; i < boxLevels.Length; i++)
             {

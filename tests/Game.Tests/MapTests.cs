@@ -257,6 +257,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Level_20_behind_the_butterfly_lock_is_won_for_a_wallpaper_piece_and_opens_level_21()
+        {
+            using var server = new TestServer();
+            GameProcess game = Seasoned(server, 19);
+            lock (server.State.Sync)
+            {
+                server.State.LoginAccount("map-test-device", 0).SceneMark = 1; // the lock after level 8 opened
+            }
+            string output = Play(game, "tap Level_20", "wait 2", "click PlayButton", "wait 8",
+                "drag 0.35,-1.9 down", "wait 10", "click PlayButton", "wait 8", "dump TaskDescriptionText", "click PlayButton", "wait 2",
+                "click CollectionButton", "wait 2", "click ItemForCollectionTextureInformation(Clone)", "wait 2", "dump Piece_0",
+                "click _backButton", "wait 2", "tap Level_21", "wait 2", "dump GuideUiManager");
+            Assert.Contains("TaskDescriptionText (0,0) text=\"获得一张壁纸碎片\"", output);
+            Assert.Contains("Piece_0 (0,0) sprite=wallpaper001_complete_0", output);
+            Assert.Contains("text=\"新的篇章开始了，大家一起出发吧！\"", output);
+        }
+
+        [Fact]
         public void Winning_level_1_tells_its_story_on_the_way_back_to_the_map()
         {
             using var server = new TestServer();
