@@ -70,12 +70,13 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Only_events_with_a_map_are_listed_and_with_none_the_map_says_so()
+        public void Only_events_with_a_map_are_listed_each_with_a_level_and_with_none_the_map_says_so()
         {
             using var server = new TestServer();
             string output = Play(Player(server, new[] { "AC_9", "AC_1" }), "dump ScelectTheMapUiManager", "click " + Item.Replace("/0", "/1"), "wait 15", "dump ActiveMaps_1");
             Assert.Single(output.Split('\n'), l => l.Contains("_myMapImage"));
             Assert.Contains("StarLock2", output);
+            Assert.Contains("LevelButtonObjsForActive(Clone) (-1.2,-4.5)", output); // level 1 of its first map
             using var none = new TestServer();
             output = Play(Player(none, new string[0]), "dump");
             Assert.Contains("text=\"该功能暂未开放，敬请期待\"", output);
