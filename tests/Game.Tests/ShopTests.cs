@@ -70,6 +70,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void The_limited_hero_gift_shows_its_gem_count()
+        {
+            using var server = new TestServer();
+            long now = server.State.NowMs;
+            server.State.AddActivity(new Activity { ConfigId = "2", ActiveType = Activity.ShopType, StartTime = now - 3600000, EndTime = now + 3600000 });
+            string output = Play(server.Game(), null, GameProcess.ToMapAsGuest.Concat(new[] { "click GetBtn", "wait 3", "click GiftButton", "wait 3", "dump TimeShopManager(Clone)/Grid" }).ToArray());
+            Assert.Contains("sprite=icon_currency_jem\n    Num (0,0) sprite=num60", output.Replace("\r", ""));
+        }
+
+        [Fact]
         public void The_welcome_gift_gives_88_jewels_and_endless_energy_once_and_is_recorded()
         {
             using var server = new TestServer();
