@@ -97,10 +97,10 @@ namespace Game.Tests
             Assert.DoesNotContain("[Exception]", output);
             Assert.DoesNotContain("nothing to click", output.Substring(output.IndexOf("M = 7")));
             string[] dumps = output.Split("\nCanvas (0,0)\n");
-            Assert.Contains("TipsNameText (0,0) text=\"暂停\"", dumps[1]);
+            Assert.Contains("TipsNameText (0,0) text=\"设置\"", dumps[1]);
             Assert.Contains("HeartButton (0,0) sprite=button_sound_OFF", dumps[1]);
             Assert.Contains("RankButton (0,0) sprite=button_music_OFF", dumps[1]);
-            Assert.DoesNotContain("暂停", dumps[2]);
+            Assert.DoesNotContain("设置", dumps[2]);
             Assert.Contains("TextListUse0 (0,0) text=\"退出将会消耗1点体力\"", dumps[3]);
             // on the map again, with the energy the level took (5 - 1)
             Assert.Contains("_enegryText (0,0) text=\"4\"", dumps[3].Substring(dumps[3].IndexOf("MapUiManager (0,0)")));
@@ -266,7 +266,7 @@ namespace Game.Tests
             Assert.Contains("  tile_e_h(Clone) (2.1,-4)", boards[0]);
             Assert.Contains("  tile_rainbow(Clone) (0.7,-4)", boards[1]);
             Assert.Contains("  tile_d_paint(Clone)", boards[2]);
-            Assert.Contains("TipsNameText (0,0) text=\"暂停\"", output.Substring(output.LastIndexOf("\nCanvas (0,0)\n")));
+            Assert.Contains("TipsNameText (0,0) text=\"设置\"", output.Substring(output.LastIndexOf("\nCanvas (0,0)\n")));
         }
 
         [Fact]

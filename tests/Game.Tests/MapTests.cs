@@ -89,6 +89,14 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void After_level_2_the_map_lock_lesson_tells_how_the_sealed_areas_open()
+        {
+            using var server = new TestServer();
+            string output = Play(Seasoned(server, 2), "click _nextButton", "wait 1", "click _nextButton", "wait 3", "dump TaskDescriptionText");
+            Assert.Contains("TaskDescriptionText (0,0) text=\"后面的区域已被封印，通关前面的关卡即可解封\"", output);
+        }
+
+        [Fact]
         public void Play_on_the_ready_screen_spends_energy_and_loads_the_level()
         {
             using var server = new TestServer();
@@ -170,6 +178,7 @@ namespace Game.Tests
             string output = Play(game, "click SettingButton", "wait 2", "click _musicButton", "click _soundButton", "click _noticeButton",
                 "wait 1", "dump Canvas", "click _heroButton", "wait 2", "click ItemOfRoleInformationForChose(Clone)", "wait 2",
                 "dump _heroIconImage");
+            Assert.Contains("_tipsNameText (0,0) text=\"设置\"", output);
             Assert.Contains("_musicButton (0,0) sprite=button_music_OFF [button]", output);
             Assert.Contains("_soundButton (0,0) sprite=button_sound_OFF [button]", output);
             Assert.Contains("_noticeButton (0,0) sprite=button_notice_OFF [button]", output);
