@@ -275,7 +275,8 @@ namespace Game.Tests
                 server.State.LoginAccount("map-test-device", 0).SceneMark = 1; // the lock after level 8 opened
             }
             string output = Play(game, "tap Level_20", "wait 2", "click PlayButton", "wait 8",
-                "drag 0.35,-1.9 down", "wait 10", "click PlayButton", "wait 8", "dump TaskDescriptionText", "click PlayButton", "wait 2",
+                "drag 1.05,-2.6 up", "wait 30", "click PlayButton", "wait 8", // cell (4,2) up: three red at y=3 win it
+                "dump TaskDescriptionText", "click PlayButton", "wait 2",
                 "click CollectionButton", "wait 2", "click ItemForCollectionTextureInformation(Clone)", "wait 2", "dump Piece_0",
                 "click _backButton", "wait 2", "tap Level_21", "wait 2", "dump GuideUiManager");
             Assert.Contains("TaskDescriptionText (0,0) text=\"获得一张壁纸碎片\"", output);
