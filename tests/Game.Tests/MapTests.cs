@@ -266,6 +266,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void After_level_15_the_map_guide_ends_with_its_talk_and_level_16_opens()
+        {
+            using var server = new TestServer();
+            GameProcess game = Seasoned(server, 15);
+            lock (server.State.Sync)
+            {
+                server.State.LoginAccount("map-test-device", 0).SceneMark = 1;
+            }
+            string output = Play(game, "dump _talkText", "click _nextButton", "wait 1", "click _nextButton", "wait 1", "tap Level_16", "wait 2", "dump TipsNameText");
+            Assert.Contains("_talkText (0,0) text=\"完成任务可以获得奖杯。\"", output);
+            Assert.Contains("TipsNameText (0,0) text=\"第16关\"", output);
+        }
+
+        [Fact]
         public void Level_20_behind_the_butterfly_lock_is_won_for_a_wallpaper_piece_and_opens_level_21()
         {
             using var server = new TestServer();
