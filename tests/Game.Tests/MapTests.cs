@@ -89,6 +89,14 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void After_level_2_the_map_lock_lesson_tells_how_the_sealed_areas_open()
+        {
+            using var server = new TestServer();
+            string output = Play(Seasoned(server, 2), "click _nextButton", "wait 1", "click _nextButton", "wait 3", "dump TaskDescriptionText");
+            Assert.Contains("TaskDescriptionText (0,0) text=\"后面的区域已被封印，通关前面的关卡即可解封\"", output);
+        }
+
+        [Fact]
         public void Play_on_the_ready_screen_spends_energy_and_loads_the_level()
         {
             using var server = new TestServer();
@@ -170,6 +178,7 @@ namespace Game.Tests
             string output = Play(game, "click SettingButton", "wait 2", "click _musicButton", "click _soundButton", "click _noticeButton",
                 "wait 1", "dump Canvas", "click _heroButton", "wait 2", "click ItemOfRoleInformationForChose(Clone)", "wait 2",
                 "dump _heroIconImage");
+            Assert.Contains("_tipsNameText (0,0) text=\"设置\"", output);
             Assert.Contains("_musicButton (0,0) sprite=button_music_OFF [button]", output);
             Assert.Contains("_soundButton (0,0) sprite=button_sound_OFF [button]", output);
             Assert.Contains("_noticeButton (0,0) sprite=button_notice_OFF [button]", output);
@@ -295,6 +304,39 @@ namespace Game.Tests
             Assert.Equal("90", game.Saved("JewelInformationKey_"));
             Assert.Equal("4", game.Saved("EnegryInformationKey_"));
             Assert.Contains("GameUiManager", output);
+        }
+
+        [Fact]
+        public void After_level_15_the_map_guide_ends_with_its_talk_and_level_16_opens()
+        {
+            using var server = new TestServer();
+            GameProcess game = Seasoned(server, 15);
+            lock (server.State.Sync)
+            {
+                server.State.LoginAccount("map-test-device", 0).SceneMark = 1;
+            }
+            string output = Play(game, "dump _talkText", "click _nextButton", "wait 1", "click _nextButton", "wait 1", "tap Level_16", "wait 2", "dump TipsNameText");
+            Assert.Contains("_talkText (0,0) text=\"完成任务可以获得奖杯。\"", output);
+            Assert.Contains("TipsNameText (0,0) text=\"第16关\"", output);
+        }
+
+        [Fact]
+        public void Level_20_behind_the_butterfly_lock_is_won_for_a_wallpaper_piece_and_opens_level_21()
+        {
+            using var server = new TestServer();
+            GameProcess game = Seasoned(server, 19);
+            lock (server.State.Sync)
+            {
+                server.State.LoginAccount("map-test-device", 0).SceneMark = 1; // the lock after level 8 opened
+            }
+            string output = Play(game, "tap Level_20", "wait 2", "click PlayButton", "wait 8",
+                "drag 1.05,-2.6 up", "wait 30", "click PlayButton", "wait 8", // cell (4,2) up: three red at y=3 win it
+                "dump TaskDescriptionText", "click PlayButton", "wait 2",
+                "click CollectionButton", "wait 2", "click ItemForCollectionTextureInformation(Clone)", "wait 2", "dump Piece_0",
+                "click _backButton", "wait 2", "tap Level_21", "wait 2", "dump GuideUiManager");
+            Assert.Contains("TaskDescriptionText (0,0) text=\"获得一张壁纸碎片\"", output);
+            Assert.Contains("Piece_0 (0,0) sprite=wallpaper001_complete_0", output);
+            Assert.Contains("text=\"新的篇章开始了，大家一起出发吧！\"", output);
         }
 
         [Fact]
