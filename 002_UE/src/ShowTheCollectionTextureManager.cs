@@ -15,7 +15,6 @@ public class ShowTheCollectionTextureManager : PanelUiManagerBase<ShowTheCollect
     /// </summary>
     public const int PiecesOfTexture = 9;
 
-    [SerializeField] private Text _tipsNameText;
     [SerializeField] private Button _backButton;
     /// <summary>
     /// 壁纸列表
@@ -64,7 +63,6 @@ public class ShowTheCollectionTextureManager : PanelUiManagerBase<ShowTheCollect
     public void Init([CanBeNull] UnityAction closeAction = null)
     {
         _closeAction = closeAction;
-        CommonTools.SetTheTextString(_tipsNameText, CSVDataInfo.Language(150));
         CommonTools.SetTheButtonListener(_backButton, CloseTheUi);
         CommonTools.SetTheButtonListener(_textureBackButton, CloseTheCollectionInformation);
         _textureInformationGameObject.SetActive(false);
