@@ -90,13 +90,10 @@ public static class Program
             Resources.Load<GameObject>("Prefabs/Prefabs_ForUi/BoxObjectOnMapUiManagerGamebject").GetComponent<BoxCollider2D>();
             // The dialog that asks friends to help open a butterfly lock, and the friends screen, hold their parts in their
             // panel: they close with it.
-            foreach (Transform dialog in new Component[] { Resources.Load<GameObject>("Prefabs/Prefabs_ForUi/UnlockChapterUIManager").GetComponent<UnlockChapterUIManager>(),
-                Resources.Load<GameObject>("Prefabs/Prefabs_ForUi/FriendUIManager").GetComponent<FriendUIManager>() }.Select(c => c.transform))
+            foreach (Component dialog in new Component[] { Resources.Load<GameObject>("Prefabs/Prefabs_ForUi/UnlockChapterUIManager").GetComponent<UnlockChapterUIManager>(),
+                Resources.Load<GameObject>("Prefabs/Prefabs_ForUi/FriendUIManager").GetComponent<FriendUIManager>() })
             {
-                foreach (Transform part in dialog.Cast<Transform>().Where(t => t.name != "_myGameObject").ToList())
-                {
-                    part.SetParent(dialog.Find("_myGameObject"), false);
-                }
+                IntoPanel(dialog, dialog.transform.Find("_myGameObject"));
             }
             // The check-in screen's week: the seven day cells in its grid.
             ClockinUIManager clockin = Resources.Load<GameObject>("Prefabs/Prefabs_ForUi/ClockinManager").GetComponent<ClockinUIManager>();
@@ -187,12 +184,6 @@ public static class Program
                 go.transform.SetParent(parent, false);
                 return go;
             };
-            // A panel holds its owner's parts, so they hide with it.
-            Action<Component, GameObject> intoPanel = (owner, panel) =>
-            {
-                foreach (Transform part in owner.transform.Cast<Transform>().ToList())
-                    if (part.gameObject != panel) part.SetParent(panel.transform, false);
-            };
             // The places of an image number's digits.
             Action<TextInImages> digits = text =>
             {
@@ -215,7 +206,7 @@ public static class Program
 
             // The event list: its items are copies of the event item, made in its grid.
             ScelectTheMapUiManager list = Add<ScelectTheMapUiManager>("ScelectTheMapUiManager");
-            intoPanel(list, (GameObject)inspector(list, "_myGameObject"));
+            IntoPanel(list, ((GameObject)inspector(list, "_myGameObject")).transform);
             Transform item = (Transform)inspector(list, "_itemTransform");
             item.gameObject.AddComponent<ItemForScelectTheActivityLevelManager>();
             item.gameObject.SetActive(false);
@@ -260,7 +251,7 @@ public static class Program
             // and next map, teaching; the course marks of the maps.
             UiForActivityLevelManage hud = Add<UiForActivityLevelManage>("UiForActivityLevelManage");
             GameObject hudPanel = (GameObject)inspector(hud, "_myGameObject");
-            intoPanel(hud, hudPanel);
+            IntoPanel(hud, hudPanel.transform);
             TextInImages stars = (TextInImages)inspector(hud, "_textInImages");
             stars.MaxLongLength = 5;
             digits(stars);
@@ -387,6 +378,15 @@ public static class Program
         foreach (string child in children)
         {
             owner.transform.Find(child).gameObject.SetActive(false);
+        }
+    }
+
+    /// <summary>A panel holds its owner's parts, so they hide with it.</summary>
+    static void IntoPanel(Component owner, Transform panel)
+    {
+        foreach (Transform part in owner.transform.Cast<Transform>().ToList())
+        {
+            if (part != panel) part.SetParent(panel, false);
         }
     }
 

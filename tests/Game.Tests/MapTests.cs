@@ -14,9 +14,11 @@ namespace Game.Tests
         /// <summary>
         /// A run whose guest account already has the given levels won (3 stars each) on the server, with the
         /// server's copy of its items ("key,count#...") and heroes ("chosen|owned|...", each "id,level").
-        /// Given an energy, the last upload is now, so none has come back since.
+        /// Given an energy, the last upload is now, so none has come back since. The butterfly locks opened are the
+        /// server's scene mark (-1: none yet, 1: the lock after level 8 too).
         /// </summary>
-        static GameProcess Seasoned(TestServer server, int levelsWon, int jewels = 0, string items = null, string heroes = null, short energy = -1)
+        static GameProcess Seasoned(TestServer server, int levelsWon, int jewels = 0, string items = null, string heroes = null, short energy = -1,
+            short sceneMark = -1)
         {
             GameProcess game = server.Game();
             string device = "map-test-device";
@@ -31,7 +33,7 @@ namespace Game.Tests
                 a.ClientTime = energy < 0 ? 0 : server.State.NowMs;
                 a.ItemData = items == null ? string.Empty : "<3>" + items;
                 a.HeroData = heroes == null ? string.Empty : "<2>" + heroes;
-                a.SceneMark = -1; // no butterfly lock opened yet
+                a.SceneMark = sceneMark;
                 a.Diamond = jewels;
                 for (int i = 1; i <= levelsWon; i++)
                 {
@@ -310,11 +312,7 @@ namespace Game.Tests
         public void After_level_15_the_map_guide_ends_with_its_talk_and_level_16_opens()
         {
             using var server = new TestServer();
-            GameProcess game = Seasoned(server, 15);
-            lock (server.State.Sync)
-            {
-                server.State.LoginAccount("map-test-device", 0).SceneMark = 1;
-            }
+            GameProcess game = Seasoned(server, 15, sceneMark: 1);
             string output = Play(game, "dump _talkText", "click _nextButton", "wait 1", "click _nextButton", "wait 1", "tap Level_16", "wait 2", "dump TipsNameText");
             Assert.Contains("_talkText (0,0) text=\"完成任务可以获得奖杯。\"", output);
             Assert.Contains("TipsNameText (0,0) text=\"第16关\"", output);
@@ -324,11 +322,7 @@ namespace Game.Tests
         public void Level_20_behind_the_butterfly_lock_is_won_for_a_wallpaper_piece_and_opens_level_21()
         {
             using var server = new TestServer();
-            GameProcess game = Seasoned(server, 19);
-            lock (server.State.Sync)
-            {
-                server.State.LoginAccount("map-test-device", 0).SceneMark = 1; // the lock after level 8 opened
-            }
+            GameProcess game = Seasoned(server, 19, sceneMark: 1); // the lock after level 8 opened
             string output = Play(game, "tap Level_20", "wait 2", "click PlayButton", "wait 8",
                 "drag 1.05,-2.6 up", "wait 30", "click PlayButton", "wait 8", // cell (4,2) up: three red at y=3 win it
                 "dump TaskDescriptionText", "click PlayButton", "wait 2",
