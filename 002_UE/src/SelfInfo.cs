@@ -581,6 +581,8 @@ public class SelfInfo : UnityEngine.MonoBehaviour
                 if (maskCHFunList[i] != null)
                 {
                     maskCHFunList[i].ChangeColorStateMaskCH(false);
+                    // A restored tile that stands still gets the landing check, as a moved tile does.
+                    if (maskCHFunList[i].IsEndMoving) maskCHFunList[i].CheckOnCompleteMoveEvent(0);
                 }
             }
         }

@@ -380,6 +380,30 @@ namespace Game.Tests
             Assert.Contains("  small_ghost(Clone) (-0.7,-2.25)", boards[1]);
         }
 
+        /// <summary>Level 5 with its lesson skipped (seed 104): the 23rd swap kills the mask (monster_guard), and the e tile it
+        /// shrank, given back, completes a row of e without moving.</summary>
+        [Fact]
+        public void Level_5_a_tile_given_back_by_a_dying_mask_completes_its_line_and_play_goes_on()
+        {
+            string[] swaps =
+            {
+                "-2.8,-1.55 right", "-2.8,-2.25 up", "0.7,-2.95 up", "-2.8,-2.25 up", "0.7,-2.25 right",
+                "-0.7,-0.85 up", "0,-2.95 right", "-0.7,-2.25 right", "2.1,-3.65 up", "-1.4,-2.95 right",
+                "-1.4,-0.85 right", "-0.7,-0.85 up", "-0.7,-1.55 up", "-0.7,-2.95 right", "-1.4,-1.55 right",
+                "-1.4,-0.15 right", "-2.8,-0.15 right", "-1.4,-0.15 up", "-2.8,-0.85 up", "-2.8,-2.95 up",
+                "-1.4,-1.55 up", "0,-3.65 right", "-0.7,-3.65 up",
+            };
+            using var server = new TestServer();
+            GameProcess game = Seasoned(server, 4);
+            game.Settings["GAME_RANDOM_SEED"] = "104";
+            string output = game.Play(GameProcess.ToMapAsGuest.Concat(new[] { "tap Level_5", "wait 2", "click PlayButton", "wait 8", "click skipBtn", "wait 2" })
+                .Concat(swaps.SelectMany(s => new[] { "drag " + s, "wait 5" }))
+                .Concat(new[] { "dump SpawnPool", "drag 0.7,-0.85 up", "wait 5", "dump GameUiManager" }).ToArray()); // cell (5,5) up: d in row 6
+            Assert.DoesNotContain("monster_guard", Boards(output)[0]);
+            // the row is cleared, so the next swap is taken: 7 moves left become 6
+            Assert.Contains("_limitText (0,0) text=\"6\"", output);
+        }
+
         [Fact]
         public void Level_8_cleared_f_tiles_send_their_charge_to_the_skill_button()
         {
