@@ -135,7 +135,7 @@ namespace Game.Tests
         }
     
         /// <summary>A run whose guest account has the levels up to won (9 unless told) won, five of each tool and the heroine at level 2.</summary>
-        static GameProcess Seasoned(TestServer server, int won = 9)
+        static GameProcess Seasoned(TestServer server, int won = 9, short sceneMark = -1)
         {
             GameProcess game = server.Game();
             File.WriteAllText(Path.Combine(game.SaveFolder, "device-id.txt"), "level-test-device");
@@ -147,7 +147,7 @@ namespace Game.Tests
                 a.ClientKey = 7;
                 a.Power = 5;
                 a.Diamond = 40;
-                a.SceneMark = -1;
+                a.SceneMark = sceneMark;
                 a.ItemData = "5|5|5|5|5|5|5|5";
                 a.HeroData = "0,2|1,0|2,0|3,0|4,0|0,2";
                 for (int i = 1; i <= won; i++)
@@ -165,8 +165,14 @@ namespace Game.Tests
 
         static string PlayLevel(string level, int won, params string[] commands)
         {
+            return PlayLevel(level, won, -1, commands);
+        }
+
+        /// <summary>sceneMark 1: the butterfly lock after level 8 already opened, so levels 9-20 show on the map.</summary>
+        static string PlayLevel(string level, int won, short sceneMark, params string[] commands)
+        {
             using var server = new TestServer();
-            string output = Seasoned(server, won).Play(GameProcess.ToMapAsGuest.Concat(new[] { "tap Level_" + level, "wait 2" }).Concat(commands).ToArray());
+            string output = Seasoned(server, won, sceneMark).Play(GameProcess.ToMapAsGuest.Concat(new[] { "tap Level_" + level, "wait 2" }).Concat(commands).ToArray());
             Assert.DoesNotContain("[Exception]", output);
             Assert.DoesNotContain("nothing to", output);
             return output;
@@ -210,10 +216,10 @@ namespace Game.Tests
             Assert.Contains("  box_tools(Clone)", boards[0]);
             Assert.Contains("  dropPoint(Clone)", boards[0]);
             Assert.Contains("  drop_3(Clone) (1.75,-0.85)", boards[1]);
-            // Level 5: a match on ice breaks it; the monsters take their turn and move.
-            boards = Boards(PlayLevel("5", start, "wait 8", "dump SpawnPool", "drag 0.7,-2.95 up", "wait 4", "dump SpawnPool"));
-            Assert.Contains("  ice_1(Clone) (0.7,-2.25)", boards[0]);
-            Assert.DoesNotContain("ice_1(Clone) (0.7,-2.25)", boards[1]);
+            // Level 5: a row of a tiles on ice (cell (7,3) up) breaks it; the monsters take their turn and move.
+            boards = Boards(PlayLevel("5", start, "wait 8", "dump SpawnPool", "drag 2.1,-2.25 up", "wait 4", "dump SpawnPool"));
+            Assert.Contains("  ice_1(Clone) (0.7,-1.55)", boards[0]);
+            Assert.DoesNotContain("ice_1(Clone) (0.7,-1.55)", boards[1]);
             Assert.Contains("  monster_2(Clone) (-0.7,-3.65)", boards[0]);
             Assert.DoesNotContain("  monster_2(Clone) (-0.7,-3.65)", boards[1]);
             // Levels 6-8: the tool that clears every red tile hurts the boss (red is one of its colours) until it falls.
@@ -293,8 +299,8 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Level 8 won for the first time (levels 1-7 won) with its 35 moves left: the tool on red fells the boss and breaks
-        /// the prism. The bonus turns the moves into specials (moves down, score up), then the success screen; the level is
+        /// Level 8 won for the first time (levels 1-7 won) with its 35 moves left: the tool on red breaks the prism, on green
+        /// it fells the boss. The bonus turns the moves into specials (moves down, score up), then the success screen; the level is
         /// kept with its stars and score, level 9 is opened and on the map the lock past level 8 now asks to be tapped.
         /// </summary>
         [Fact]
@@ -306,7 +312,8 @@ namespace Game.Tests
             {
                 "click _nextButton", "wait 1", "click _nextButton", "wait 1", "dump LevelManager", // the map's words on the shop
                 "tap Level_8", "wait 2", "click PlayButton", "wait 8", "click screenBtn", "wait 2", // the tutorial's one hint
-                "click PropsButton_REMOVEONEKIND", "wait 1", "tap tile_a(Clone)",
+                "click PropsButton_REMOVEONEKIND", "wait 1", "tap tile_a(Clone)", "wait 15",
+                "click PropsButton_REMOVEONEKIND", "wait 1", "tap tile_c(Clone)",
             }, Enumerable.Repeat(new[] { "wait 15", "dump SettlementInfo" }, 5).SelectMany(c => c).ToArray(),
                 new[] { "wait 15", "dump Canvas", "click PlayButton", "wait 8", "dump LevelManager" }));
 
@@ -315,7 +322,7 @@ namespace Game.Tests
             var panels = output.Split("\nSettlementInfo (0,0)\n").Skip(1)
                 .Select(d => (moves: int.Parse(Regex.Match(d, "limitNum \\(0,0\\) text=\"(\\d+)\"").Groups[1].Value),
                               score: int.Parse(Regex.Match(d, "score \\(0,0\\) text=\"(\\d+)\"").Groups[1].Value))).ToArray();
-            // won (1000 points) on the tool alone, every move still there; then the bonus spends them all as the score grows
+            // won (1000 points) on the tools alone, every move still there; then the bonus spends them all as the score grows
             Assert.Equal(35, panels[0].moves);
             Assert.True(panels[0].score >= 1000);
             Assert.InRange(panels[1].moves, 1, 34);
@@ -372,36 +379,55 @@ namespace Game.Tests
             // Level 7: the tutorial's two swaps and a third; on the third move the boss puts two demons on the board,
             // and on the next each takes another tile's place
             boards = Boards(PlayLevel("7", "click PlayButton", "wait 8", "drag 0,-1.55 up", "wait 5", "drag 0,-2.25 up", "wait 6",
-                "drag -2.8,0.55 down", "wait 8", "dump SpawnPool", "drag -2.1,-3.65 up", "wait 8", "dump SpawnPool"));
-            Assert.Contains("  small_ghost(Clone) (-2.1,-4.35)", boards[0]);
-            Assert.Contains("  small_ghost(Clone) (2.1,-4.35)", boards[0]);
+                "drag -1.4,-3.65 up", "wait 8", "dump SpawnPool", "wait 12", "drag -1.4,-0.85 up", "wait 8", "dump SpawnPool"));
+            Assert.Contains("  small_ghost(Clone) (0.7,-2.25)", boards[0]);
+            Assert.Contains("  small_ghost(Clone) (2.1,-1.55)", boards[0]);
             Assert.Equal(2, Regex.Matches(boards[1], "  small_ghost\\(Clone\\)").Count);
-            Assert.Contains("  small_ghost(Clone) (-2.1,-3.65)", boards[1]);
-            Assert.Contains("  small_ghost(Clone) (-0.7,-2.25)", boards[1]);
+            Assert.Contains("  small_ghost(Clone) (0,-4.35)", boards[1]);
+            Assert.Contains("  small_ghost(Clone) (-0.7,-0.85)", boards[1]);
         }
 
-        /// <summary>Level 5 with its lesson skipped (seed 104): the 23rd swap kills the mask (monster_guard), and the e tile it
-        /// shrank, given back, completes a row of e without moving.</summary>
+        /// <summary>Level 5's lesson for a new player (levels 1-4 won), each step's shown swap taken: five in a row make a
+        /// rainbow, the rainbow is swapped, six in a shape make a dye tile, the dye tile is swapped; then it is kept as seen.</summary>
+        [Fact]
+        public void Level_5s_lesson_is_followed_swap_by_swap_to_its_end()
+        {
+            using var server = new TestServer();
+            GameProcess game = Seasoned(server, 4);
+            string output = game.Play(GameProcess.ToMapAsGuest.Concat(new[]
+            {
+                "tap Level_5", "wait 2", "click PlayButton", "wait 8", "click screenBtn", "wait 1",
+                "drag -1.4,0.55 down", "wait 5",    // cell (2,7) down: five d in row 6
+                "drag -1.4,-0.15 down", "wait 5",   // the rainbow (2,6) with (2,5)
+                "drag 0,-1.55 down", "wait 5",      // cell (4,4) down: six a, a row and a column meeting at (4,4)
+                "dump SpawnPool", "drag 0,-1.55 down", "wait 5", "dump LeaderPlayer", "dump GameUiManager",
+            }).ToArray());
+            Assert.Contains("  tile_a_paint(Clone) (0,-1.55)", Boards(output)[0]);
+            Assert.DoesNotContain("explianText", output.Substring(output.LastIndexOf("\nLeaderPlayer (0,0)\n")));
+            Assert.Contains("_limitText (0,0) text=\"26\"", output);
+            Assert.Contains("\"leader5\"", File.ReadAllText(Path.Combine(game.SaveFolder, "playerprefs.json")));
+        }
+
+        /// <summary>Level 5 with its lesson skipped (seed 119): the 13th swap kills the mask (monster_guard), and the tile it
+        /// shrank, given back, completes a line without moving.</summary>
         [Fact]
         public void Level_5_a_tile_given_back_by_a_dying_mask_completes_its_line_and_play_goes_on()
         {
             string[] swaps =
             {
-                "-2.8,-1.55 right", "-2.8,-2.25 up", "0.7,-2.95 up", "-2.8,-2.25 up", "0.7,-2.25 right",
-                "-0.7,-0.85 up", "0,-2.95 right", "-0.7,-2.25 right", "2.1,-3.65 up", "-1.4,-2.95 right",
-                "-1.4,-0.85 right", "-0.7,-0.85 up", "-0.7,-1.55 up", "-0.7,-2.95 right", "-1.4,-1.55 right",
-                "-1.4,-0.15 right", "-2.8,-0.15 right", "-1.4,-0.15 up", "-2.8,-0.85 up", "-2.8,-2.95 up",
-                "-1.4,-1.55 up", "0,-3.65 right", "-0.7,-3.65 up",
+                "1.4,-2.25 right", "1.4,-4.35 right", "0.7,-2.95 right", "-1.4,-0.15 right", "0.7,0.55 right",
+                "-2.8,-1.55 right", "-2.1,-1.55 up", "2.1,-2.25 right", "1.4,-0.15 right", "2.8,-0.85 up",
+                "0,-2.25 up", "2.1,-0.15 right", "2.1,-0.85 up",
             };
             using var server = new TestServer();
             GameProcess game = Seasoned(server, 4);
-            game.Settings["GAME_RANDOM_SEED"] = "104";
+            game.Settings["GAME_RANDOM_SEED"] = "119";
             string output = game.Play(GameProcess.ToMapAsGuest.Concat(new[] { "tap Level_5", "wait 2", "click PlayButton", "wait 8", "click skipBtn", "wait 2" })
                 .Concat(swaps.SelectMany(s => new[] { "drag " + s, "wait 5" }))
-                .Concat(new[] { "dump SpawnPool", "drag 0.7,-0.85 up", "wait 5", "dump GameUiManager" }).ToArray()); // cell (5,5) up: d in row 6
+                .Concat(new[] { "dump SpawnPool", "drag -1.4,-2.25 up", "wait 5", "dump GameUiManager" }).ToArray()); // cell (2,3) up: b in row 3
             Assert.DoesNotContain("monster_guard", Boards(output)[0]);
-            // the row is cleared, so the next swap is taken: 7 moves left become 6
-            Assert.Contains("_limitText (0,0) text=\"6\"", output);
+            // the line is cleared, so the next swap is taken: 17 moves left become 16
+            Assert.Contains("_limitText (0,0) text=\"16\"", output);
         }
 
         [Fact]
@@ -418,12 +444,12 @@ namespace Game.Tests
             Assert.Empty(orbs.Last());
         }
 
-        /// <summary>Level 22's board (mapInfo/map_mode element22) holds no move: the game shows its banner and reshuffles it.</summary>
+        /// <summary>Level 12's board (mapInfo/map_mode element12) holds no move: the game shows its banner and reshuffles it.</summary>
         [Fact]
-        public void Level_22_a_board_with_no_move_is_reshuffled_into_one_that_has_a_move()
+        public void Level_12_a_board_with_no_move_is_reshuffled_into_one_that_has_a_move()
         {
             const string board = "LeveSceneMainControlGameobject(Clone)";
-            string output = PlayLevel("22", 22, "click PlayButton", "wait 5", "dump " + board, "wait 10", "dump " + board, "dump SpawnPool", "dump GameUiManager");
+            string output = PlayLevel("12", 22, 1, "click PlayButton", "wait 5", "dump " + board, "wait 10", "dump " + board, "dump SpawnPool", "dump GameUiManager");
             string[] dumps = output.Split("\n" + board);
             Assert.Contains("refreshTran (0,-50)", dumps[1]);
             Assert.DoesNotContain("refreshTran", dumps[2]);

@@ -170,8 +170,8 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Level 21, the first past level 20, for a player whose levels 1-20 are won: its tutorial's two hints, then its one
-        /// move, a swap that makes the three red tiles asked for, wins with 3 stars (60 points or more, 60 needed). Then the
+        /// Level 21, the first past level 20, for a player whose levels 1-20 are won: its tutorial's two hints, then three
+        /// swaps that each clear the prism's colour break it (10 hits) and win with 3 stars (1200 points or more). Then the
         /// share button on the screen that opens, with the share SDK answering shareResult (unset: it fails).
         /// </summary>
         static string ShareAfterWinningLevel21(GameProcess game, TestServer server, string shareResult, params string[] then)
@@ -192,7 +192,9 @@ namespace Game.Tests
             {
                 // level 21 tells its story first (StoryAnimationsOnUiManager)
                 "tap Level_21", "wait 2", "dump GuideUiManager", "click _nextButton", "wait 2", "click PlayButton", "wait 8", "click screenBtn", "wait 1", "click screenBtn", "wait 1",
-                "drag -0.7,-2.25 up", "wait 8", "dump ShowShareUiManager",
+                // the prism takes red, then blue, then green: cell (6,6) up makes four red in row 6, (2,6) right three
+                // blue in column 3, (6,6) right three green in column 6; the prism breaks and the moves left add the stars
+                "drag 1.75,-0.15 up", "wait 5", "drag -1.05,-0.15 right", "wait 5", "drag 1.75,-0.15 right", "wait 40", "dump ShowShareUiManager",
                 "click _shareButton", "wait 3",
             }).Concat(then).Append("dump Canvas").ToArray());
         }
