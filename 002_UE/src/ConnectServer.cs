@@ -674,11 +674,11 @@ public class ConnectServer : MonoBehaviour
             if (im.num > 0)
             {
                 NetVersionInfo tempInfo = im.versionInfo[0];
-                // Finds the entry with the greatest version by string comparison. Its update URL
-                // is the one opened.
+                // Finds the entry with the greatest version by comparing its numeric parts. Its
+                // update URL is the one opened.
                 for (int i = 1; i < im.versionInfo.Length; i++)
                 {
-                    if (tempInfo.version.CompareTo(im.versionInfo[i].version) < 0)
+                    if (CompareVersion(tempInfo.version, im.versionInfo[i].version) < 0)
                     {
                         tempInfo = im.versionInfo[i];
                     }
@@ -823,6 +823,24 @@ public class ConnectServer : MonoBehaviour
             });
             RequestServer(430, buffer);
         }
+    }
+
+    public static int CompareVersion(string a, string b)
+    {
+        string[] pa = a.Split('.');
+        string[] pb = b.Split('.');
+        for (int i = 0; i < Math.Max(pa.Length, pb.Length); i++)
+        {
+            string sa = i < pa.Length ? pa[i] : "0";
+            string sb = i < pb.Length ? pb[i] : "0";
+            int na, nb;
+            int c = (int.TryParse(sa, out na) && int.TryParse(sb, out nb)) ? na.CompareTo(nb) : string.CompareOrdinal(sa, sb);
+            if (c != 0)
+            {
+                return c;
+            }
+        }
+        return 0;
     }
 
     /// <summary>
