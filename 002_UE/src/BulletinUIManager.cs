@@ -53,11 +53,11 @@ public class BulletinUIManager : MonoBehaviour
             if (netVersion.num > 0)
             {
                 NetVersionInfo newVersion = netVersion.versionInfo[0];
-                // Picks the entry with the greatest version string; CompareTo is an
-                // ordinal-culture string comparison, so "1.10" sorts below "1.9".
+                // Picks the entry with the greatest version, comparing dot-separated parts
+                // numerically, so "1.10" sorts above "1.9".
                 for (int i = 1; i < netVersion.versionInfo.Length; i++)
                 {
-                    if (newVersion.version.CompareTo(netVersion.versionInfo[i].version) < 0)
+                    if (ConnectServer.CompareVersion(newVersion.version, netVersion.versionInfo[i].version) < 0)
                     {
                         newVersion = netVersion.versionInfo[i];
                     }

@@ -140,9 +140,10 @@ namespace Game.Tests
             Assert.Contains("TaskDescriptionText (0,0) text=\"新版本\"", output);
             Assert.Contains("_descriptionText (0,0) text=\"今天有活动\"", output);
 
-            server.State.AddVersion("9.9.10", true, "http://update.invalid/game", "必须更新");
+            // 9.9.10 is newer than 9.9.9: version parts compare as numbers
+            server.State.AddVersion("9.9.10", true, "http://update.invalid/game/9.9.10", "必须更新");
             output = server.Game().Play(GameProcess.ToMapAsGuest.Concat(new[] { "wait 20", Sure, "wait 20", "dump" }).ToArray());
-            Assert.Contains("Application.OpenURL: http://update.invalid/game", output);
+            Assert.Contains("Application.OpenURL: http://update.invalid/game/9.9.10", output);
             Assert.Contains("LoginManager", LastDump(output));
             Assert.Empty(server.State.Accounts);
         }
