@@ -132,6 +132,9 @@ public class CameraCtrl : MonoBehaviour
 		{
 			CameraActionCtrl();
 		}
+
+		FocusTheView();
+		ResetTheCameraSizeNow();
 	}
 
 	private void CameraActionCtrl()
