@@ -342,6 +342,8 @@ public class CameraManager : MonoBehaviour {
         {
             CameraActionCtrl();
         }
+        FocusTheView();
+        ResetTheCameraSizeNow();
     }
 
     /// <summary>
@@ -442,9 +444,9 @@ public class CameraManager : MonoBehaviour {
             return;
         }
 
-        int tempIndex = 0;
+        int tempIndex = Map.childCount;
         // Map children are assumed ordered from bottom to top; the first child above the camera
-        // picks the index, and 0 is kept when none is above.
+        // picks the index, and the child count is kept when none is above, so the top section shows.
         for (int i = 0; i < Map.childCount; i++)
         {
             if (_mCamera.transform.position.y < Map.GetChild(i).position.y)
