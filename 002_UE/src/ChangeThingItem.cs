@@ -54,9 +54,9 @@ public class ChangeThingItem : MonoBehaviour
 		{
 			MissionManager.Instance.ShowThePurchseTools(Data, () =>
 			{
-                Buy();
-                // Shows the reward tip right after Buy; if Buy found too few trophies the tip
-                // still appears.
+                // Shows the reward tip right after Buy, only when Buy traded.
+                if (!Buy())
+                    return;
                 CommonTools.ShowTheTipsForGetObject("获得物品","获得" + CSVDataInfo.Language(Data.Name), "确认", Data.Icon);
                 MissionManager.Instance.CreateChangeThingPreFab();
             });
@@ -65,9 +65,10 @@ public class ChangeThingItem : MonoBehaviour
 		BuyBtn.onClick.RemoveAllListeners();
 		BuyBtn.onClick.AddListener(() =>
 		{
+			if (!Buy())
+				return;
             CommonTools.HumanSound("s_moon_005");
             GetEffect.gameObject.SetActive(true);
-			Buy();
 			
             // The reward tip waits for the effect's duration, after the trophies have already been
             // taken.
@@ -81,7 +82,7 @@ public class ChangeThingItem : MonoBehaviour
 		SetIcon();
 	}
 
-	private void Buy()
+	private bool Buy()
 	{
 		// Checked again at purchase time because the trophy count may have changed since the
 		// button was set.
@@ -100,7 +101,9 @@ public class ChangeThingItem : MonoBehaviour
             byte cd = (byte)PlayerData_EType.CommitData_ChangeCost;
             PlayerDataUtil.SetCommitDataType(cd);
             PlayerDataUtil.LogError("上传奖杯兑换物品");
+            return true;
         }
+		return false;
 	}
 
 

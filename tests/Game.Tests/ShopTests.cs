@@ -113,12 +113,14 @@ namespace Game.Tests
             string output = Play(game, null, GameProcess.ToMapAsGuest.Concat(new[]
             {
                 "click _nextButton", "wait 2", "click _cupButton", "wait 3", "click NoOverItem17/AcquisitionBtn", "wait 2", "dump MissionManager",
-                "click _changeTabButton", "click ChangeThingItem1/BuyBtn", "wait 2", "dump Canvas",
+                "click _changeTabButton", "click ChangeThingItem1/BuyBtn", "click ChangeThingItem2/BuyBtn", "wait 2", "dump Canvas",
                 "click ChangeThingItem1/Detailed", "dump Canvas",
             }).ToArray());
             Assert.Contains("_cupText (0,0) text=\"10\"", output);
             Assert.Contains("TaskDescriptionText (0,0) text=\"获得横竖炸弹\"", output);
             Assert.Contains("text=\"兑换一个横竖炸弹\\n奖杯不足，需要10个奖杯\"", output);
+            // the second row's button, still lit, buys nothing with no cups left, and says nothing
+            Assert.DoesNotContain("获得P方块", output);
             Assert.Equal("1", game.Saved("toolsNum3"));
             Assert.Equal("0", game.Saved("CupInformationKey_"));
         }
