@@ -28,7 +28,7 @@ public static class ConnectMessageEvents
     {
         m_dataEventDictionary = new Dictionary<Int16, SocketMessageBaseEvent<ConnectEventData>>();
         m_connectDataEventDictionary = new Dictionary<Int16, SocketConnectBaseEvent>();
-        UpdateMapEvent = new UnityEvent();
+        if (UpdateMapEvent == null) UpdateMapEvent = new UnityEvent();
     }
     #region 更新 地图
 
@@ -51,10 +51,11 @@ public static class ConnectMessageEvents
         {
             UpdateMapEvent = new UnityEvent();
         }
-        // One-shot: listeners are cleared after the invoke, so callers must re-register before
+        // One-shot: listeners are dropped on every invoke, so callers must re-register before
         // every update.
-        UpdateMapEvent.Invoke();
-        UpdateMapEvent.RemoveAllListeners();
+        UnityEvent current = UpdateMapEvent;
+        UpdateMapEvent = new UnityEvent();
+        current.Invoke();
     }
 
     public static void RemoveUpdateMapListening()
@@ -77,7 +78,7 @@ public static class ConnectMessageEvents
     {
         if (m_dataEventDictionary == null)
         {
-            // Init recreates both dictionaries and the map event, so whichever registry is first
+            // Init recreates both dictionaries, so whichever registry is first
             // used also resets the other.
             Init();
         }
@@ -147,13 +148,13 @@ public static class ConnectMessageEvents
             if (m_dataEventDictionary.TryGetValue(data.m_opCode, out actions))
             {
 
-                // The entry is removed right after invoking, so a handler that re-registers the
-                // same opcode during Invoke has its new entry removed as well and receives no
+                m_dataEventDictionary.Remove(data.m_opCode);
+                // The entry is removed before invoking, so a handler may re-register the
+                // same opcode during Invoke and keep receiving
                 // later messages.
                 actions.Invoke(data);
                 // A later message with the same opcode is ignored until StartDataListening is
                 // called again.
-                m_dataEventDictionary.Remove(data.m_opCode);
             }
         }
     }
@@ -243,8 +244,8 @@ public static class ConnectMessageEvents
 
                 // Same one-shot rule as for data events: the state's entry is dropped after its
                 // single invoke.
-                actions.Invoke(data);
                 m_connectDataEventDictionary.Remove(data);
+                actions.Invoke(data);
             }
         }
     }
