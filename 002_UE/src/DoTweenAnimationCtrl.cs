@@ -278,7 +278,9 @@ public static class DoTweenAnimationCtrl
         {
             for (int i = 0; i < target.childCount; i++)
             {
-                images.Add(target.GetChild(i).GetComponent<Image>());
+                Image _childImage = target.GetChild(i).GetComponent<Image>();
+                if (_childImage != null)
+                    images.Add(_childImage);
             }
             _count = images.Count;
             // With nothing to fade, the callback fires immediately and synchronously, so callers
@@ -380,9 +382,9 @@ public static class DoTweenAnimationCtrl
             {
                 continue;
             }
-            // WaitForSeconds uses scaled time, while the tweens use unscaled time. This must be
+            // WaitForSecondsRealtime uses unscaled time, like the tweens. This must be
             // run with StartCoroutine.
-            yield return new WaitForSeconds(time);
+            yield return new WaitForSecondsRealtime(time);
 
             if (callend != null)
             {
