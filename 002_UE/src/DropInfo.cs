@@ -105,6 +105,7 @@ public class DropInfo
         {
             //直接默认成fn 移动
             isF0 = false;
+            moveSteps = 0;
             return true;
         }
         return false;
