@@ -41,6 +41,7 @@ public class LevelInfoForActiveManager : MonoBehaviour
 
 		private BoxInformation _boxInfor;
 		private LevelSetManager _parentSelfLvlInfo;
+		private Sprite[] _emptyStarSprites;
 
 		#region Life is here
 
@@ -87,6 +88,7 @@ public class LevelInfoForActiveManager : MonoBehaviour
 				// star chest on the same level is never shown.
 				if (_boxInfor.IsBoxDropHadGotten) return;
 				_boxImage.SetTheSpriteOfImage(CommonTools.GetImageForBox(_boxInfor.BoxDrops[0]));
+				if (!_boxInfor.IsBoxStar) return;
 			}
 
 			if (_boxInfor.IsBoxStar)
@@ -97,7 +99,7 @@ public class LevelInfoForActiveManager : MonoBehaviour
 				_boxImage.SetTheSpriteOfImage(CommonTools.GetImageForBox(_boxInfor.BoxStars[0]));
 			}
 
-			// Reached only when no chest applies, so the chest image stays hidden; the chest
+			// Reached when no chest applies or a star chest was set, so the chest image is hidden; the chest
 			// backing is left as it was.
 			_boxImage.gameObject.SetActive(false);
 		}
@@ -118,12 +120,13 @@ public class LevelInfoForActiveManager : MonoBehaviour
 		/// <param name="starNum"></param>
 		private void RefreshStars(long starNum)
 		{
-			// Stars are only ever filled, never cleared, and a count above the number of star
-			// images throws.
-			for (int i = 0; i < starNum; i++)
+			// Stars beyond the count go back to the sprite each image had when first shown.
+			if (_emptyStarSprites == null)
+				_emptyStarSprites = _starSpriteRenderers.Select(item => item.sprite).ToArray();
+			for (int i = 0; i < _starSpriteRenderers.Count; i++)
 			{
 				var image = _starSpriteRenderers[i];
-				image.sprite = ResourceManager.SpriteOfHero("StarFull");
+				image.sprite = i < starNum ? ResourceManager.SpriteOfHero("StarFull") : _emptyStarSprites[i];
 			}
 		}
 
