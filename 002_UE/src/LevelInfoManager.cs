@@ -26,6 +26,7 @@ public class LevelInfoManager : MonoBehaviour {
     public bool levelOpenNow = false;//控制该关卡是否可以打开
     public BoxInformation _boxInfor;
     public SelfLvlInfo _parentSelfLvlInfo;
+    private Sprite[] _initialStarSprites;
 
 
     /// <summary>
@@ -51,7 +52,7 @@ public class LevelInfoManager : MonoBehaviour {
         //进行星星的显示
         //获取当前的关卡的分数
         var star = CommonTools.GetTheInfoOfLevel(level);
-        // Stars are only filled, never cleared, so a reused button keeps any stars set earlier.
+        // Stars are reset to their initial sprites before filling, so a reused button shows only this level's stars.
         RefreshStars(star);
 
         //进行对应开锁按钮的显示
@@ -73,6 +74,7 @@ public class LevelInfoManager : MonoBehaviour {
             _boxBackGameObject.SetActive(!_boxInfor.IsBoxDropHadGotten);
             if (_boxInfor.IsBoxDropHadGotten) return;
             CommonTools.SetTheSpriteOfImage(_boxImage, CommonTools.GetImageForBox(_boxInfor.BoxDrops[0]));
+            if (!_boxInfor.IsBoxStar) return;
         }
         if (_boxInfor.IsBoxStar)
         {
@@ -95,6 +97,8 @@ public class LevelInfoManager : MonoBehaviour {
     public void RefreshStars(long starNum)
     {
         // starNum above the list size throws; 0 or less fills nothing.
+        if (_initialStarSprites == null) _initialStarSprites = _starSpriteRenderers.Select(r => r.sprite).ToArray();
+        for (var i = 0; i < _starSpriteRenderers.Count; i++) _starSpriteRenderers[i].sprite = _initialStarSprites[i];
         for (var i = 0; i < starNum; i++)
         {
             var image = _starSpriteRenderers[i];
