@@ -35,6 +35,7 @@ public class LevelInformationForActive : LevelInfoManager
             // is skipped.
             if (_boxInfor.IsBoxDropHadGotten) return;
             CommonTools.SetTheSpriteOfImage(_boxImage, CommonTools.GetImageForBox(_boxInfor.BoxDrops[0]));
+            if (!_boxInfor.IsBoxStar) return;
         }
         if (_boxInfor.IsBoxStar)
         {
