@@ -79,11 +79,11 @@ public class LevelSetManager : SelfLvlInfo, IPointerClickHandler, IPointerDownHa
 		    return;
 	    }
 	    
-	    // With every level open the action runs now and again after the delay, so OnTapLevel runs
-	    // twice.
+	    // With every level open the action runs now, and the delay only resets the button scale.
 	    if (UiForActivityLevelManage.Instance.OpenAllLevel)
 	    {
 		    action?.Invoke();
+		    action = null;
 	    }
 
 	    SoundControl.Instance.PlaySound(LevelInfoActive.levelOpenNow ? "SM01_036_SE" : "SM01_037_SE", 0.7f);
