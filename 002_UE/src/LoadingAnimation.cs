@@ -14,6 +14,8 @@ public class LoadingAnimation : MonoBehaviour
 
     private bool statteForEasyTouch;
 
+    private bool hasSavedTouchState;
+
     /// <summary>
     /// Also records the first caller as Instance, so the singleton exists only after this has been
     /// called once.
@@ -32,13 +34,16 @@ public class LoadingAnimation : MonoBehaviour
             // The touch state is saved before it is turned off, so hiding restores the earlier
             // state and not simply true.
             statteForEasyTouch = CommonTools.GetEasyTouchEnable();
+            hasSavedTouchState = true;
 
             CommonTools.SetTheCanvasRaycastEnable ( false );
             CommonTools.SetEasyTouchEnable(false);
         } else {
-            // Restoring relies on an earlier call with true; without one the saved value is still
-            // false.
-            CommonTools.SetEasyTouchEnable(statteForEasyTouch);
+            // Restoring relies on an earlier call with true; without one the touch state is left
+            // as it is.
+            if (hasSavedTouchState) {
+                CommonTools.SetEasyTouchEnable(statteForEasyTouch);
+            }
             CommonTools.SetTheCanvasRaycastEnable(true);
         }
     }
