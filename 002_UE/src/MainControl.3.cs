@@ -861,6 +861,7 @@ public partial class MainControl : MonoBehaviour
             {
                 continue;
             }
+            needFillList.Add(new MapIndex(sir.x, sir.y));
             sir.isWatiRemove = false;
             sir.isWaitRemoveHV = false;
             RemoveEleInfo(sir.x, sir.y, false, score, false, 3);
