@@ -350,8 +350,15 @@ public partial class MainControl : MonoBehaviour
         taskInfo.PasueTask();
         isChangingSkillP = true;
         List<SelfInfo> allInfo = FindAllNormalEle(false);
-        // With no normal tiles, Range(0,0) returns 0 and allInfo[0] throws, so this relies on at
-        // least one candidate.
+        // With no normal tiles there is no candidate, so the flow ends at once and the task
+        // resumes.
+        if (allInfo.Count == 0)
+        {
+            isChangingSkillP = false;
+            callBack();
+            taskInfo.ContinueTask();
+            return;
+        }
         int r = UnityEngine.Random.Range(0, allInfo.Count);
         SelfInfo s = allInfo[r];
         // During the guided lead, the tile at (4,4) is forced so the tutorial points at a known
@@ -364,6 +371,7 @@ public partial class MainControl : MonoBehaviour
         {
             if (allInfo.Count == 0)
             {
+                isChangingSkillP = false;
                 callBack();
                 taskInfo.ContinueTask();
                 return;
@@ -386,6 +394,8 @@ public partial class MainControl : MonoBehaviour
             // checked again before conversion.
             if (s != null && s.IsEndMoving)
             {
+                x = s.x;
+                y = s.y;
                 mapInfo[x, y].ele = ChangeSpeical("skillp", CSVDataInfo.EleInfo.FirstOrDefault(item => item.code == "67"), s.x, s.y);
                 Transform tm = ResourceManager.Instance.GetEffect("eff_tapskill", null, mapInfo[x, y].pos + Vector3.back);
                 tm.SetParent(mapInfo[x, y].ele.tran);
