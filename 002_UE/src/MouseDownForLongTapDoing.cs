@@ -39,6 +39,7 @@ public class MouseDownForLongTapDoing : MonoBehaviour, IPointerClickHandler, IPo
     /// </summary>
     IEnumerator IsDownOrUp() {
         float times = 0;
+        bool longTapped = false;
         while (true) {
             times += Time.unscaledDeltaTime;
             // While held, the event fires each time more than 0.15 s has built up; the counter
@@ -46,9 +47,10 @@ public class MouseDownForLongTapDoing : MonoBehaviour, IPointerClickHandler, IPo
             if (times > 0.15f) {
                 DoTheLongTap();
                 Isclick = false;
+                longTapped = true;
                 times = 0;
             }
-            Isclick = true;
+            Isclick = !longTapped;
             // The flag is checked after the timing step, so the loop stops in the same frame the
             // release is seen.
             if (IsUp) {
