@@ -50,12 +50,12 @@ public class PowerCrystalInfo
     public void AddPower(int count)
     {
         // A crystal at zero gains one extra on its first charge, e.g. AddPower(1) from 0 gives 2.
-        if (power==0)
+        if (power==0 && count > 0)
         {
             count++;
         }
         //在移动结束时 重置
-        addPowerCount++;
+        if (count > 0) addPowerCount++;
         // Power is floored at 0, so a decrease never makes it negative.
         this.power = power+ count > 0 ? power +count : 0;
         numText.text = this.power.ToString();
