@@ -59,9 +59,8 @@ public class PrismInfo
             ts.transform.Find("Image_NumBG").gameObject.SetActive(false);
             image.fillAmount = 0;
             peff = this.objG.transform.GetComponentInChildren<PrismEffect>();
-            // Uses indexCur directly here but codeIndexs[indexCur] in ToAction, so the initial
-            // effect index differs from later ones.
-            peff.SetEffect(indexCur, true);
+            // Uses codeIndexs[indexCur] as in ToAction, so the initial effect matches TagCur.
+            peff.SetEffect(codeIndexs[indexCur], true);
         }
     }
     /// <summary>
