@@ -190,15 +190,13 @@ public class RoleBase : MonoBehaviour {
 	/// 播放角色默认攻击动作1
 	/// </summary>
 	public virtual void Playhit1(){
-		// Plays Hit2 although the method is named hit1.
-		PlayAnimtion(Hit2,false);
+		PlayAnimtion(Hit1,false);
 	}
 	/// <summary>
 	/// 播放角色默认攻击动作2
 	/// </summary>
 	public virtual void Playhit2(bool isLoop = false){
-		// Plays Hit1 although the method is named hit2.
-		PlayAnimtion(Hit1,isLoop);
+		PlayAnimtion(Hit2,isLoop);
 	}
 	/// <summary>
 	/// 播放角色跳跃落地动作
