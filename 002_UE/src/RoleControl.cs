@@ -161,6 +161,7 @@ public class RoleControl : MonoBehaviour
         {
             return;
         }
+        isPlaySkill = true;
         GameManager.Instance.taskInfo.PasueTask();
 
         CommonTools.HumanSound("s_moon_011");
