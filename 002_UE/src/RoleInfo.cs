@@ -14,7 +14,7 @@ public class RoleInfo
 	/// 美少女战士名
 	/// </summary>
     public string chName = "水兵月";
-    public string roleName = RoleNames.r_3;
+    public string roleName = RoleNames.r_1;
     public string IconName = RoleIconNames.r_1;
     /// <summary>
     /// 必杀级别
