@@ -29,9 +29,11 @@ public class SuccessStarsAnimationManager : MonoBehaviour
                 yield break;
         }
         StarsAnimation.Play(na);
-        // Length is a clip count, so one clip gives a delay of 1.25 seconds.
+        // Play takes effect on the next update, so wait a frame before reading the current clip.
+        yield return null;
+        // The delay is the clip duration plus 0.25 seconds.
         float time = StarsAnimation
-            ? StarsAnimation.GetCurrentAnimatorClipInfo(0).Length + .25f
+            ? StarsAnimation.GetCurrentAnimatorStateInfo(0).length + .25f
             : 0.5f;
         //动画播完后执行的回调
 
