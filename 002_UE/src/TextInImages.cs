@@ -36,7 +36,7 @@ using UnityEngine.UI;
         {
             TranCh[i].gameObject.SetActive(true);
             Image images = TranCh[i].GetComponent<Image>();
-            images.sprite = ResourceManager.SpriteOfHero(NameForGetNumSprite + resultString[i]);
+            images.sprite = ResourceManager.SpriteOfHero(NameForGetNumSprite + resultString[TextPosOn == TextPos.onright ? myLength-1-i : i]);
             images.SetNativeSize();
             TranCh[i].localPosition = new Vector3(getThePos_X(i,myLength), 0f, 0f);
         }
@@ -78,9 +78,9 @@ using UnityEngine.UI;
             TranCh[i].gameObject.SetActive(true);
             Image images = TranCh[i].GetComponent<Image>();
             TranCh[i].localPosition = new Vector3(getThePos_X(i,strLength), 0f, 0f);
-            // Characters are taken in reverse and each animation starts 0.1 s later per index.
+            // Characters are taken in reverse for right alignment, and each animation starts 0.1 s later per index.
             // This overload skips the slash mapping.
-            StartCoroutine(DoAnimation(images, ResourceManager.SpriteOfHero( NameForGetNumSprite + resultString[strLength-1-i]), i));
+            StartCoroutine(DoAnimation(images, ResourceManager.SpriteOfHero( NameForGetNumSprite + resultString[TextPosOn == TextPos.onright ? strLength-1-i : i]), i));
 
         }
 

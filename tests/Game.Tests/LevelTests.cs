@@ -50,9 +50,12 @@ namespace Game.Tests
         public void Level_1_is_won_with_the_tutorial_swaps_and_opens_level_2()
         {
             using var server = new TestServer();
-            string output = server.Game().Play(FromTheStart(WinLevel1, new[] { "dump Canvas", "click PlayButton", "wait 8", "dump LevelManager" }));
+            string output = server.Game().Play(FromTheStart(WinLevel1.Take(16).ToArray(), new[] { "dump scoreTextInImages" },
+                WinLevel1.Skip(16).ToArray(), new[] { "dump Canvas", "click PlayButton", "wait 8", "dump LevelManager" }));
 
             Assert.DoesNotContain("[Exception]", output);
+            // the level's score reads left to right: 60 after the first swap
+            Assert.Contains("scoreTextInImages (0,0)\n  Num0 (0,0) sprite=btn_stage_num06\n  Num1 (0,0) sprite=btn_stage_num00\n", output);
             // the success screen, with the score that reached the first star (100)
             Assert.Contains("SuccessUIManagerGameObject(Clone)", output);
             Assert.Contains("TipsNameText (0,0) text=\"第1关\"", output);
