@@ -43,22 +43,11 @@ public class LvlInfoForRandom
         // The roll of 1 to 120 is compared with cumulative thresholds sum*100. For example, p
         // 0.3|0.7 gives 30 and 100. Rolls 31 to 100 pick index 1, and rolls 101 to 120 match
         // nothing and keep index 0.
-        int randToal = Random.Range(1, 121);
-        int randIndex = 0;
-        float sum = 0;
-        for (int i = 0; i < p_f.Length; i++)
-        {
-            sum += p_f[i];
-            if (randToal <= sum * 100)
-            {
-                randIndex = i;
-                break;
-            }
-        }
+        int randIndex = IndexOfRoll(Random.Range(1, 121));
 
         // With isLimit set, a code equal to the previous result is rerolled, so the same code is
-        // not returned twice in a row.
-        if (isLimit && oldCode == codes[randIndex])
+        // not returned twice in a row unless no roll can give another code.
+        if (isLimit && oldCode == codes[randIndex] && Enumerable.Range(1, 120).Any(roll => codes[IndexOfRoll(roll)] != oldCode))
         {
             return GetRandomCode(true);
         }
@@ -67,6 +56,20 @@ public class LvlInfoForRandom
         // still avoids it.
         oldCode = codes[randIndex];
         return codes[randIndex];
+    }
+
+    private int IndexOfRoll(int roll)
+    {
+        float sum = 0;
+        for (int i = 0; i < p_f.Length; i++)
+        {
+            sum += p_f[i];
+            if (roll <= sum * 100)
+            {
+                return i;
+            }
+        }
+        return 0;
     }
 }
 
