@@ -71,11 +71,13 @@ public class WordFilter
 						break;
 					}
 					// With filter_deep 1, matched letters at 3 and 5 pass; at 3 and 6 the search
-					// for this word stops.
+					// for this word restarts just after the first matched letter.
 					if (i > 0 && (_end_index - end_index) > (filter_deep + 1))
 					{
-						b_continue = false;
-						break;
+						i = -1;
+						end_index = start_index;
+						start_index = -1;
+						continue;
 					}
 					end_index = _end_index;
 					if (start_index == -1)
