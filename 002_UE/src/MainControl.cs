@@ -21,7 +21,7 @@ public partial class MainControl : MonoBehaviour
         Time.timeScale = 1;
     }
 
-#if FOREIGN_TEMPLATE // leans on names this project never had; Init (MainControl.9.cs) builds the level
+#if FOREIGN_TEMPLATE // leans on names this project never had; Init (MainControl.Init.cs) builds the level
     IEnumerator LoadData()
     {
         #region set data
@@ -683,7 +683,7 @@ public partial class MainControl : MonoBehaviour
         SoundControl.Instance.PlaySound(SoundInfo.exchangeNomarl, 0.7f);
     }
 
-#if FOREIGN_TEMPLATE // leans on names this project never had; ExchangeEnum (MainControl.10.cs) resolves swaps
+#if FOREIGN_TEMPLATE // leans on names this project never had; ExchangeEnum (MainControl.SwapAndShuffle.cs) resolves swaps
     IEnumerator DelayExchangeJudgeCombine(int x_a, int y_a, int x_b, int y_b, float time)
     {
         // Checks slightly before the tween ends.

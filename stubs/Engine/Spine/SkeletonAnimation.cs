@@ -140,7 +140,7 @@ namespace Spine
     }
 }
 
-// MainControl.5.cs imports this lower-case namespace; nothing is used from it.
+// MainControl.Fill.cs imports this lower-case namespace; nothing is used from it.
 namespace spine
 {
 }

@@ -337,7 +337,7 @@ public partial class MainControl : MonoBehaviour
     }
 
     //掉落出的空挡道具,那个冰封的东西
-#if FOREIGN_TEMPLATE // leans on names this project never had; RemoveElementByCreatBaffle (MainControl.10.cs) removes baffles
+#if FOREIGN_TEMPLATE // leans on names this project never had; RemoveElementByCreatBaffle (MainControl.SwapAndShuffle.cs) removes baffles
     IEnumerator RemoveBaffle(int x, int y, bool isRound = false)
     {
         switch (CSVDataInfo.LeavelInfo[LeavelInfo.CurLeaval - 1].leavelType)
