@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine.Events;
 using ModelCollection;
-using spine;
+using Spine;
 
 public partial class MainControl : MonoBehaviour {
 

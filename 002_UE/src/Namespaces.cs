@@ -9,7 +9,6 @@ namespace Debug_Scripts { }
 namespace ResourcesScriptableObject { }
 namespace UI_For_Role_OR_Level { }
 namespace ModelCollection { }
-namespace spine { }
 namespace Logic { }
 namespace Live2D { }
 namespace VelrotixGame.CSVRead { }

@@ -139,8 +139,3 @@ namespace Spine
         public EventData Data;
     }
 }
-
-// MainControl.Fill.cs imports this lower-case namespace; nothing is used from it.
-namespace spine
-{
-}
