@@ -548,16 +548,16 @@ public class CameraManager : MonoBehaviour {
         else if (Input.GetTouch(0).phase == TouchPhase.Moved || Input.GetTouch(1).phase == TouchPhase.Moved)
         {
             _endTime = Time.realtimeSinceStartup;	
-            Vector2 lls = Input.GetTouch(0).position;
-            Vector2 ls = Input.GetTouch(1).position;
+            Vector2 newFingerPos1 = Input.GetTouch(0).position;
+            Vector2 newFingerPos2 = Input.GetTouch(1).position;
             // Change in finger spread in pixels, scaled to viewport units and ScrollSpeed, sets
             // both the zoom step and the Lerp rate.
-            float v = Mathf.Abs(Vector2.Distance(_lastFingerPos1, _lastFingerPos2) - Vector2.Distance(lls, ls));
+            float v = Mathf.Abs(Vector2.Distance(_lastFingerPos1, _lastFingerPos2) - Vector2.Distance(newFingerPos1, newFingerPos2));
             _moveSpeed = v * _screenToView * ScrollSpeed;
             // Zero positions mean no previous frame yet, so the first moved frame only records the
             // fingers and does not zoom.
             if (_lastFingerPos1.x != 0 && _lastFingerPos1.y != 0 && _lastFingerPos2.x != 0 && _lastFingerPos2.y != 0) {
-                if (IsEnlarge(_lastFingerPos1, _lastFingerPos2, lls, ls)) {
+                if (IsEnlarge(_lastFingerPos1, _lastFingerPos2, newFingerPos1, newFingerPos2)) {
                     // Fingers spreading shrink the orthographic size toward MinCameraSize (zoom
                     // in); pinching grows it toward MaxCameraSize.
                     if (_mViewSize - _moveSpeed > MinCameraSize) {
@@ -579,8 +579,8 @@ public class CameraManager : MonoBehaviour {
                 _mCamera.orthographicSize = _mViewSize;
 
             }
-            _lastFingerPos1 = lls;
-            _lastFingerPos2 = ls;
+            _lastFingerPos1 = newFingerPos1;
+            _lastFingerPos2 = newFingerPos2;
         }
         else if (Input.GetTouch(0).phase == TouchPhase.Ended) 
         {
