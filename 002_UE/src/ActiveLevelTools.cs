@@ -357,19 +357,19 @@ public class ActiveLevelTools
 
             if (level != null)
             {
-                var groundLevel3 = level.Split(CharForActive);
-                for (var i = 0; i < groundLevel3.Length - 1; i++)
+                var levelParts = level.Split(CharForActive);
+                for (var i = 0; i < levelParts.Length - 1; i++)
                 {
-                    lastpart.Append(groundLevel3[i]);
+                    lastpart.Append(levelParts[i]);
                 }
             }
         }
         else
         {
-            var groundLevel3 = level.Split(CharForActive);
-            for (var i = 0; i < groundLevel3.Length - 1; i++)
+            var levelParts = level.Split(CharForActive);
+            for (var i = 0; i < levelParts.Length - 1; i++)
             {
-                lastpart.Append(groundLevel3[i]);
+                lastpart.Append(levelParts[i]);
             }
 
             if (string.IsNullOrEmpty(lockName))
@@ -404,10 +404,10 @@ public class ActiveLevelTools
         if (thisLockConfig != null)
         {
             thisLevel = thisLockConfig.Level;
-            var groundLevel3 = thisLevel.Split(CharForActive);
-            for (var i = 0; i <  groundLevel3.Length-1; i++)
+            var levelParts = thisLevel.Split(CharForActive);
+            for (var i = 0; i <  levelParts.Length-1; i++)
             {
-                lastpart.Append(groundLevel3[i]);
+                lastpart.Append(levelParts[i]);
             }
         }
 
