@@ -143,8 +143,8 @@ public class BossInfo
         // judge cycles through 1,2,0. It bends the curve left on 1 and right otherwise, and
         // staggers the start by 0.08s or 0.16s so hits in one clear don't overlap.
         int judge = damageCount % 3;
-        float endTime = 0;
-        endTime = (judge == 1) ? -1 : 1;
+        float bend = 0;
+        bend = (judge == 1) ? -1 : 1;
         float delayTime = judge * 0.08f;
         Transform tran = ResourceManager.Instance.GetEffect(GetTailEffectName(info.tag), null, pos).gameObject.AddComponent<SelfDestroy>().SetDestoryTime(flyToAtkBossTime + 0.1f + delayTime).transform;
         // Toggled off and on, presumably so the pooled effect restarts its particles.
@@ -153,8 +153,8 @@ public class BossInfo
 
         //贝塞尔曲线 贯穿
         Bezier line = new Bezier(tran.position,
-             tran.position + new Vector3(endTime, 0.3f, 0),
-             tran.position + new Vector3(endTime, 0, 0),
+             tran.position + new Vector3(bend, 0.3f, 0),
+             tran.position + new Vector3(bend, 0, 0),
              BossG.transform.position + Vector3.back);
         List<Vector3> vs = new List<Vector3>();
         // Samples t = 0.01 to 1.00, so the first point is already off the start and the last is
@@ -231,7 +231,7 @@ public class BossInfo
                         timerBossAtk = Timer.createTimer("timerBossAtk");
                         timerBossAtk.startTiming(0.5f, () =>
                         {
-                            PlaySound();
+                            AllowHurtSoundAgain();
                         }, null, false, false, false);
                     }
                     else
@@ -252,7 +252,7 @@ public class BossInfo
         }).SetDelay(delayTime);
     }
 
-    private void PlaySound()
+    private void AllowHurtSoundAgain()
     {
         isPlayingSound = false;
     }
