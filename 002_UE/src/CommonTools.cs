@@ -3935,11 +3935,11 @@ public static class CommonTools
     /// <summary>
     /// 增加目前毁灭月球的数量
     /// </summary>
-    /// <param name="nowCount"></param>
-    public static void AddDestoryMoonCount(int nowCount)
+    /// <param name="count"></param>
+    public static void AddDestoryMoonCount(int count)
     {
-        int AddCount = DataEncryption.Get("DestoryMoon", 0);
-        DataEncryption.Set("DestoryMoon", AddCount + nowCount);
+        int saved = DataEncryption.Get("DestoryMoon", 0);
+        DataEncryption.Set("DestoryMoon", saved + count);
     }
 
     /// <summary>
@@ -3956,11 +3956,11 @@ public static class CommonTools
     /// <summary>
     /// 增加目前毁灭火星的数量
     /// </summary>
-    /// <param name="nowCount"></param>
-    public static void AddDestoryMarsCount(int nowCount)
+    /// <param name="count"></param>
+    public static void AddDestoryMarsCount(int count)
     {
-        int AddCount = DataEncryption.Get("DestoryMars", 0);
-        DataEncryption.Set("DestoryMars", AddCount + nowCount);
+        int saved = DataEncryption.Get("DestoryMars", 0);
+        DataEncryption.Set("DestoryMars", saved + count);
     }
 
     /// <summary>
@@ -3977,11 +3977,11 @@ public static class CommonTools
     /// <summary>
     /// 增加目前毁灭水星的数量
     /// </summary>
-    /// <param name="nowCount"></param>
-    public static void AddDestoryWaterCount(int nowCount)
+    /// <param name="count"></param>
+    public static void AddDestoryWaterCount(int count)
     {
-        int AddCount = DataEncryption.Get("DestoryWater", 0);
-        DataEncryption.Set("DestoryWater", AddCount + nowCount);
+        int saved = DataEncryption.Get("DestoryWater", 0);
+        DataEncryption.Set("DestoryWater", saved + count);
     }
 
     /// <summary>
@@ -3998,11 +3998,11 @@ public static class CommonTools
     /// <summary>
     /// 增加目前毁灭木星的数量
     /// </summary>
-    /// <param name="nowCount"></param>
-    public static void AddDestoryJupiterCount(int nowCount)
+    /// <param name="count"></param>
+    public static void AddDestoryJupiterCount(int count)
     {
-        int AddCount = DataEncryption.Get("DestoryJupiter", 0);
-        DataEncryption.Set("DestoryJupiter", AddCount + nowCount);
+        int saved = DataEncryption.Get("DestoryJupiter", 0);
+        DataEncryption.Set("DestoryJupiter", saved + count);
     }
 
     /// <summary>
@@ -4019,11 +4019,11 @@ public static class CommonTools
     /// <summary>
     /// 增加目前毁灭金星的数量
     /// </summary>
-    /// <param name="nowCount"></param>
-    public static void AddDestoryvenusCount(int nowCount)
+    /// <param name="count"></param>
+    public static void AddDestoryvenusCount(int count)
     {
-        int AddCount = DataEncryption.Get("Destoryvenus", 0);
-        DataEncryption.Set("Destoryvenus", AddCount + nowCount);
+        int saved = DataEncryption.Get("Destoryvenus", 0);
+        DataEncryption.Set("Destoryvenus", saved + count);
     }
 
     /// <summary>
@@ -4040,11 +4040,11 @@ public static class CommonTools
     /// <summary>
     /// 增加目前毁灭爱心的数量
     /// </summary>
-    /// <param name="nowCount"></param>
-    public static void AddDestoryheartCount(int nowCount)
+    /// <param name="count"></param>
+    public static void AddDestoryheartCount(int count)
     {
-        int AddCount = DataEncryption.Get("Destoryheart", 0);
-        DataEncryption.Set("Destoryheart", AddCount + nowCount);
+        int saved = DataEncryption.Get("Destoryheart", 0);
+        DataEncryption.Set("Destoryheart", saved + count);
     }
 
     /// <summary>
@@ -4061,11 +4061,11 @@ public static class CommonTools
     /// <summary>
     /// 增加目前毁灭版子的数量
     /// </summary>
-    /// <param name="nowCount"></param>
-    public static void AddDestoryboardCount(int nowCount)
+    /// <param name="count"></param>
+    public static void AddDestoryboardCount(int count)
     {
-        int AddCount = DataEncryption.Get("Destoryboard", 0);
-        DataEncryption.Set("Destoryboard", AddCount + nowCount);
+        int saved = DataEncryption.Get("Destoryboard", 0);
+        DataEncryption.Set("Destoryboard", saved + count);
     }
 
     /// <summary>
@@ -4082,11 +4082,11 @@ public static class CommonTools
     /// <summary>
     /// 增加目前毁灭饰品的数量
     /// </summary>
-    /// <param name="nowCount"></param>
-    public static void AddDestoryOrnamentCount(int nowCount)
+    /// <param name="count"></param>
+    public static void AddDestoryOrnamentCount(int count)
     {
-        int AddCount = DataEncryption.Get("DestoryOrnament", 0);
-        DataEncryption.Set("DestoryOrnament", AddCount + nowCount);
+        int saved = DataEncryption.Get("DestoryOrnament", 0);
+        DataEncryption.Set("DestoryOrnament", saved + count);
     }
 
     /// <summary>
@@ -4103,11 +4103,11 @@ public static class CommonTools
     /// <summary>
     /// 增加目前毁灭敌人的数量
     /// </summary>
-    /// <param name="nowCount"></param>
-    public static void AddDestoryEnemyCount(int nowCount)
+    /// <param name="count"></param>
+    public static void AddDestoryEnemyCount(int count)
     {
-        int AddCount = DataEncryption.Get("DestoryEnemy", 0);
-        DataEncryption.Set("DestoryEnemy", AddCount + nowCount);
+        int saved = DataEncryption.Get("DestoryEnemy", 0);
+        DataEncryption.Set("DestoryEnemy", saved + count);
     }
 
     /// <summary>
@@ -4124,11 +4124,11 @@ public static class CommonTools
     /// <summary>
     /// 增加目前毁灭水晶的数量
     /// </summary>
-    /// <param name="nowCount"></param>
-    public static void AddDestoryCrystalCount(int nowCount)
+    /// <param name="count"></param>
+    public static void AddDestoryCrystalCount(int count)
     {
-        int AddCount = DataEncryption.Get("DestoryCrystal", 0);
-        DataEncryption.Set("DestoryCrystal", AddCount + nowCount);
+        int saved = DataEncryption.Get("DestoryCrystal", 0);
+        DataEncryption.Set("DestoryCrystal", saved + count);
     }
 
     /// <summary>
@@ -4145,11 +4145,11 @@ public static class CommonTools
     /// <summary>
     /// 增加目前毁灭怪物的数量
     /// </summary>
-    /// <param name="nowCount"></param>
-    public static void AddDestoryMonsterCount(int nowCount)
+    /// <param name="count"></param>
+    public static void AddDestoryMonsterCount(int count)
     {
-        int AddCount = DataEncryption.Get("DestoryMonster", 0);
-        DataEncryption.Set("DestoryMonster", AddCount + nowCount);
+        int saved = DataEncryption.Get("DestoryMonster", 0);
+        DataEncryption.Set("DestoryMonster", saved + count);
     }
 
     /// <summary>
@@ -4166,11 +4166,11 @@ public static class CommonTools
     /// <summary>
     /// 增加目前毁灭剧毒怪物的数量
     /// </summary>
-    /// <param name="nowCount"></param>
-    public static void AddDestoryPoisonousMonsterCount(int nowCount)
+    /// <param name="count"></param>
+    public static void AddDestoryPoisonousMonsterCount(int count)
     {
-        int AddCount = DataEncryption.Get("DestoryPoisonousMonster", 0);
-        DataEncryption.Set("DestoryPoisonousMonster", AddCount + nowCount);
+        int saved = DataEncryption.Get("DestoryPoisonousMonster", 0);
+        DataEncryption.Set("DestoryPoisonousMonster", saved + count);
     }
 
     /// <summary>
@@ -4187,11 +4187,11 @@ public static class CommonTools
     /// <summary>
     /// 增加目前毁灭镜子的数量
     /// </summary>
-    /// <param name="nowCount"></param>
-    public static void AddDestoryMirrorCount(int nowCount)
+    /// <param name="count"></param>
+    public static void AddDestoryMirrorCount(int count)
     {
-        int AddCount = DataEncryption.Get("DestoryMirror", 0);
-        DataEncryption.Set("DestoryMirror", AddCount + nowCount);
+        int saved = DataEncryption.Get("DestoryMirror", 0);
+        DataEncryption.Set("DestoryMirror", saved + count);
     }
 
     /// <summary>
@@ -4208,11 +4208,11 @@ public static class CommonTools
     /// <summary>
     /// 增加目前查看糯米的数量
     /// </summary>
-    /// <param name="nowCount"></param>
-    public static void AddLookLuNaCount(int nowCount)
+    /// <param name="count"></param>
+    public static void AddLookLuNaCount(int count)
     {
-        int AddCount = DataEncryption.Get("DestoryLuNa", 0);
-        DataEncryption.Set("DestoryLuNa", AddCount + nowCount);
+        int saved = DataEncryption.Get("DestoryLuNa", 0);
+        DataEncryption.Set("DestoryLuNa", saved + count);
     }
 
     /// <summary>
@@ -4229,11 +4229,11 @@ public static class CommonTools
     /// <summary>
     /// 增加目前使用技能的数量
     /// </summary>
-    /// <param name="nowCount"></param>
-    public static void AddUseSkillsCount(int nowCount)
+    /// <param name="count"></param>
+    public static void AddUseSkillsCount(int count)
     {
-        int AddCount = DataEncryption.Get("DestorySkills", 0);
-        DataEncryption.Set("DestorySkills", AddCount + nowCount);
+        int saved = DataEncryption.Get("DestorySkills", 0);
+        DataEncryption.Set("DestorySkills", saved + count);
     }
     #endregion
 
