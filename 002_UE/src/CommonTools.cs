@@ -3690,8 +3690,8 @@ public static class CommonTools
     {
         if (LevelManager.Instance == null)
         {
-            LevelManager mainControl = ResourceManager.CreateAndSetTheUi<LevelManager>(new GameObject("Scene1ForLevelMap").transform, "MapSceneForLevelManagerGmaeobject");
-            mainControl.gameObject.SetActive(true);
+            LevelManager levelManager = ResourceManager.CreateAndSetTheUi<LevelManager>(new GameObject("Scene1ForLevelMap").transform, "MapSceneForLevelManagerGmaeobject");
+            levelManager.gameObject.SetActive(true);
         }
         else
         {
