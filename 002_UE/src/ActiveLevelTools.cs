@@ -148,7 +148,7 @@ public class ActiveLevelTools
     {
         // Any index whose text contains Chinese characters falls back to stage 1 instead of
         // producing a key that other code cannot parse.
-        if (CommonTools.IsStringCotainsChinese(index.ToString())) index = 1;
+        if (CommonTools.ContainsNonDigit(index.ToString())) index = 1;
         var str = new StringBuilder();
         // The key has the form "ac_{role+1}_{map+1}_{index}", so role 0, map 2, index 5 gives
         // "ac_1_3_5"; role and map are stored zero-based but written one-based.
@@ -167,7 +167,7 @@ public class ActiveLevelTools
     {
         // Same fallback as the single-argument overload; here the map comes from the argument
         // instead of MapIdForActive.
-        if (CommonTools.IsStringCotainsChinese(index.ToString())) index = 1;
+        if (CommonTools.ContainsNonDigit(index.ToString())) index = 1;
         var str = new StringBuilder();
         str.Append(KeyForActiveTip).Append(CharForActive).Append(RoleIdForActive + 1).Append(CharForActive)
             .Append(mapIndex + 1).Append(CharForActive).Append(index);

@@ -3021,7 +3021,7 @@ public static class CommonTools
         return returnValue;
     }
 
-    public static bool IsStringCotainsChinese(string str)
+    public static bool ContainsNonDigit(string str)
     {
         for (int i = 0, count = str.Length; i < count; i++)
         {
