@@ -261,10 +261,10 @@ public static class ConnectMessageEvents
     #endregion
 
     /// <summary>
-    /// The type parameter named ConnectEventData hides the outer class of that name; it is only
-    /// bound to it where instantiated above.
+    /// An event that passes one message of type T to its listeners; used above with T =
+    /// ConnectEventData.
     /// </summary>
-    class SocketMessageBaseEvent<ConnectEventData> : UnityEvent<ConnectEventData>
+    class SocketMessageBaseEvent<T> : UnityEvent<T>
     {
 
     }
