@@ -100,7 +100,7 @@ public class AllRankingItemManager : MonoBehaviour
                 {
                     // Example: place 47 gives units 7 in RankingId2 and tens 4 in RankingId3.
                     int units = id % 10;
-                    int tens = (int)(id / 10);
+                    int tens = id / 10;
                     SetNumImage(units, RankingId2);
                     SetNumImage(tens, RankingId3);
                     RankingId1.gameObject.SetActive(false);

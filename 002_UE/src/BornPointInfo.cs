@@ -18,7 +18,7 @@ public class BornPointInfo
 			BornPointInfo.lvl = GameManager.Instance.CurLevelStr;
 			BornPointInfo.Init();
 		}
-		Vector2 key = new Vector2((float)x_, (float)y_);
+		Vector2 key = new Vector2(x_, y_);
 		if (!BornPointInfo.allBPInfo.ContainsKey(key))
 		{
 			// Position is taken only on first request; later calls for the same cell keep it.

@@ -169,7 +169,7 @@ public class BossInfo
         basicInfo.hp = (basicInfo.hp - 1) > 0 ? basicInfo.hp - 1 : 0;
         // p is taken now, before the delayed tween. For example, hp 3 of maxHp 12 gives p = 0.25,
         // which also triggers the red bar below.
-        float p = (float)basicInfo.hp / (float)maxHp;
+        float p = (float)basicInfo.hp / maxHp;
 
         // Death is counted and the task submitted straight away, not when the tween lands. isDied
         // then makes IsActive false, blocking further hits.
