@@ -595,7 +595,6 @@ public class ActiveLevelTools
         // All spaces are removed, not only leading and trailing ones, so lock names from config
         // match keys saved without spaces.
         if (!str.Contains(" ")) return str;
-        var realStr = str.Replace(" ",string.Empty);
-        return realStr;
+        return str.Replace(" ",string.Empty);
     }
 }

@@ -98,8 +98,7 @@ public class ChangeThingItem : MonoBehaviour
 			// state.
 			Init(Data);
 
-            byte cd = (byte)PlayerData_EType.CommitData_ChangeCost;
-            PlayerDataUtil.SetCommitDataType(cd);
+            PlayerDataUtil.SetCommitDataType((byte)PlayerData_EType.CommitData_ChangeCost);
             PlayerDataUtil.LogError("上传奖杯兑换物品");
             return true;
         }

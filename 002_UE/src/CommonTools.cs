@@ -683,8 +683,7 @@ public static class CommonTools
             return BranchLevelCount;
 		case 19:
 			// Type 19 counts the roles at level 5 or above, which is RoleMaxLevel.
-			int value = RoleList.Count(rol => rol.lvl >= 5);
-			return value;
+			return RoleList.Count(rol => rol.lvl >= 5);
 		default:
 			return 0;
 		}
@@ -1024,8 +1023,7 @@ public static class CommonTools
     /// <returns></returns>
     public static RoleNamesInfo CanUseOtherRole(string level)
     {
-        RoleNamesInfo roleInfo = CSVDataInfo.roleNames.FirstOrDefault(s => s.GetLevel == level);
-        return roleInfo;
+        return CSVDataInfo.roleNames.FirstOrDefault(s => s.GetLevel == level);
     }
 
     /// <summary>
@@ -1088,8 +1086,7 @@ public static class CommonTools
 
         if (type == 0)
         {
-            var roleType = (byte)SeverPostType.UpLvl;
-            PlayerDataUtil.SetCommitDataType(roleType);
+            PlayerDataUtil.SetCommitDataType((byte)SeverPostType.UpLvl);
 
             PlayerDataUtil.LogError("上传英雄升级或者获得角色");
         }
@@ -2040,8 +2037,7 @@ public static class CommonTools
                     break;
                 }
         }
-        int num = DataEncryption.Get(key, newValueNum);
-        return num;
+        return DataEncryption.Get(key, newValueNum);
     }
 
     /// <summary>
@@ -2362,16 +2358,14 @@ public static class CommonTools
             return 0;
         }
         string v = datas[type];
-        int value = string.IsNullOrEmpty(v) ? 0 : int.Parse(v);
-        return value;
+        return string.IsNullOrEmpty(v) ? 0 : int.Parse(v);
     }
 
     public static List<string> LevelKeysForThisGame
     {
         get
         {
-            List<string> levelChange = DataEncryption.GetDatasFromList<string>(KeyOfForCurLevelString);
-            return levelChange;
+            return DataEncryption.GetDatasFromList<string>(KeyOfForCurLevelString);
         }
     }
     /// <summary>
@@ -3053,8 +3047,7 @@ public static class CommonTools
     /// <returns></returns>
     public static string GetTheColorStringNeed(string color, string strValue)
     {
-        string str = "<color=" + color + ">" + strValue + "</color>";
-        return str;
+        return "<color=" + color + ">" + strValue + "</color>";
     }
 
     /// <summary>
@@ -4508,8 +4501,7 @@ public static class CommonTools
     /// <returns></returns>
     public static Sprite GetSpriteofNo(int no)
     {
-        string name = "continue_num";
-        return ResourceManager.SpriteOfHero(name + no);
+        return ResourceManager.SpriteOfHero("continue_num" + no);
     }
 
     /// <summary>
@@ -4552,8 +4544,7 @@ public static class CommonTools
     public static GuidAllTalkInfo GetAllGuideTakjInfos(int id)
     {
         List<GuidAllTalkInfo> list = CSVReader.LoadCSV<GuidAllTalkInfo>("mapInfo/GuideMsg");
-        GuidAllTalkInfo info = list.Find(d => d.Id == id);
-        return info;
+        return list.Find(d => d.Id == id);
     }
 
     /// <summary>
@@ -4564,8 +4555,7 @@ public static class CommonTools
     public static LeadTalkAllMsgInfo GetAllLeadTakjInfos(int id)
     {
         List<LeadTalkAllMsgInfo> list = CSVReader.LoadCSV<LeadTalkAllMsgInfo>("mapInfo/LeadCtrlMsg");
-        LeadTalkAllMsgInfo info = list.Find(d => d.Id == id);
-        return info;
+        return list.Find(d => d.Id == id);
     }
 
     /// <summary>
