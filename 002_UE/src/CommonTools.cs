@@ -1566,11 +1566,11 @@ public static class CommonTools
             case "78":
                 {
                     SoundControl.Instance.PlaySound(SoundControl.SM01_044_SE, SoundControl.BaseSoundVolumeNum);
-                    AddTheCollectionInNum(CSVDataInfo.CollectionForOthersInformation[3].CollectionKeyForSetInfo, int.Parse("1"));
+                    AddTheCollectionInNum(CSVDataInfo.CollectionForOthersInformation[3].CollectionKeyForSetInfo, 1);
                     ButterFlyTipsShow(CSVDataInfo.Language(148),
                             CSVDataInfo.Language(151).Replace("@", CSVDataInfo.Language(CSVDataInfo.CollectionForOthersInformation[3].DescriptionIndex)).Replace("#", "1"),
                          string.Empty, GetImageInBox(boxDrops), callBackaction);
-                    DataEyeStatistics.getTools(CSVDataInfo.Language(CSVDataInfo.CollectionForOthersInformation[3].DescriptionIndex), int.Parse("1"), "地图礼盒");
+                    DataEyeStatistics.getTools(CSVDataInfo.Language(CSVDataInfo.CollectionForOthersInformation[3].DescriptionIndex), 1, "地图礼盒");
                     break;
                 }
             case "85":
