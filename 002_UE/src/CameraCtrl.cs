@@ -454,14 +454,6 @@ public class CameraCtrl : MonoBehaviour
 	{
 		if (!_isReset)
 			return;
-		var mSpeed = 0.0f;
-
-		mSpeed += Time.deltaTime;
-
-		if (mSpeed >= 1)
-		{
-			mSpeed = 0;
-		}
 		_mCamera.orthographicSize = iTweenLerp.linear(_mCamera.orthographicSize, _mSize, Time.deltaTime * _focusSpeed);
 		if (Mathf.Abs(_mCamera.orthographicSize - _mSize) <= 1)
 		{

@@ -776,14 +776,6 @@ public class CameraManager : MonoBehaviour {
             return;
         }
 
-        // timer is local and reset every call, so it has no effect across frames.
-        float timer = 0;
-        timer += Time.deltaTime;
-        if (timer >= 1)
-        {
-            timer = 0;
-        }
-
         _mCamera.orthographicSize = iTweenLerp.linear(_mCamera.orthographicSize, _mSize, Time.deltaTime * _focusSpeed);
         // Resizing stops within 1 unit of the target size, leaving the last unit unreached.
         if (Mathf.Abs(_mCamera.orthographicSize - _mSize) <= 1f)
