@@ -98,10 +98,10 @@ public class ClockinUIManager : MonoBehaviour
                                 (ConnectEventData msg) =>
                                 {
 
-                                    // The callback gets the base event type, and the cast through
-                                    // object assumes the server answer for this request is always
-                                    // a NetCheckInInfo.
-                                    NetCheckInInfo result = (NetCheckInInfo)(object)msg;
+                                    // The callback gets the base event type, and the cast
+                                    // assumes the server answer for this request is always a
+                                    // NetCheckInInfo.
+                                    NetCheckInInfo result = (NetCheckInInfo)msg;
                                     if (result.status == 1)
                                     {
                                         // continueNum counts consecutive days from 1, so the
@@ -149,7 +149,7 @@ public class ClockinUIManager : MonoBehaviour
         PatchBtn.onClick.RemoveAllListeners();
         PatchBtn.onClick.AddListener(() => { if (CommonTools.ClockInCount > 0) ConnectServer.RoleSupplementCheckin((ConnectEventData msg) =>
         {
-            NetCheckInInfo result = (NetCheckInInfo)(object)msg;
+            NetCheckInInfo result = (NetCheckInInfo)msg;
             if (result.status != 1) { CheckError(result.status); return; }
             CommonTools.ClockInCount -= 1;
             SetDataMsg(ClockList[result.continueNum % 7 == 0 ? 6 : result.continueNum % 7 - 1]);
