@@ -124,7 +124,7 @@ public class ClockinUIManager : MonoBehaviour
 
                                         //移除签到动画
 
-                                        Animator effect = MapUiManager.Instance._listOfButtonOnBottom[6].GetComponent<Animator>();
+                                        Animator effect = MapUiManager.Instance._listOfButtonOnBottom[MapUiManager.ButtonClockIn].GetComponent<Animator>();
 
                                         if (effect)
 
