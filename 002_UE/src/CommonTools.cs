@@ -683,7 +683,7 @@ public static class CommonTools
             return BranchLevelCount;
 		case 19:
 			// Type 19 counts the roles at level 5 or above, which is RoleMaxLevel.
-			return RoleList.Count(rol => rol.lvl >= 5);
+			return RoleList.Count(rol => rol.lvl >= RoleMaxLevel);
 		default:
 			return 0;
 		}
@@ -1130,7 +1130,7 @@ public static class CommonTools
             roleName = rn.name,
             chName = rn.chName,
             IconName = rn.iconName,
-            lvl = (ApkForDebugTest.IsOpenAllRole && idOfRole < ApkForDebugTest.OpenRoleCount) ? 5 : ((idOfRole == 0) ? 1 : 0),
+            lvl = (ApkForDebugTest.IsOpenAllRole && idOfRole < ApkForDebugTest.OpenRoleCount) ? RoleMaxLevel : ((idOfRole == 0) ? 1 : 0),
         };
     }
 
@@ -4248,7 +4248,7 @@ public static class CommonTools
             case "01_SailorMoon":
                 // Level 5 uses the second effect, time and sound; every other level uses the
                 // first.
-                if (lvl == 5)
+                if (lvl == RoleMaxLevel)
                 {
                     PreFabName = RoleEffect.r_1[1];
                     Time = RoleAttackTime.r_1[1];
@@ -4265,7 +4265,7 @@ public static class CommonTools
             //-------------------------------------------------------水野亚美
             //冰霜小径
             case "02_SailorMercury":
-                if (lvl == 5)
+                if (lvl == RoleMaxLevel)
                 {
                     PreFabName = RoleEffect.r_2[1];
                     Time = RoleAttackTime.r_2[1];
@@ -4281,7 +4281,7 @@ public static class CommonTools
             //-------------------------------------------------------火野蕾
             //光冕领域
             case "03_SailorMars":
-                if (lvl == 5)
+                if (lvl == RoleMaxLevel)
                 {
                     PreFabName = RoleEffect.r_3[1];
                     Time = RoleAttackTime.r_3[1];
@@ -4297,7 +4297,7 @@ public static class CommonTools
             //-------------------------------------------------------木野丽
             //大地打击
             case "04_SailorJupiter":
-                if (lvl == 5)
+                if (lvl == RoleMaxLevel)
                 {
                     PreFabName = RoleEffect.r_4[1];
                     Time = RoleAttackTime.r_4[1];
@@ -4313,7 +4313,7 @@ public static class CommonTools
             //-------------------------------------------------------金星
             //温柔易怒
             case "05_SailorVenus":
-                if (lvl == 5)
+                if (lvl == RoleMaxLevel)
                 {
                     PreFabName = RoleEffect.r_5[1];
                     Time = RoleAttackTime.r_5[1];
@@ -4329,7 +4329,7 @@ public static class CommonTools
             //-------------------------------------------------------月野兔2
             //滚烫之月
             case "07_SailorMoon2":
-                if (lvl == 5)
+                if (lvl == RoleMaxLevel)
                 {
                     PreFabName = RoleEffect.r_6[1];
                     Time = RoleAttackTime.r_6[1];
@@ -4345,7 +4345,7 @@ public static class CommonTools
             //-------------------------------------------------------水野亚美2
             //寒冷飘浮
             case "24_SailorMercury2":
-                if (lvl == 5)
+                if (lvl == RoleMaxLevel)
                 {
                     PreFabName = RoleEffect.r_7[1];
                     Time = RoleAttackTime.r_7[1];
@@ -4361,7 +4361,7 @@ public static class CommonTools
             //-------------------------------------------------------火野蕾2
             //嫉妒烈焰
             case "08_SailorMars2":
-                if (lvl == 5)
+                if (lvl == RoleMaxLevel)
                 {
                     PreFabName = RoleEffect.r_8[1];
                     Time = RoleAttackTime.r_8[1];
@@ -4377,7 +4377,7 @@ public static class CommonTools
             //-------------------------------------------------------木野丽2
             //挑剔之怒
             case "09_SailorJupiter2":
-                if (lvl == 5)
+                if (lvl == RoleMaxLevel)
                 {
                     PreFabName = RoleEffect.r_9[1];
                     Time = RoleAttackTime.r_9[1];
@@ -4393,7 +4393,7 @@ public static class CommonTools
             //-------------------------------------------------------金星2
             //毒祸重生
             case "10_SailorVenus2":
-                if (lvl == 5)
+                if (lvl == RoleMaxLevel)
                 {
                     PreFabName = RoleEffect.r_10[1];
                     Time = RoleAttackTime.r_10[1];
@@ -4409,7 +4409,7 @@ public static class CommonTools
             //-------------------------------------------------------苏西
             //苏醒的力量
             case "17_PrincessSerenity":
-                if (lvl == 5)
+                if (lvl == RoleMaxLevel)
                 {
                     PreFabName = RoleEffect.r_11[1];
                     Time = RoleAttackTime.r_11[1];
@@ -4425,7 +4425,7 @@ public static class CommonTools
             //-------------------------------------------------------水野亚美3
             //伉俪分离
             case "25_SailorMercury3":
-                if (lvl == 5)
+                if (lvl == RoleMaxLevel)
                 {
                     PreFabName = RoleEffect.r_12[1];
                     Time = RoleAttackTime.r_12[1];
@@ -4441,7 +4441,7 @@ public static class CommonTools
             //-------------------------------------------------------假面
             //神秘鲜花
             case "12_Tuxedo":
-                if (lvl == 5)
+                if (lvl == RoleMaxLevel)
                 {
                     // For this role both levels use the first prefab, while time and sound still
                     // change at level 5.
