@@ -1376,7 +1376,7 @@ public static class CommonTools
     {
         int count = 0;
         //0-8位
-        for (int i = 0; i < 9; i++)
+        for (int i = 0; i < ShowTheCollectionTextureManager.PiecesOfTexture; i++)
         {
             int value = DataEncryption.Get(GetImageKeyForSingleComplete(completeName, i), 0);
             if (value == 1)
@@ -1769,7 +1769,7 @@ public static class CommonTools
                     // The piece is already stored by the time this runs, so a count of 9 means
                     // this box finished the picture.
                     int number = GetTheTextureForCollectionNUms(CSVDataInfo.CollecTextureInfo[keyIndex].CollectionCompleteIcon);
-                    if (number == 9)
+                    if (number == ShowTheCollectionTextureManager.PiecesOfTexture)
                     {
                         ShowTheTipsForGetObject(CSVDataInfo.Language(148),
                             CSVDataInfo.Language(149),
