@@ -333,9 +333,9 @@ public class ClockinUIManager : MonoBehaviour
                 DataEyeStatistics.getTools(data.RewardName, data.Count, "签到获得");
                 logType |= 8;
                 PlayerDataUtil.LogError("上传签到1");
-                CommonTools.ShowTheTipsForLevelUpGetObject(1, CSVDataInfo.Language(148), CSVDataInfo.Language(142), string.Empty, CSVDataInfo.CollectionForOthersInformation[1].CollectionIconName, () =>
+                CommonTools.ShowTheTipsForLevelUpGetObject((int)CollectionForType.CharacterLvUp, CSVDataInfo.Language(148), CSVDataInfo.Language(142), string.Empty, CSVDataInfo.CollectionForOthersInformation[(int)CollectionForType.CharacterLvUp].CollectionIconName, () =>
                 {
-                    CommonTools.SureToShowTheLevelUpOrEnergyCollection(1);
+                    CommonTools.SureToShowTheLevelUpOrEnergyCollection((int)CollectionForType.CharacterLvUp);
                 }, data.Count);
                 break;
             case 2:
