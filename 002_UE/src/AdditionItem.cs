@@ -67,10 +67,10 @@ public class AdditionItem : MonoBehaviour
 
     private void LoginUser()
     {
-        if (PlayerDataUtil.UserType == 0)
+        if (PlayerDataUtil.UserType == ConnectServer.USER_TYPE_TOURST)
         {
             GameLoginUtil.UserLogin(PlayerDataUtil.GetDeviceID(),
-                0,
+                ConnectServer.USER_TYPE_TOURST,
                 LoginSuccess,
                 LoginFail
             );

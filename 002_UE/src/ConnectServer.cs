@@ -483,7 +483,7 @@ public class ConnectServer : MonoBehaviour
         {
             // Login is retried at most once every 10000 ms while logged out in scene "1".
             lastTimeLogin = PlayerDataUtil.DateTimeNowToMillisecond();
-            if (PlayerDataUtil.UserType == 0)
+            if (PlayerDataUtil.UserType == ConnectServer.USER_TYPE_TOURST)
             {
                 GameLoginUtil.UserLogin(PlayerDataUtil.GetDeviceID(), ConnectServer.USER_TYPE_TOURST, null, null);
             }
