@@ -399,7 +399,7 @@ public class ConnectServer : MonoBehaviour
             {
                 // Opcode 501 is the reply to a save upload. Status 1 runs the pending map-cache
                 // action; any other status discards it.
-                if(data[i].m_opCode == 501)
+                if(data[i].m_opCode == NetOpCode.ROLE_COMMIT_MAP_DATA_RESPONSE)
                 {
                     NetCommitDataInfo info = (NetCommitDataInfo)data[i]; 
                     if(info.status == 1)
@@ -424,7 +424,7 @@ public class ConnectServer : MonoBehaviour
             {
                 // Opcode 500 is the save-upload request. When it fails, the pending map-cache
                 // action is dropped so the cache is kept.
-                if(code[i] == 500)
+                if(code[i] == NetOpCode.ROLE_COMMIT_MAP_DATA_REQUEST)
                 {
                     ConnectMessageEvents.RemoveUpdateMapListening();
                 }
@@ -653,9 +653,9 @@ public class ConnectServer : MonoBehaviour
     /// </summary>
     public static void UpdateUserDate(UnityAction<ConnectEventData> success, UnityAction<short> fail, short type, IoBuffer buffer)
     {
-        ConnectMessageEvents.StartConnectListening(500, fail);
-        ConnectMessageEvents.StartDataListening(501, success);
-        RequestServer(500, MessageSend.SetCommitUserData(type, buffer));
+        ConnectMessageEvents.StartConnectListening(NetOpCode.ROLE_COMMIT_MAP_DATA_REQUEST, fail);
+        ConnectMessageEvents.StartDataListening(NetOpCode.ROLE_COMMIT_MAP_DATA_RESPONSE, success);
+        RequestServer(NetOpCode.ROLE_COMMIT_MAP_DATA_REQUEST, MessageSend.SetCommitUserData(type, buffer));
     }
 
 
@@ -701,16 +701,16 @@ public class ConnectServer : MonoBehaviour
                 else
                 {
                     // Login failure is reported on opcode 208 and success on 209.
-                    ConnectMessageEvents.StartConnectListening(208, fail);
-                    ConnectMessageEvents.StartDataListening(209, success);
-                    RequestServer(208, buffer);
+                    ConnectMessageEvents.StartConnectListening(NetOpCode.ACCOUNT_LOGIN_REQUEST, fail);
+                    ConnectMessageEvents.StartDataListening(NetOpCode.ACCOUNT_LOGIN_RESPONSE, success);
+                    RequestServer(NetOpCode.ACCOUNT_LOGIN_REQUEST, buffer);
                 }
             }
             else
             {
-                ConnectMessageEvents.StartConnectListening(208, fail);
-                ConnectMessageEvents.StartDataListening(209, success);
-                RequestServer(208, buffer);
+                ConnectMessageEvents.StartConnectListening(NetOpCode.ACCOUNT_LOGIN_REQUEST, fail);
+                ConnectMessageEvents.StartDataListening(NetOpCode.ACCOUNT_LOGIN_RESPONSE, success);
+                RequestServer(NetOpCode.ACCOUNT_LOGIN_REQUEST, buffer);
                     
                 }
         }, delegate (short type)
@@ -730,9 +730,9 @@ public class ConnectServer : MonoBehaviour
     public static void DebufLoginUser(UnityAction<ConnectEventData> success, UnityAction<short> fail, IoBuffer buffer)
     {
         // Uses request 204 but shares success opcode 209 with normal login.
-        ConnectMessageEvents.StartConnectListening(204, fail);
-        ConnectMessageEvents.StartDataListening(209, success);
-        RequestServer(204, buffer);
+        ConnectMessageEvents.StartConnectListening(NetOpCode.ACCOUNT_LOGIN_SIMPLE_REQUEST, fail);
+        ConnectMessageEvents.StartDataListening(NetOpCode.ACCOUNT_LOGIN_RESPONSE, success);
+        RequestServer(NetOpCode.ACCOUNT_LOGIN_SIMPLE_REQUEST, buffer);
     }
 
     /// <summary>
@@ -743,10 +743,10 @@ public class ConnectServer : MonoBehaviour
     /// <param name="buffer"></param>
     public static void BindUser(UnityAction<ConnectEventData> success, UnityAction<short> fail, IoBuffer buffer)
     {
-        ConnectMessageEvents.StartConnectListening(206,fail);
-        ConnectMessageEvents.StartDataListening(207,success);
+        ConnectMessageEvents.StartConnectListening(NetOpCode.ACCOUNT_BIND_REQUEST,fail);
+        ConnectMessageEvents.StartDataListening(NetOpCode.ACCOUNT_BIND_RESPONSE,success);
 
-        RequestServer(206,buffer);
+        RequestServer(NetOpCode.ACCOUNT_BIND_REQUEST,buffer);
     }
 
     /// <summary>
@@ -763,17 +763,17 @@ public class ConnectServer : MonoBehaviour
         if (!isIgnoerAllRequest)
         {
             isIgnoerAllRequest = true;
-            ConnectMessageEvents.StartConnectListening(420, delegate (short code)
+            ConnectMessageEvents.StartConnectListening(NetOpCode.IGNORE_ALL_REQUEST, delegate (short code)
             {
                 isIgnoerAllRequest = false;
                 fail(code);
             });
-            ConnectMessageEvents.StartDataListening(421, delegate (ConnectEventData data)
+            ConnectMessageEvents.StartDataListening(NetOpCode.IGNORE_ALL_RESPONSE, delegate (ConnectEventData data)
             {
                 isIgnoerAllRequest = false;
                 success(data);
             });
-            RequestServer(420, buffer);
+            RequestServer(NetOpCode.IGNORE_ALL_REQUEST, buffer);
         }
     }
     /// <summary>
@@ -787,17 +787,17 @@ public class ConnectServer : MonoBehaviour
         if (!isAgreeBatchRelation)
         {
             isAgreeBatchRelation = true;
-            ConnectMessageEvents.StartConnectListening(424, delegate (short code)
+            ConnectMessageEvents.StartConnectListening(NetOpCode.AGREE_BATCH_RELATION_REQUEST, delegate (short code)
             {
                 isAgreeBatchRelation = false;
                 fail(code);
             });
-            ConnectMessageEvents.StartDataListening(425, delegate (ConnectEventData data)
+            ConnectMessageEvents.StartDataListening(NetOpCode.AGREE_BATCH_RELATION_RESPONSE, delegate (ConnectEventData data)
             {
                 isAgreeBatchRelation = false;
                 success(data);
             });
-            RequestServer(424, buffer);
+            RequestServer(NetOpCode.AGREE_BATCH_RELATION_REQUEST, buffer);
         }
     }
     /// <summary>
@@ -811,17 +811,17 @@ public class ConnectServer : MonoBehaviour
         if (!isBrowseFriendApplyList)
         {
             isBrowseFriendApplyList = true;
-            ConnectMessageEvents.StartConnectListening(430, delegate (short code)
+            ConnectMessageEvents.StartConnectListening(NetOpCode.BROWSE_FRIENDAPPLY_LIST_REQUEST, delegate (short code)
             {
                 isBrowseFriendApplyList = false;
                 fail(code);
             });
-            ConnectMessageEvents.StartDataListening(431, delegate (ConnectEventData data)
+            ConnectMessageEvents.StartDataListening(NetOpCode.BROWSE_FRIENDAPPLY_LIST_RESPONSE, delegate (ConnectEventData data)
             {
                 isBrowseFriendApplyList = false;
                 success(data);
             });
-            RequestServer(430, buffer);
+            RequestServer(NetOpCode.BROWSE_FRIENDAPPLY_LIST_REQUEST, buffer);
         }
     }
 
@@ -851,9 +851,9 @@ public class ConnectServer : MonoBehaviour
     /// <param name="buffer"></param>
     public static void LoadPatch(UnityAction<ConnectEventData> success, UnityAction<short> fail, IoBuffer buffer)
     {
-        ConnectMessageEvents.StartConnectListening(160, fail);
-        ConnectMessageEvents.StartDataListening(161, success);
-        RequestServer(160, buffer);
+        ConnectMessageEvents.StartConnectListening(NetOpCode.LOAD_PATCH_REQUEST, fail);
+        ConnectMessageEvents.StartDataListening(NetOpCode.LOAD_PATCH_RESPONSE, success);
+        RequestServer(NetOpCode.LOAD_PATCH_REQUEST, buffer);
     }
     /// <summary>
     /// 获取公告
@@ -863,9 +863,9 @@ public class ConnectServer : MonoBehaviour
     /// <param name="buffer"></param>
     public static void LoadNotice(UnityAction<ConnectEventData> success, UnityAction<short> fail,IoBuffer buffer)
     {
-        ConnectMessageEvents.StartConnectListening(150, fail);
-        ConnectMessageEvents.StartDataListening(151, success);
-        RequestServer(150, buffer);
+        ConnectMessageEvents.StartConnectListening(NetOpCode.LOAD_NOTICE_REQUEST, fail);
+        ConnectMessageEvents.StartDataListening(NetOpCode.LOAD_NOTICE_RESPONSE, success);
+        RequestServer(NetOpCode.LOAD_NOTICE_REQUEST, buffer);
     }
     /// <summary>
     /// 大青盒补签
@@ -877,9 +877,9 @@ public class ConnectServer : MonoBehaviour
     {
         // Make-up check-in and normal check-in share reply opcode 522, so both report through the
         // same success opcode.
-        ConnectMessageEvents.StartConnectListening(521, fail);
-        ConnectMessageEvents.StartDataListening(522, success);
-        RequestServer(521, buffer);
+        ConnectMessageEvents.StartConnectListening(NetOpCode.ROLE_SUPPLEMENT_CHECKIN_REQUEST, fail);
+        ConnectMessageEvents.StartDataListening(NetOpCode.ROLE_CHECKIN_RESPONSE, success);
+        RequestServer(NetOpCode.ROLE_SUPPLEMENT_CHECKIN_REQUEST, buffer);
     }
     /// <summary>
     /// 大青盒签到
@@ -889,9 +889,9 @@ public class ConnectServer : MonoBehaviour
     /// <param name="buffer"></param>
     public static void RoleCheckin(UnityAction<ConnectEventData> success, UnityAction<short> fail, IoBuffer buffer)
     {
-        ConnectMessageEvents.StartConnectListening(520, fail);
-        ConnectMessageEvents.StartDataListening(522, success);
-        RequestServer(520, buffer);
+        ConnectMessageEvents.StartConnectListening(NetOpCode.ROLE_CHECKIN_REQUEST, fail);
+        ConnectMessageEvents.StartDataListening(NetOpCode.ROLE_CHECKIN_RESPONSE, success);
+        RequestServer(NetOpCode.ROLE_CHECKIN_REQUEST, buffer);
     }
     /// <summary>
     /// 大青盒签到UI
@@ -901,9 +901,9 @@ public class ConnectServer : MonoBehaviour
     /// <param name="buffer"></param>
     public static void RoleCheckinUI(UnityAction<ConnectEventData> success, UnityAction<short> fail, IoBuffer buffer)
     {
-        ConnectMessageEvents.StartConnectListening(530, fail);
-        ConnectMessageEvents.StartDataListening(531, success);
-        RequestServer(530, buffer);
+        ConnectMessageEvents.StartConnectListening(NetOpCode.ROLE_CHECKIN_UI_REQUEST, fail);
+        ConnectMessageEvents.StartDataListening(NetOpCode.ROLE_CHECKIN_UI_RESPONSE, success);
+        RequestServer(NetOpCode.ROLE_CHECKIN_UI_REQUEST, buffer);
     }
 
 
@@ -918,17 +918,17 @@ public class ConnectServer : MonoBehaviour
         if (!isFindRoleByRoleName)
         {
             isFindRoleByRoleName = true;
-            ConnectMessageEvents.StartConnectListening(418, delegate (short code)
+            ConnectMessageEvents.StartConnectListening(NetOpCode.FIND_ROLE_BY_ROLE_NAME_REQUEST, delegate (short code)
             {
                 isFindRoleByRoleName = false;
                 fail(code);
             });
-            ConnectMessageEvents.StartDataListening(419, delegate (ConnectEventData data)
+            ConnectMessageEvents.StartDataListening(NetOpCode.FIND_ROLE_BY_ROLE_NAME_RESPONSE, delegate (ConnectEventData data)
             {
                 isFindRoleByRoleName = false;
                 success(data);
             });
-            RequestServer(418, buffer);
+            RequestServer(NetOpCode.FIND_ROLE_BY_ROLE_NAME_REQUEST, buffer);
         }
     }
     /// <summary>
@@ -942,17 +942,17 @@ public class ConnectServer : MonoBehaviour
         if (!isIgnoreSingle)
         {
             isIgnoreSingle = true;
-            ConnectMessageEvents.StartConnectListening(422, delegate (short code)
+            ConnectMessageEvents.StartConnectListening(NetOpCode.IGNORE_SINGLE_REQUEST, delegate (short code)
             {
                 isIgnoreSingle = false;
                 fail(code);
             });
-            ConnectMessageEvents.StartDataListening(423, delegate (ConnectEventData data)
+            ConnectMessageEvents.StartDataListening(NetOpCode.IGNORE_SINGLE_RESPONSE, delegate (ConnectEventData data)
             {
                 isIgnoreSingle = false;
                 success(data);
             });
-            RequestServer(422, buffer);
+            RequestServer(NetOpCode.IGNORE_SINGLE_REQUEST, buffer);
         }
     }
     /// <summary>
@@ -966,17 +966,17 @@ public class ConnectServer : MonoBehaviour
         if (!isTakeEnergyFromFriend)
         {
             isTakeEnergyFromFriend = true;
-            ConnectMessageEvents.StartConnectListening(410, delegate (short code)
+            ConnectMessageEvents.StartConnectListening(NetOpCode.TAKE_ENERGY_FROM_FRIEND_REQUEST, delegate (short code)
             {
                 isTakeEnergyFromFriend = false;
                 fail(code);
             });
-            ConnectMessageEvents.StartDataListening(411, delegate (ConnectEventData data)
+            ConnectMessageEvents.StartDataListening(NetOpCode.TAKE_ENERGY_FROM_FRIEND_RESPONSE, delegate (ConnectEventData data)
             {
                 isTakeEnergyFromFriend = false;
                 success(data);
             });
-            RequestServer(410, buffer);
+            RequestServer(NetOpCode.TAKE_ENERGY_FROM_FRIEND_REQUEST, buffer);
         }
     }
     /// <summary>
@@ -990,17 +990,17 @@ public class ConnectServer : MonoBehaviour
         if (!isCreateRelation)
         {
             isCreateRelation = true;
-            ConnectMessageEvents.StartConnectListening(404, delegate (short code)
+            ConnectMessageEvents.StartConnectListening(NetOpCode.CREATE_RELATION_REQUEST, delegate (short code)
             {
                 isCreateRelation = false;
                 fail(code);
             });
-            ConnectMessageEvents.StartDataListening(405, delegate (ConnectEventData data)
+            ConnectMessageEvents.StartDataListening(NetOpCode.CREATE_RELATION_RESPONSE, delegate (ConnectEventData data)
             {
                 isCreateRelation = false;
                 success(data);
             });
-            RequestServer(404, buffer);
+            RequestServer(NetOpCode.CREATE_RELATION_REQUEST, buffer);
         }
     }
     /// <summary>
@@ -1014,17 +1014,17 @@ public class ConnectServer : MonoBehaviour
         if (!isMapUnlock)
         {
             isMapUnlock = true;
-            ConnectMessageEvents.StartConnectListening(432, delegate (short code)
+            ConnectMessageEvents.StartConnectListening(NetOpCode.MAP_UNLOCK_REQUEST, delegate (short code)
             {
                 isMapUnlock = false;
                 fail(code);
             });
-            ConnectMessageEvents.StartDataListening(433, delegate (ConnectEventData data)
+            ConnectMessageEvents.StartDataListening(NetOpCode.MAP_UNLOCK_RESPONSE, delegate (ConnectEventData data)
             {
                 isMapUnlock = false;
                 success(data);
             });
-            RequestServer(432, buffer);
+            RequestServer(NetOpCode.MAP_UNLOCK_REQUEST, buffer);
         }
     }
     /// <summary>
@@ -1038,17 +1038,17 @@ public class ConnectServer : MonoBehaviour
         if (!isAgreeCreateRelation)
         {
             isAgreeCreateRelation = true;
-            ConnectMessageEvents.StartConnectListening(406, delegate (short code)
+            ConnectMessageEvents.StartConnectListening(NetOpCode.AGREE_CREATE_RELATION_REQUEST, delegate (short code)
             {
                 isAgreeCreateRelation = false;
                 fail(code);
             });
-            ConnectMessageEvents.StartDataListening(407, delegate (ConnectEventData data)
+            ConnectMessageEvents.StartDataListening(NetOpCode.AGREE_CREATE_RELATION_RESPONSE, delegate (ConnectEventData data)
             {
                 isAgreeCreateRelation = false;
                 success(data);
             });
-            RequestServer(406, buffer);
+            RequestServer(NetOpCode.AGREE_CREATE_RELATION_REQUEST, buffer);
         }
     }
     /// <summary>
@@ -1062,17 +1062,17 @@ public class ConnectServer : MonoBehaviour
         if (!isAgreeFriendHelp)
         {
             isAgreeFriendHelp = true;
-            ConnectMessageEvents.StartConnectListening(434, delegate (short code)
+            ConnectMessageEvents.StartConnectListening(NetOpCode.APPLY_MAPUNLOCK_REQUEST, delegate (short code)
             {
                 isAgreeFriendHelp = false;
                 fail(code);
             });
-            ConnectMessageEvents.StartDataListening(435, delegate (ConnectEventData data)
+            ConnectMessageEvents.StartDataListening(NetOpCode.APPLY_MAPUNLOCK_RESPONSE, delegate (ConnectEventData data)
             {
                 isAgreeFriendHelp = false;
                 success(data);
             });
-            RequestServer(434, buffer);
+            RequestServer(NetOpCode.APPLY_MAPUNLOCK_REQUEST, buffer);
         }
     }
     /// <summary>
@@ -1086,17 +1086,17 @@ public class ConnectServer : MonoBehaviour
         if (!isGiveEnergyToFriend)
         {
             isGiveEnergyToFriend = true;
-            ConnectMessageEvents.StartConnectListening(408, delegate (short code)
+            ConnectMessageEvents.StartConnectListening(NetOpCode.GIVE_ENERGY_TO_FRIEND_REQUEST, delegate (short code)
             {
                 isGiveEnergyToFriend = false;
                 fail(code);
             });
-            ConnectMessageEvents.StartDataListening(409, delegate (ConnectEventData data)
+            ConnectMessageEvents.StartDataListening(NetOpCode.GIVE_ENERGY_TO_FRIEND_RESPONSE, delegate (ConnectEventData data)
             {
                 isGiveEnergyToFriend = false;
                 success(data);
             });
-            RequestServer(408, buffer);
+            RequestServer(NetOpCode.GIVE_ENERGY_TO_FRIEND_REQUEST, buffer);
         }
     }
     /// <summary>
@@ -1110,17 +1110,17 @@ public class ConnectServer : MonoBehaviour
         if (!isDeleteRelation)
         {
             isDeleteRelation = true;
-            ConnectMessageEvents.StartConnectListening(416, delegate (short code)
+            ConnectMessageEvents.StartConnectListening(NetOpCode.DELETE_RELATION_REQUEST, delegate (short code)
             {
                 isDeleteRelation = false;
                 fail(code);
             });
-            ConnectMessageEvents.StartDataListening(417, delegate (ConnectEventData data)
+            ConnectMessageEvents.StartDataListening(NetOpCode.DELETE_RELATION_RESPONSE, delegate (ConnectEventData data)
             {
                 isDeleteRelation = false;
                 success(data);
             });
-            RequestServer(416, buffer);
+            RequestServer(NetOpCode.DELETE_RELATION_REQUEST, buffer);
         }
     }
     /// <summary>
@@ -1134,17 +1134,17 @@ public class ConnectServer : MonoBehaviour
         if (!isBrowseFriendList)
         {
             isBrowseFriendList = true;
-            ConnectMessageEvents.StartConnectListening(402, delegate (short code)
+            ConnectMessageEvents.StartConnectListening(NetOpCode.BROWSE_FRIEND_LIST_REQUEST, delegate (short code)
             {
                 isBrowseFriendList = false;
                 fail(code);
             });
-            ConnectMessageEvents.StartDataListening(403, delegate (ConnectEventData data)
+            ConnectMessageEvents.StartDataListening(NetOpCode.BROWSE_FRIEND_LIST_RESPONSE, delegate (ConnectEventData data)
             {
                 isBrowseFriendList = false;
                 success(data);
             });
-            RequestServer(402, buffer);
+            RequestServer(NetOpCode.BROWSE_FRIEND_LIST_REQUEST, buffer);
         }
     }
     /// <summary>
@@ -1158,17 +1158,17 @@ public class ConnectServer : MonoBehaviour
         if (!isGiveEnergyBatch)
         {
             isGiveEnergyBatch = true;
-            ConnectMessageEvents.StartConnectListening(414, delegate (short code)
+            ConnectMessageEvents.StartConnectListening(NetOpCode.GIVE_ENERGY_BATCH_REQUEST, delegate (short code)
             {
                 isGiveEnergyBatch = false;
                 fail(code);
             });
-            ConnectMessageEvents.StartDataListening(415, delegate (ConnectEventData data)
+            ConnectMessageEvents.StartDataListening(NetOpCode.GIVE_ENERGY_BATCH_RESPONSE, delegate (ConnectEventData data)
             {
                 isGiveEnergyBatch = false;
                 success(data);
             });
-            RequestServer(414, buffer);
+            RequestServer(NetOpCode.GIVE_ENERGY_BATCH_REQUEST, buffer);
         }
     }
     /// <summary>
@@ -1176,9 +1176,9 @@ public class ConnectServer : MonoBehaviour
     /// </summary>
     public static void TakeEnergyBatch(UnityAction<ConnectEventData> success, UnityAction<short> fail, IoBuffer buffer)
     {
-        ConnectMessageEvents.StartConnectListening(412, fail);
-        ConnectMessageEvents.StartDataListening(413, success);
-        RequestServer(412, buffer);
+        ConnectMessageEvents.StartConnectListening(NetOpCode.TAKE_ENERGY_BATCH_REQUEST, fail);
+        ConnectMessageEvents.StartDataListening(NetOpCode.TAKE_ENERGY_BATCH_RESPONSE, success);
+        RequestServer(NetOpCode.TAKE_ENERGY_BATCH_REQUEST, buffer);
     }
     /// <summary>
     /// 一键申请关系
@@ -1191,17 +1191,17 @@ public class ConnectServer : MonoBehaviour
         if (!isApplyBatchRelation)
         {
             isApplyBatchRelation = true;
-            ConnectMessageEvents.StartConnectListening(426, delegate (short code)
+            ConnectMessageEvents.StartConnectListening(NetOpCode.APPLY_BATCH_RELATION_REQUEST, delegate (short code)
             {
                 isApplyBatchRelation = false;
                 fail(code);
             });
-            ConnectMessageEvents.StartDataListening(427, delegate (ConnectEventData data)
+            ConnectMessageEvents.StartDataListening(NetOpCode.APPLY_BATCH_RELATION_RESPONSE, delegate (ConnectEventData data)
             {
                 isApplyBatchRelation = false;
                 success(data);
             });
-            RequestServer(426, buffer);
+            RequestServer(NetOpCode.APPLY_BATCH_RELATION_REQUEST, buffer);
         }
     }
     /// <summary>
@@ -1215,17 +1215,17 @@ public class ConnectServer : MonoBehaviour
         if (!isRecommendFriend)
         {
             isRecommendFriend = true;
-            ConnectMessageEvents.StartConnectListening(400, delegate (short code)
+            ConnectMessageEvents.StartConnectListening(NetOpCode.RECOMMEND_FRIEND_REQUEST, delegate (short code)
             {
                 isRecommendFriend = false;
                 fail(code);
             });
-            ConnectMessageEvents.StartDataListening(401, delegate (ConnectEventData data)
+            ConnectMessageEvents.StartDataListening(NetOpCode.RECOMMEND_FRIEND_RESPONSE, delegate (ConnectEventData data)
             {
                 isRecommendFriend = false;
                 success(data);
             });
-            RequestServer(400, buffer);
+            RequestServer(NetOpCode.RECOMMEND_FRIEND_REQUEST, buffer);
         }
     }
     /// <summary>
@@ -1239,9 +1239,9 @@ public class ConnectServer : MonoBehaviour
         // Nothing is sent while logged out, and neither callback is invoked.
         if (PlayerDataUtil.isLogin)
         {
-            ConnectMessageEvents.StartConnectListening(560, fail);
-            ConnectMessageEvents.StartDataListening(561, success);
-            RequestServer(560, buffer);
+            ConnectMessageEvents.StartConnectListening(NetOpCode.GET_FRIEND_RANKING_REQUEST, fail);
+            ConnectMessageEvents.StartDataListening(NetOpCode.GET_FRIEND_RANKING_RESPONSE, success);
+            RequestServer(NetOpCode.GET_FRIEND_RANKING_REQUEST, buffer);
         }
     }
     /// <summary>
@@ -1252,9 +1252,9 @@ public class ConnectServer : MonoBehaviour
     /// <param name="buffer"></param>
     public static void GetFriendScore(UnityAction<ConnectEventData> success, UnityAction<short> fail, IoBuffer buffer)
     {
-        ConnectMessageEvents.StartConnectListening(550, fail);
-        ConnectMessageEvents.StartDataListening(551, success);
-        RequestServer(550, buffer);
+        ConnectMessageEvents.StartConnectListening(NetOpCode.GET_FRIEND_SCORE_REQUEST, fail);
+        ConnectMessageEvents.StartDataListening(NetOpCode.GET_FRIEND_SCORE_RESPONSE, success);
+        RequestServer(NetOpCode.GET_FRIEND_SCORE_REQUEST, buffer);
     }
 
 
@@ -1269,7 +1269,7 @@ public class ConnectServer : MonoBehaviour
         if (!isCheckMapInfo)
         {
             isCheckMapInfo = true;
-            ConnectMessageEvents.StartConnectListening(436, delegate (short code)
+            ConnectMessageEvents.StartConnectListening(NetOpCode.CHECK_MAP_INFO_REQUEST, delegate (short code)
             {
                 isCheckMapInfo = false;
                 // Only this request tolerates a null fail callback. Elsewhere, fail is called
@@ -1277,12 +1277,12 @@ public class ConnectServer : MonoBehaviour
                 if(fail!=null)
                 fail(code);
             });
-            ConnectMessageEvents.StartDataListening(437, delegate (ConnectEventData data)
+            ConnectMessageEvents.StartDataListening(NetOpCode.CHECK_MAP_INFO_RESPONSE, delegate (ConnectEventData data)
             {
                 isCheckMapInfo = false;
                 success(data);
             });
-            RequestServer(436, buffer);
+            RequestServer(NetOpCode.CHECK_MAP_INFO_REQUEST, buffer);
         }
     }
 
@@ -1292,10 +1292,10 @@ public class ConnectServer : MonoBehaviour
     public static void SendPayInfo()
     {
         // Expects updatePayList to hold at least one record; only the head is sent.
-        ConnectMessageEvents.StartConnectListening(600, PayInfoFail);
-        ConnectMessageEvents.StartDataListening(601, PayInfoSuccess);
+        ConnectMessageEvents.StartConnectListening(NetOpCode.PAY_LIST_REQUEST, PayInfoFail);
+        ConnectMessageEvents.StartDataListening(NetOpCode.PAY_LIST_RESPONSE, PayInfoSuccess);
         PlayerDataUtil.LogError("pay-     " + updatePayList[0] + "    ----正在上传的数据");
-        RequestServer(600, MessageSend.SetPayInfo(updatePayList[0]));
+        RequestServer(NetOpCode.PAY_LIST_REQUEST, MessageSend.SetPayInfo(updatePayList[0]));
     }
     /// <summary>
     /// 发送支付成功
@@ -1356,27 +1356,27 @@ public class ConnectServer : MonoBehaviour
     /// </summary>
     public static void RequestAllActive(UnityAction<ConnectEventData> success, UnityAction<short> fail,short id)
     {
-        ConnectMessageEvents.StartConnectListening(602, fail);
-        ConnectMessageEvents.StartDataListening(603, success);
-        RequestServer(602, MessageSend.SetActive(id));
+        ConnectMessageEvents.StartConnectListening(NetOpCode.ACTIVE_LIST_REQUEST, fail);
+        ConnectMessageEvents.StartDataListening(NetOpCode.ACTIVE_LIST_RESPONSE, success);
+        RequestServer(NetOpCode.ACTIVE_LIST_REQUEST, MessageSend.SetActive(id));
     }
     /// <summary>
     /// 请求邮件列表
     /// </summary>
     public static void RequestAllMail(UnityAction<ConnectEventData> success, UnityAction<short> fail)
     {
-        ConnectMessageEvents.StartConnectListening(710, fail);
-        ConnectMessageEvents.StartDataListening(711, success);
-        RequestServer(710, MessageSend.SetMail());
+        ConnectMessageEvents.StartConnectListening(NetOpCode.LOAD_MAIL_REQUEST, fail);
+        ConnectMessageEvents.StartDataListening(NetOpCode.LOAD_MAIL_RESPONSE, success);
+        RequestServer(NetOpCode.LOAD_MAIL_REQUEST, MessageSend.SetMail());
     }
     /// <summary>
     /// 请求领取邮件
     /// </summary>
     public static void RequestChangeMail(UnityAction<ConnectEventData> success, UnityAction<short> fail,long mailId)
     {
-        ConnectMessageEvents.StartConnectListening(720, fail);
-        ConnectMessageEvents.StartDataListening(721, success);
-        RequestServer(720, MessageSend.SetChangeMail(mailId));
+        ConnectMessageEvents.StartConnectListening(NetOpCode.CHANGE_MAIL_REQUEST, fail);
+        ConnectMessageEvents.StartDataListening(NetOpCode.CHANGE_MAIL_RESPONSE, success);
+        RequestServer(NetOpCode.CHANGE_MAIL_REQUEST, MessageSend.SetChangeMail(mailId));
     }
     /// <summary>
     /// 验证激活码
@@ -1393,9 +1393,9 @@ public class ConnectServer : MonoBehaviour
     /// </summary>
     public static void RequestActiveMap(UnityAction<ConnectEventData> success, UnityAction<short> fail,long activeid)
     {
-        ConnectMessageEvents.StartConnectListening(610, fail);
-        ConnectMessageEvents.StartDataListening(611, success);
-        RequestServer(610, MessageSend.SetActiveMap(activeid));
+        ConnectMessageEvents.StartConnectListening(NetOpCode.ACTIVE_MAP_List_REQUEST, fail);
+        ConnectMessageEvents.StartDataListening(NetOpCode.ACTIVE_MAP_List_RESPONSE, success);
+        RequestServer(NetOpCode.ACTIVE_MAP_List_REQUEST, MessageSend.SetActiveMap(activeid));
     }
 
 }
