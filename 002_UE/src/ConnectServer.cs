@@ -504,12 +504,12 @@ public class ConnectServer : MonoBehaviour
     public static IoBuffer GetDataBuffer(short dataType)
     {
         IoBuffer buffer = new IoBuffer();
-        if ((dataType & 1) == 1)
+        if ((dataType & DatTypeNeed.DataTypeCommon) == DatTypeNeed.DataTypeCommon)
         {
             PlayerDataUtil.LogError("添加第1段==" + 1);
             buffer.AddIoBuffer(PlayerDataUtil.GetNormaleIoBufferForPlayerData());
         }
-        if ((dataType & 2) == 2)
+        if ((dataType & DatTypeNeed.DataTypeMap) == DatTypeNeed.DataTypeMap)
         {
             PlayerDataUtil.LogError("添加第2段==" + 2);
             buffer.AddIoBuffer(PlayerDataUtil.GetTheLevelInfosInCurrentMap());
@@ -522,42 +522,42 @@ public class ConnectServer : MonoBehaviour
                 DataEncryption.DeleteKey("KeyOfForCurLevelString_");
             });
         }
-        if ((dataType & 4) == 4)
+        if ((dataType & DatTypeNeed.DataTypeHero) == DatTypeNeed.DataTypeHero)
         {
             PlayerDataUtil.LogError("添加第3段==" + 4);
             buffer.AddIoBuffer(PlayerDataUtil.GetTheHerosInfo());
         }
-        if ((dataType & 8) == 8)
+        if ((dataType & DatTypeNeed.DataTypeItem) == DatTypeNeed.DataTypeItem)
         {
             PlayerDataUtil.LogError("添加第4段==" + 8);
             buffer.AddIoBuffer(PlayerDataUtil.GetTheToolsInfo());
         }
-        if ((dataType & 16) == 16)
+        if ((dataType & DatTypeNeed.DataTypeItemOther) == DatTypeNeed.DataTypeItemOther)
         {
             PlayerDataUtil.LogError("添加第5段==" + 16);
             buffer.AddIoBuffer(PlayerDataUtil.GetMsiionData());
         }
-        if ((dataType & 32) == 32)
+        if ((dataType & DatTypeNeed.DataTypeDiamon) == DatTypeNeed.DataTypeDiamon)
         {
             PlayerDataUtil.LogError("添加第6段==" + 32);
             buffer.AddIoBuffer(PlayerDataUtil.GetTheJewel());
         }
-        if ((dataType & 64) == 64)
+        if ((dataType & DatTypeNeed.DataTypeExtendData1) == DatTypeNeed.DataTypeExtendData1)
         {
             PlayerDataUtil.LogError("添加第7段==" + 64);
             buffer.AddIoBuffer(PlayerDataUtil.getExtendsData1());
         }
-        if ((dataType & 128) == 128)
+        if ((dataType & DatTypeNeed.DataTypeExtendData2) == DatTypeNeed.DataTypeExtendData2)
         {
             PlayerDataUtil.LogError("添加第8段==" + 128);
             buffer.AddIoBuffer(PlayerDataUtil.getExtendsData2());
         }
-        if ((dataType & 256) == 256)
+        if ((dataType & DatTypeNeed.DataTypeExtendData3) == DatTypeNeed.DataTypeExtendData3)
         {
             PlayerDataUtil.LogError("添加第9段==" + 256);
             buffer.AddIoBuffer(PlayerDataUtil.getExtendsData3());
         }
-        if ((dataType & 512) == 512)
+        if ((dataType & DatTypeNeed.DataTypeExtendData4) == DatTypeNeed.DataTypeExtendData4)
         {
             PlayerDataUtil.LogError("添加第10段==" + 512);
             buffer.AddIoBuffer(PlayerDataUtil.getExtendsData4());
