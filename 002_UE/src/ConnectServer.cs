@@ -519,7 +519,7 @@ public class ConnectServer : MonoBehaviour
             ConnectMessageEvents.StartUpdateMapListening(delegate
             {
                 PlayerDataUtil.LogError("清空地图缓存值-------------");
-                DataEncryption.DeleteKey("KeyOfForCurLevelString_");
+                DataEncryption.DeleteKey(CommonTools.KeyOfForCurLevelString);
             });
         }
         if ((dataType & DatTypeNeed.DataTypeHero) == DatTypeNeed.DataTypeHero)
