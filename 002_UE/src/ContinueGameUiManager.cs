@@ -100,7 +100,7 @@ public class ContinueGameUiManager : UiToolsManagerBase<ContinueGameUiManager>
         }
         CommonTools.Jewel -= price;
         DataEyeStatistics.UseTools("宝石", price, "继续游戏");
-        PlayerDataUtil.SetCommitDataType(32);
+        PlayerDataUtil.SetCommitDataType(DatTypeNeed.DataTypeDiamon);
         _purchaseTimes++;
 
         var info = _taskInfo;
