@@ -196,7 +196,7 @@ public class BossInfo
             {
                 isMiss = true;
                 //播放头盖骨破裂声音
-                SoundControl.Instance.PlaySound(SoundInfo.bossDied, 0.7f);
+                SoundControl.Instance.PlaySound(SoundInfo.bossDied, SoundControl.BaseSoundVolumeNum);
                 Animator ar = bossG.GetComponent<Animator>();
                 if (ar != null)
                 {
@@ -238,7 +238,7 @@ public class BossInfo
                     {
                         timerBossAtk.reStartTimer();
                     }
-                    SoundControl.Instance.PlaySound(SoundInfo.bossDamage, 0.7f);
+                    SoundControl.Instance.PlaySound(SoundInfo.bossDamage, SoundControl.BaseSoundVolumeNum);
                 }
             }
             // Reports progress as the fraction of HP lost.
@@ -413,7 +413,7 @@ public class BossInfo
                     arCameraShake.enabled = true;
                 }
                 arCameraShake.Play("camerashake");
-                SoundControl.Instance.PlaySound(SoundInfo.bossAtk, 0.7f);
+                SoundControl.Instance.PlaySound(SoundInfo.bossAtk, SoundControl.BaseSoundVolumeNum);
             });
         }
         else
@@ -446,7 +446,7 @@ public class BossInfo
 
             moveStepsObs = 0;
             OnActionEvent.Invoke(this, 1, basicInfo.setObsCount);
-            SoundControl.Instance.PlaySound(SoundInfo.bossAtk, 0.7f);
+            SoundControl.Instance.PlaySound(SoundInfo.bossAtk, SoundControl.BaseSoundVolumeNum);
         }
         else
         {

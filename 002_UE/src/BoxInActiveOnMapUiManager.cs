@@ -51,7 +51,7 @@ public class BoxInActiveOnMapUiManager : BoxOnMapUiManager
         if (_isHadOpenTheBox) return;
 
         //队列中排队------ 对已经解锁的箱子播放打开箱子的动作
-        SoundControl.Instance.PlaySound("SM01_038_SE", 0.7f);
+        SoundControl.Instance.PlaySound("SM01_038_SE", SoundControl.BaseSoundVolumeNum);
 
         // The opened flag is written at once, so the sound plays only the first time.
         DataEncryption.Set(openkey, 1);
@@ -87,7 +87,7 @@ public class BoxInActiveOnMapUiManager : BoxOnMapUiManager
         if (_isHadOpenTheBox) return;
 
         //队列中排队------ 对已经解锁的箱子播放打开箱子的动作
-        SoundControl.Instance.PlaySound("SM01_038_SE", 0.7f);
+        SoundControl.Instance.PlaySound("SM01_038_SE", SoundControl.BaseSoundVolumeNum);
 
         DataEncryption.Set(openkey, 1);
         // Clears the recorded locked box once it has been opened.

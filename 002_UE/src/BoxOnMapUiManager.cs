@@ -62,7 +62,7 @@ public class BoxOnMapUiManager : MonoBehaviour
 
         if (!_isHadOpenTheBox)
         {
-            SoundControl.Instance.PlaySound("SM01_038_SE",0.7f);
+            SoundControl.Instance.PlaySound("SM01_038_SE",SoundControl.BaseSoundVolumeNum);
             DataEncryption.Set(hadOpenKeyName, 1);
         }
     }
@@ -107,7 +107,7 @@ public class BoxOnMapUiManager : MonoBehaviour
 
                 StartCoroutine(GetTheGift());
             }
-            SoundControl.Instance.PlaySound(_isCanGet?"SM01_038_SE":"SM01_037_SE" ,0.7f);
+            SoundControl.Instance.PlaySound(_isCanGet?"SM01_038_SE":"SM01_037_SE" ,SoundControl.BaseSoundVolumeNum);
 
             Vector3 punch = origionVector3 - new Vector3(-0.1f, 0.2f, 0);
             DoTweenAnimationCtrl.ChangeScale(transform, punch, 0.2f);
