@@ -453,7 +453,7 @@ public class ActiveLevelTools
     {
         // Stages are shown one at a time with a 0.1 s gap, so the whole sequence takes about count
         // × 0.1 s; the particle plays after each stage appears.
-        SoundControl.Instance.PlaySound("SM01_040_SE", SoundControl.BaseSoundVolumeNum);
+        SoundControl.Instance.PlaySound(SoundControl.SM01_040_SE, SoundControl.BaseSoundVolumeNum);
         var count = transList.Count;
 
 

@@ -23,7 +23,7 @@ public class ClectUiForSuccessUpTheHeroLevelManager : PanelUiManagerBase<ClectUi
         CommonTools.SetTheSpriteOfImage(_levelImage, ResourceManager.SpriteOfHero(CommonTools.GetTheRoleLevel(roleInfo.lvl)));
         CommonTools.SetTheTextString(_tipsNameText, roleInfo.chName + " " + CommonTools.GetTheRoleLevel(roleInfo.lvl));
         CommonTools.SetTheButtonListener(_sureButton, CloseTheUi);
-        SoundControl.Instance.PlaySound("SM01_052_SE", SoundControl.BaseSoundVolumeNum);
+        SoundControl.Instance.PlaySound(SoundControl.SM01_052_SE, SoundControl.BaseSoundVolumeNum);
         CommonTools.SetTheObjsActive(_myGameObject, true, () =>
         {
             CommonTools.PlayTheParticl(_myGameObject.transform, CommonTools.EffectForShowTheUiTable);
