@@ -17,7 +17,7 @@ public class ActiveLevelTools
     /// </summary>
     public static bool IsThisScenceForActive
     {
-        get { return CommonTools.IsThisSceneIsNeed("ActivityLevel"); }
+        get { return CommonTools.IsThisSceneIsNeed(SceneManager.ActivityLevel); }
     }
 
     /// <summary>

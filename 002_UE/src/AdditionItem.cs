@@ -80,7 +80,7 @@ public class AdditionItem : MonoBehaviour
         {
             PlayerDataUtil.SetOpenId(string.Empty);
             PlayerDataUtil.ShowToastType = 2;
-            LoadingManager.LoadLevel("0", true);
+            LoadingManager.LoadLevel(SceneManager.SceneStart, true);
         }
     }
 

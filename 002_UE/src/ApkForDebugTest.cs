@@ -45,6 +45,6 @@ public static class ApkForDebugTest
             yield return new WaitForEndOfFrame();
             CommonTools.AddLevelInfoToList(lvlInfo.x, 3,8000, 1);
         }
-        LoadingManager.LoadLevel("1", false);
+        LoadingManager.LoadLevel(SceneManager.SceneMap, false);
     }
 }

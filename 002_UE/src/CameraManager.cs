@@ -317,7 +317,7 @@ public class CameraManager : MonoBehaviour {
     private void SetTheSideOfMyCamera()
     {
         // Scene "1" overrides the inspector bounds with a map 7.5 wide, from y = -5 to 51.
-        if (CommonTools.IsThisSceneIsNeed("1"))
+        if (CommonTools.IsThisSceneIsNeed(SceneManager.SceneMap))
         {
             BottomRight.localPosition = new Vector3(3.75f, -5f, 0);
             TopLeft.localPosition = new Vector3(-3.75f, 51, 0);
@@ -439,7 +439,7 @@ public class CameraManager : MonoBehaviour {
     /// </summary>
     public void CheckEffect() 
     {
-        if (!CommonTools.IsThisSceneIsNeed("1")) 
+        if (!CommonTools.IsThisSceneIsNeed(SceneManager.SceneMap)) 
         {
             return;
         }

@@ -433,7 +433,7 @@ public class ConnectServer : MonoBehaviour
             code.Clear();
         }
         // Automatic uploads run only while logged in and never in scene "0".
-        if (PlayerDataUtil.isLogin && isAutoUpdate && !Application.loadedLevelName.Equals("0"))
+        if (PlayerDataUtil.isLogin && isAutoUpdate && !Application.loadedLevelName.Equals(SceneManager.SceneStart))
         {
             // A save upload starts only when three things hold: more than 5000 ms have passed
             // since the last one, something is marked dirty, and neither a save upload nor a pay
@@ -479,7 +479,7 @@ public class ConnectServer : MonoBehaviour
             }
         }
         //自动登陆
-        if (!PlayerDataUtil.isDeubgLogin && !PlayerDataUtil.isLogin && (Mathf.Abs(PlayerDataUtil.DateTimeNowToMillisecond() - lastTimeLogin) > 10000) && Application.loadedLevelName.Equals("1"))
+        if (!PlayerDataUtil.isDeubgLogin && !PlayerDataUtil.isLogin && (Mathf.Abs(PlayerDataUtil.DateTimeNowToMillisecond() - lastTimeLogin) > 10000) && Application.loadedLevelName.Equals(SceneManager.SceneMap))
         {
             // Login is retried at most once every 10000 ms while logged out in scene "1".
             lastTimeLogin = PlayerDataUtil.DateTimeNowToMillisecond();
@@ -597,7 +597,7 @@ public class ConnectServer : MonoBehaviour
                 PlayerDataUtil.LogError("数据版本错误，跳转开始界面1");
                 isAutoUpdate = false;
                 PlayerDataUtil.ShowToastType = 2;//玩家数据错误
-                LoadingManager.LoadLevel("0", true);
+                LoadingManager.LoadLevel(SceneManager.SceneStart, true);
                 break;
             case -2:
                 PlayerDataUtil.SetCommitDataType(tempCommitDataType);
@@ -606,7 +606,7 @@ public class ConnectServer : MonoBehaviour
                 PlayerDataUtil.LogError("数据版本错误，跳转开始界面2");
                 isAutoUpdate = false;
                 PlayerDataUtil.ShowToastType = 2;//玩家数据错误
-                LoadingManager.LoadLevel("0", true);
+                LoadingManager.LoadLevel(SceneManager.SceneStart, true);
                 break;
             case -3:
                 PlayerDataUtil.SetCommitDataType(tempCommitDataType);
