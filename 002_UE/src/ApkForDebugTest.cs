@@ -37,7 +37,7 @@ public static class ApkForDebugTest
         }
 
         yield return new WaitForEndOfFrame();
-        DataEncryption.Set<int>("ButterflyForLevelLock_", 5);
+        DataEncryption.Set<int>(CommonTools.KeyForButterflyLevelLock, 5);
         var leveInfos = CSVDataInfo.LvlInfo.Where(item => CommonTools.GetTheLevel(item.x).x <= level && !item.x.Contains("ac")).ToList();
         for (int i = 0; i < leveInfos.Count; i++)
         {
