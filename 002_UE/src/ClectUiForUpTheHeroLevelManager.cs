@@ -88,7 +88,7 @@ public class ClectUiForUpTheHeroLevelManager : PanelUiManagerBase<ClectUiForUpTh
         if (ClectUiForSuccessUpTheHeroLevelManager.Instance == null)
         {
             var success = ResourceManager.CreateAndSetTheUi<ClectUiForSuccessUpTheHeroLevelManager>(CommonTools.GetTheCanvas().transform,
-                "ClectUiForSuccessUpTheHeroLevel_UIManagerGameObject", 28);
+                "ClectUiForSuccessUpTheHeroLevel_UIManagerGameObject", (int)SceneLvMenberOrderType.OrderForContinueGameUi);
             success.Init(_roleInfo, CloseTheUi);
         }
         else
