@@ -465,7 +465,7 @@ public class ActiveLevelTools
             yield return new WaitForSeconds(0.1f);
 
             //每一个地图的位置都会有着总体的位置--------播放每个关卡的时候的特效
-            CommonTools.PlayTheParticl(transList[i], "eff-guanka-feixing");
+            CommonTools.PlayTheParticl(transList[i], CommonTools.EffectLevelButtonForOpenName);
         }
 
         //需要设置等待的动作

@@ -168,7 +168,7 @@ public class AdditionManager : MonoBehaviour
         DoTweenAnimationCtrl.HideInFade(_backImage.transform, value, time, action);
 
         if (isShow)
-            CommonTools.PlayTheParticl(UnityEngine.Camera.main.transform, "eff_yumao");
+            CommonTools.PlayTheParticl(UnityEngine.Camera.main.transform, CommonTools.EffectForShowTheUiTable);
     }
 
     #endregion

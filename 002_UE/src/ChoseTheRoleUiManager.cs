@@ -93,7 +93,7 @@ public class ChoseTheRoleUiManager : MonoBehaviour
         {
             // Type 2 puts an unknown-character entry first, so role items shift down by one.
             case 2:
-                RoleInfo mRoleInfo = new RoleInfo { IconName = "icon_chara_unknown" };
+                RoleInfo mRoleInfo = new RoleInfo { IconName = CommonTools.CharaectIconOfUseLastHeroUsed };
                 list.Add(mRoleInfo);
                 break;
         }

@@ -311,7 +311,7 @@ public class ClockinUIManager : MonoBehaviour
         DoTweenAnimationCtrl.HideInFade(_backImage.transform, targetAlpha, time, action);
         if (isShow)
         {
-            CommonTools.PlayTheParticl(Camera.main.transform, "eff_yumao");
+            CommonTools.PlayTheParticl(Camera.main.transform, CommonTools.EffectForShowTheUiTable);
         }
     }
 
