@@ -45,10 +45,10 @@ public class LevelLockManager : MonoBehaviour {
         var thislevel = _myOpenLevel;
         //最大关打开 不小于当前的level来作为解锁依据
         //直接使用保存的当前已经开启得最大的关卡
-        var thislevelllll = int.Parse(name.Split('_')[1]);
+        var lockIndex = int.Parse(name.Split('_')[1]);
         // The highest area unlocked so far is saved; -1 means none, so every area starts locked.
-        var currentLevelLLL = DataEncryption.Get("ButterflyForLevelLock_", -1);
-        var bl = currentLevelLLL >= thislevelllll;
+        var openedLockIndex = DataEncryption.Get("ButterflyForLevelLock_", -1);
+        var bl = openedLockIndex >= lockIndex;
         //加上保存的角色都等级都应该高于，等于解锁的level，进行整个地图的显示
         _mapGameObject.SetActive(bl);
         //蝴蝶只有在地图显示为隐藏时候显示否则不显示
@@ -188,8 +188,8 @@ public class LevelLockManager : MonoBehaviour {
         #endregion
 
         #region 清除礼包的已经领取了的钥匙
-        var countsss = CSVDataInfo.GiftBoxAfterLevelInfor.Count;
-        for (var i = 0; i < countsss; i++)
+        var giftCount = CSVDataInfo.GiftBoxAfterLevelInfor.Count;
+        for (var i = 0; i < giftCount; i++)
         {
             var giftHadGotten = CSVDataInfo.GiftBoxAfterLevelInfor[i].KeyForGiftHadGotten;
             var gamobjectHadOpen = CSVDataInfo.GiftBoxAfterLevelInfor[i].KeyForGiftHadOpened;
