@@ -47,7 +47,7 @@ public class LevelLockManager : MonoBehaviour {
         //直接使用保存的当前已经开启得最大的关卡
         var lockIndex = int.Parse(name.Split('_')[1]);
         // The highest area unlocked so far is saved; -1 means none, so every area starts locked.
-        var openedLockIndex = DataEncryption.Get("ButterflyForLevelLock_", -1);
+        var openedLockIndex = DataEncryption.Get(CommonTools.KeyForButterflyLevelLock, -1);
         var bl = openedLockIndex >= lockIndex;
         //加上保存的角色都等级都应该高于，等于解锁的level，进行整个地图的显示
         _mapGameObject.SetActive(bl);
@@ -126,7 +126,7 @@ public class LevelLockManager : MonoBehaviour {
         GetComponent<BoxCollider2D>().enabled = false;
 
         //1,保存去已经解锁的蝴蝶关卡的信息
-        DataEncryption.Set("ButterflyForLevelLock_", int.Parse(name.Split('_')[1]));
+        DataEncryption.Set(CommonTools.KeyForButterflyLevelLock, int.Parse(name.Split('_')[1]));
 
 
         //2，需要将所有本应该被取消的宝箱取消
@@ -253,7 +253,7 @@ public class LevelLockManager : MonoBehaviour {
             {
                 // Stage 120 only shows a message box and re-enables touch when closed; areas
                 // beyond stage 120 ignore taps.
-                if(_myOpenLevel== "120")
+                if(_myOpenLevel== CommonTools.MaxLevelThisVersion)
                 {
                     CommonTools.SetEasyTouchEnable(false);
                     CommonTools.ShowTheTipsForSureButtonAnd(CSVDataInfo.Language(4), CSVDataInfo.Language(3), CSVDataInfo.Language(35), string.Empty, () => { CommonTools.SetEasyTouchEnable(true); }, null);
@@ -261,7 +261,7 @@ public class LevelLockManager : MonoBehaviour {
                 }
                 else
                 {
-                    if (CommonTools.GetTheLevel(_myOpenLevel).x > CommonTools.GetTheLevel("120").x)
+                    if (CommonTools.GetTheLevel(_myOpenLevel).x > CommonTools.GetTheLevel(CommonTools.MaxLevelThisVersion).x)
                     {
                         return;
                     }
@@ -293,7 +293,7 @@ public class LevelLockManager : MonoBehaviour {
     {
         // _isOnly allows the particle at most once per second.
         if (_isOnly) { return; }
-        CommonTools.PlayTheParticl(this.transform, "eff-guanka-baoquan");
+        CommonTools.PlayTheParticl(this.transform, CommonTools.EffectNameWhenTapEndLevelButton);
         _isOnly = true;
         Invoke("ReSetTheeffect", 1f);  
     }

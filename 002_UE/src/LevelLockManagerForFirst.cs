@@ -43,7 +43,7 @@ public class LevelLockManagerForFirst : MonoBehaviour
         
         // The saved value is the highest region index already unlocked, so a saved 3 keeps regions
         // 1 to 3 open; with nothing saved the default of -1 leaves every index from 0 up locked.
-        keyforOpen = DataEncryption.Get("ButterflyForLevelLock_", -1) >= myIndex;
+        keyforOpen = DataEncryption.Get(CommonTools.KeyForButterflyLevelLock, -1) >= myIndex;
         _mapGameObject.SetActive(keyforOpen);
 
         if (keyforOpen) return;
@@ -116,9 +116,9 @@ public class LevelLockManagerForFirst : MonoBehaviour
         _mapGameObject.SetActive(canOpen);
         // Saves this region's index as the new highest unlocked value, which makes the next
         // InitLockForFirst take the early return.
-        DataEncryption.Set("ButterflyForLevelLock_", int.Parse(name.Split('_')[1]));
+        DataEncryption.Set(CommonTools.KeyForButterflyLevelLock, int.Parse(name.Split('_')[1]));
         StartCoroutine(CommonTools.OpenLevelAni(leveList));
         PlayerDataUtil.LogError("上传地图信息： 解锁蝴蝶结（未使用钥匙阶段）");
-        PlayerDataUtil.SetCommitDataType(2);
+        PlayerDataUtil.SetCommitDataType(DatTypeNeed.DataTypeMap);
     }
 }
