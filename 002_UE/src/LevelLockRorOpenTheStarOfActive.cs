@@ -131,7 +131,7 @@ public class LevelLockRorOpenTheStarOfActive : MonoBehaviour
         _myOpenLevel = ActiveLevelTools.ActiveLevelNow(mapId, LockLevel.name);
         Vector3 tempLevel = CommonTools.GetTheLevel(_myOpenLevel);
         //是否已经解过锁了
-        string tempKey = ActiveLevelTools.GetTheNextLevel(_myOpenLevel);
+        ActiveLevelTools.GetTheNextLevel(_myOpenLevel);
         _imageLight.fillAmount = 0;
 
         // Awake may already have filled this key through GetTheNextLevelOfLock. The fallback
