@@ -296,7 +296,7 @@ public class LevelLockRorOpenTheStarOfActive : MonoBehaviour
         {
 
             CommonTools.LevelPlaceDictionary[_lockOpenNextLevel].GetComponent<SelfLvlInfoForActive>().LevelInfoForActive.SetTheNormalLevelButtonBack();
-            CommonTools.PlayTheParticl(CommonTools.GetTheCurLevelTransform(_lockOpenNextLevel).transform, "eff-guanka-baixing");
+            CommonTools.PlayTheParticl(CommonTools.GetTheCurLevelTransform(_lockOpenNextLevel).transform, CommonTools.EffectNameWhenLevelButtonFirstOpen);
 
         }
     }
