@@ -119,15 +119,15 @@ public class GameLoginUtil : MonoBehaviour {
     {
         List<long> list = PlayerDataUtil.GetOutLineTimes();
         PlayerDataUtil.LogError("gameing--单机运行游戏的次数==" + list.Count);
-        long noTime = 0;
+        long lastTime = 0;
         bool isError = false;
         list.Add(PlayerDataUtil.DateTimeNowToMillisecond());
         for (int i = 0; i < list.Count; i++)
         {
             PlayerDataUtil.LogError("gameing--单机运行游戏==" + list[i]);
-            if (noTime <= list[i])
+            if (lastTime <= list[i])
             {
-                noTime = list[i];
+                lastTime = list[i];
             } else
             {
                 isError = true;

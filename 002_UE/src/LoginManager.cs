@@ -202,12 +202,12 @@ public class LoginManager : MonoBehaviour {
 		SetLogingButton();
 		ShowLoding();
 		CommonTools.HumanSoundDes("s_moon_002");
-		// This relies on the cached "type,openId" format: tt[0] is the user type and tt[1] the
-		// openId. A value without a comma, or with a non-numeric type, throws here.
-		string[] tt = PlayerDataUtil.GetOpenId().Split(',');
-		PlayerDataUtil.UserType = short.Parse(tt[0]);
-		PlayerDataUtil.LogError ("用户缓存登陆==="+tt[0]+"          "+tt[1]);
-		ConnectServer.LoginUser(LoginCliendDataUserSuccess, LoginCliendDataUserFail, MessageSend.SetLoginCommon(tt[1], short.Parse(tt[0]), PlayerDataUtil.GetDataVersion(tt[1])));
+		// This relies on the cached "type,openId" format: openIdParts[0] is the user type and
+		// openIdParts[1] the openId. A value without a comma, or with a non-numeric type, throws here.
+		string[] openIdParts = PlayerDataUtil.GetOpenId().Split(',');
+		PlayerDataUtil.UserType = short.Parse(openIdParts[0]);
+		PlayerDataUtil.LogError ("用户缓存登陆==="+openIdParts[0]+"          "+openIdParts[1]);
+		ConnectServer.LoginUser(LoginCliendDataUserSuccess, LoginCliendDataUserFail, MessageSend.SetLoginCommon(openIdParts[1], short.Parse(openIdParts[0]), PlayerDataUtil.GetDataVersion(openIdParts[1])));
     }
 
 	private void RequestLoginRetLogin() {
@@ -1108,22 +1108,22 @@ public class LoginManager : MonoBehaviour {
     {
         List<long> outLineTimes = PlayerDataUtil.GetOutLineTimes();
         PlayerDataUtil.LogError("单机运行游戏的次数==" + outLineTimes.Count);
-        long ss = 0;
-        bool sss = false;
+        long lastTime = 0;
+        bool isError = false;
         // The current time is appended so a clock set back since the last offline launch is also
         // caught. A list of [1000, 5000] plus now=3000 returns true. An empty list never does.
         outLineTimes.Add (PlayerDataUtil.DateTimeNowToMillisecond ());
         for (int i = 0; i < outLineTimes.Count; i ++) {
             PlayerDataUtil.LogError ("单机运行游戏==" + outLineTimes[i]);
             // The launch times must never decrease. The first drop marks a clock change.
-            if (ss <= outLineTimes [i]) {
-                ss = outLineTimes [i];
+            if (lastTime <= outLineTimes [i]) {
+                lastTime = outLineTimes [i];
 			} else {
-				sss = true;
+				isError = true;
 				break;
 			}
 		}
-		return sss;
+		return isError;
     }
 
     /// <summary>
