@@ -69,7 +69,7 @@ public class GameLoginUtil : MonoBehaviour {
                 PlayerDataUtil.SetOpenId(string.Empty);
                 ConnectServer.isAutoUpdate = false;
                 PlayerDataUtil.ShowToastType = 1;
-                LoadingManager.LoadLevel("0", true);
+                LoadingManager.LoadLevel(SceneManager.SceneStart, true);
             }
         }
         else
@@ -141,11 +141,11 @@ public class GameLoginUtil : MonoBehaviour {
     {
         if(serverTime >= PlayerDataUtil.GetSaveTomorrowZeroTime())
         {
-            PlayerDataUtil.SetTakePowerNum(5);
-            PlayerDataUtil.SetGivePowerNum(5);
+            PlayerDataUtil.SetTakePowerNum(PlayerDataUtil.OneDayUsePowerNum);
+            PlayerDataUtil.SetGivePowerNum(PlayerDataUtil.OneDayUsePowerNum);
             PlayerDataUtil.SetSharePackageNum(1);
             PlayerDataUtil.SetTomorrowZeroTime(PlayerDataUtil.GetTomorrowZeroTimeUtil(serverTime));
-            PlayerDataUtil.SetCommitDataType(64);
+            PlayerDataUtil.SetCommitDataType(DatTypeNeed.DataTypeExtendData1);
             ShowShareUiManager.TimesHadOpenShareUi = 0;
         }
     }
