@@ -180,7 +180,7 @@ public class LoginManager : MonoBehaviour {
 		CommonTools.HumanSoundDes("s_moon_002");
 		// UserType 0 marks a guest. StartGame, SaveUserName and the failure handlers all branch on
 		// this value.
-		PlayerDataUtil.UserType = 0;
+		PlayerDataUtil.UserType = ConnectServer.USER_TYPE_TOURST;
 		string deviceId = PlayerDataUtil.GetDeviceID();
 		PlayerDataUtil.LogError ("游客登陆==="+deviceId);
 		// A guest logs in with the device ID as its identity, together with the local data version
@@ -429,7 +429,7 @@ public class LoginManager : MonoBehaviour {
             // launch is recorded first so the clock check can later spot time going backwards.
             CheckLogoutuserData();
             // Only a guest gets a default name when offline. Account names come from the channel.
-            if(PlayerDataUtil.UserType == 0) {
+            if(PlayerDataUtil.UserType == ConnectServer.USER_TYPE_TOURST) {
 				SaveUserName(0);
 			}
 			StartGame();
@@ -448,7 +448,7 @@ public class LoginManager : MonoBehaviour {
 			ConnectServer.isAutoUpdate = false;
             PlayerDataUtil.LogError ("断网或其他原因登录失败，继续游戏2");
             CheckLogoutuserData ();
-            if(PlayerDataUtil.UserType == 0) {
+            if(PlayerDataUtil.UserType == ConnectServer.USER_TYPE_TOURST) {
 				SaveUserName(0);
 			}
 			StartGame();
@@ -465,7 +465,7 @@ public class LoginManager : MonoBehaviour {
 	private void StartGame() {
 		DataEyeStatistics.GameStatisticsNumBeforeLogin ("大地图");
 		// Guests are reported to DataEye by device ID and accounts by their cached user ID.
-		if (PlayerDataUtil.UserType == 0) {
+		if (PlayerDataUtil.UserType == ConnectServer.USER_TYPE_TOURST) {
 			DCAccount.login(PlayerDataUtil.GetDeviceID());
 		} else {
 			DCAccount.login(PlayerDataUtil.GetUserId() + "");
@@ -482,7 +482,7 @@ public class LoginManager : MonoBehaviour {
 		// Guests always continue offline. An account continues offline only if the channel result
 		// is null or matches the cached openId. A different open_id means the player just
 		// authorized a new account, so the buttons are reset instead.
-		if (PlayerDataUtil.UserType == 0) {
+		if (PlayerDataUtil.UserType == ConnectServer.USER_TYPE_TOURST) {
 			PlayerDataUtil.isLogin = false;
 			ConnectServer.isAutoUpdate = false;
             PlayerDataUtil.LogError ("断网或其他原因登录失败，继续游戏3");
@@ -582,7 +582,7 @@ public class LoginManager : MonoBehaviour {
 		// The name is set only when the server has no saved data (dataVersion 0). An existing save
 		// keeps its name.
 		if(version == 0) {
-			if(PlayerDataUtil.UserType == 0) {
+			if(PlayerDataUtil.UserType == ConnectServer.USER_TYPE_TOURST) {
 				// Only the built-in default guest name is replaced. A guest who renamed keeps
 				// their name.
 				if(PlayerDataUtil.GetUserName().Equals("美少女玩家")) {
@@ -712,7 +712,7 @@ public class LoginManager : MonoBehaviour {
 		PlayerDataUtil.isLogin = false;
 		string deviceId = PlayerDataUtil.GetDeviceID();
 		PlayerDataUtil.LogError ("绑定登陆游客账号=="+deviceId);
-		ConnectServer.LoginUser(success, fail, MessageSend.SetLoginCommon(deviceId, 0, PlayerDataUtil.GetDataVersion(deviceId)));
+		ConnectServer.LoginUser(success, fail, MessageSend.SetLoginCommon(deviceId, ConnectServer.USER_TYPE_TOURST, PlayerDataUtil.GetDataVersion(deviceId)));
 	}
 
 	/// <summary>
@@ -787,7 +787,7 @@ public class LoginManager : MonoBehaviour {
 			PlayerDataUtil.isLogin = true;
 			// The rest of the bind runs as the guest. UserType is forced to 0 here for
 			// SaveUserName and the checks that follow.
-			PlayerDataUtil.UserType = 0;
+			PlayerDataUtil.UserType = ConnectServer.USER_TYPE_TOURST;
 			SaveUser();
 			SaveUserName(login.role.dataVersion);
 			if (CheckLogoutTourstData ()) {
