@@ -324,8 +324,8 @@ public class LoginManager : MonoBehaviour {
 	private void CancelLoginEvent() {
 		// The listener IDs 209 and 208 belong to the connection layer. They are removed before the
 		// buttons are reset.
-		ConnectMessageEvents.RemoveDataListening (209);
-		ConnectMessageEvents.RemoveConnectListening (208);
+		ConnectMessageEvents.RemoveDataListening (NetOpCode.ACCOUNT_LOGIN_RESPONSE);
+		ConnectMessageEvents.RemoveConnectListening (NetOpCode.ACCOUNT_LOGIN_REQUEST);
 		SetLoginButton ();
 	}
 
