@@ -355,9 +355,9 @@ public class LoginManager : MonoBehaviour {
                 // a stored type of 61 with keys present becomes 63.
                 PlayerDataUtil.MemoryCommitDataType = PlayerDataUtil.GetBaseFileCommitDataType();
                 ConnectServer.StartUpdatePay(null);
-                if ((PlayerDataUtil.MemoryCommitDataType & 2) != 2 && CommonTools.LevelKeysForThisGame.Count > 0) {
+                if ((PlayerDataUtil.MemoryCommitDataType & DatTypeNeed.DataTypeMap) != DatTypeNeed.DataTypeMap && CommonTools.LevelKeysForThisGame.Count > 0) {
                     PlayerDataUtil.LogError("登陆发现有没上传的地图1");
-                    PlayerDataUtil.SetCommitDataType(2);
+                    PlayerDataUtil.SetCommitDataType(DatTypeNeed.DataTypeMap);
                 }
                 // Auto-upload is switched on only after the commit type has been settled.
                 ConnectServer.isAutoUpdate = true;
@@ -408,10 +408,10 @@ public class LoginManager : MonoBehaviour {
 		if (login.loginResult == 1) {
             PlayerDataUtil.MemoryCommitDataType = PlayerDataUtil.GetBaseFileCommitDataType();
             ConnectServer.StartUpdatePay(null);
-            if ((PlayerDataUtil.MemoryCommitDataType & 2) != 2 && CommonTools.LevelKeysForThisGame.Count > 0)
+            if ((PlayerDataUtil.MemoryCommitDataType & DatTypeNeed.DataTypeMap) != DatTypeNeed.DataTypeMap && CommonTools.LevelKeysForThisGame.Count > 0)
             {
                 PlayerDataUtil.LogError("登陆发现有没上传的地图2");
-                PlayerDataUtil.SetCommitDataType(2);
+                PlayerDataUtil.SetCommitDataType(DatTypeNeed.DataTypeMap);
             }
             PlayerDataUtil.isLogin = true;
 			ConnectServer.isAutoUpdate = true;
@@ -737,10 +737,10 @@ public class LoginManager : MonoBehaviour {
 		if (login.loginResult == 1) {
             PlayerDataUtil.MemoryCommitDataType = PlayerDataUtil.GetBaseFileCommitDataType();
             ConnectServer.StartUpdatePay(null);
-            if ((PlayerDataUtil.MemoryCommitDataType & 2) != 2 && CommonTools.LevelKeysForThisGame.Count > 0)
+            if ((PlayerDataUtil.MemoryCommitDataType & DatTypeNeed.DataTypeMap) != DatTypeNeed.DataTypeMap && CommonTools.LevelKeysForThisGame.Count > 0)
             {
                 PlayerDataUtil.LogError("登陆发现有没上传的地图3");
-                PlayerDataUtil.SetCommitDataType(2);
+                PlayerDataUtil.SetCommitDataType(DatTypeNeed.DataTypeMap);
             }
             PlayerDataUtil.isLogin = true;
 			ConnectServer.isAutoUpdate = true;
@@ -958,7 +958,7 @@ public class LoginManager : MonoBehaviour {
                     keys.Add(login.role.maps[i].mapId);
                 }
                 DataEncryption.SetDatasInList("KeyOfForCurLevelString_", keys);
-                type |= 2;
+                type |= DatTypeNeed.DataTypeMap;
             }
             PlayerDataUtil.SetCommitDataType(type);
             SyncSure();
