@@ -471,7 +471,7 @@ public class LoginManager : MonoBehaviour {
 			DCAccount.login(PlayerDataUtil.GetUserId() + "");
 		}
 
-		LoadingManager.LoadLevel("1", false);
+		LoadingManager.LoadLevel(SceneManager.SceneMap, false);
 	}
 
 	/// <summary>
@@ -957,7 +957,7 @@ public class LoginManager : MonoBehaviour {
                 {
                     keys.Add(login.role.maps[i].mapId);
                 }
-                DataEncryption.SetDatasInList("KeyOfForCurLevelString_", keys);
+                DataEncryption.SetDatasInList(CommonTools.KeyOfForCurLevelString, keys);
                 type |= DatTypeNeed.DataTypeMap;
             }
             PlayerDataUtil.SetCommitDataType(type);
