@@ -36,7 +36,7 @@ public class LoadingManager : MonoBehaviour
 	[SerializeField]
 	private Transform _blackImageForFadeGameObject;
 	
-	public static string LastSceneName = "0";
+	public static string LastSceneName = SceneManager.SceneStart;
 
 	private static Image _blackBackImage;
 
@@ -124,7 +124,7 @@ public class LoadingManager : MonoBehaviour
 					// This listener runs once, when the first loading overlay finishes, because
 					// DinishTheLoading removes all listeners after invoking them.
 					LoadingObjsManager.Instance.LoadingEndEvent.AddListener(()=>ResourcesInit.instance.Init( 1 ));
-					LoadLevel("0");
+					LoadLevel(SceneManager.SceneStart);
 				} );
 				break;
 		}
@@ -137,13 +137,13 @@ public class LoadingManager : MonoBehaviour
 		if (!mandatory && GetLoadingGameManager().IsInLoading) return;
 
 		switch (sceneName) {
-			case "1":
+			case SceneManager.SceneMap:
 				// Scene "1" shows random artwork, scene "2" shows the battle transition, and every
 				// other scene gets only the plain black overlay.
 				GetLoadingGameManager().Init(() => LoadSceneOnly(sceneName));
 				LastSceneName = sceneName;
 				break;
-			case "2":
+			case SceneManager.SceneLvMenber:
 				GetLoadingGameManager().ShowTheGirlForTheGame(() => {
 					LoadSceneOnly(sceneName);
 				});
