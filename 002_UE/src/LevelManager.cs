@@ -65,29 +65,29 @@ public class LevelManager : MonoBehaviour
             // Unlock gate. x is the main level and y the sub-level. A level opens only when the
             // step before it has a recorded value above zero. An event level ("ac_r_m_i") is gated
             // by its own button instead (SelfLvlInfoForActive.EndDo: levelOpenNow).
-            Vector3 v3De = CommonTools.GetTheLevel(level);
+            Vector3 levelVector3 = CommonTools.GetTheLevel(level);
 
             // With y at zero or below, progress on main level x or on main level x-1 is enough.
             // Only when both read 0 does the tap do nothing.
-            if (v3De.y <= 0)
+            if (levelVector3.y <= 0)
             {
-                if (CommonTools.GetTheInfoOfLevel($"{v3De.x}") == 0)
+                if (CommonTools.GetTheInfoOfLevel($"{levelVector3.x}") == 0)
                 {
-                    if (CommonTools.GetTheInfoOfLevel($"{v3De.x - 1}") == 0)
+                    if (CommonTools.GetTheInfoOfLevel($"{levelVector3.x - 1}") == 0)
                     {
                         return;
                     }
                 }
             }
-            else if (v3De.y == 1)
+            else if (levelVector3.y == 1)
             {
-                if (CommonTools.GetTheInfoOfLevel($"{v3De.x}") == 0 &&
-                    CommonTools.GetTheInfoOfLevel($"{v3De.x}_{v3De.y}") == 0)
+                if (CommonTools.GetTheInfoOfLevel($"{levelVector3.x}") == 0 &&
+                    CommonTools.GetTheInfoOfLevel($"{levelVector3.x}_{levelVector3.y}") == 0)
                 {
                     return;
                 }
             }
-            else if (CommonTools.GetTheInfoOfLevel($"{v3De.x}_{v3De.y - 1}") == 0)
+            else if (CommonTools.GetTheInfoOfLevel($"{levelVector3.x}_{levelVector3.y - 1}") == 0)
             {
                 return;
             }
@@ -650,20 +650,20 @@ public class LevelManager : MonoBehaviour
     public IEnumerator ShowThe16LevelLeaderForOther(UnityAction action = null)
     {
         yield return new WaitForSeconds(0.1f);
-        var index0 = CommonTools.CreatAParticle(transform, "eff_zhishi", 10);
+        var marker = CommonTools.CreatAParticle(transform, "eff_zhishi", 10);
 
-        index0.gameObject.SetActive(false);
+        marker.gameObject.SetActive(false);
         CommonTools.ShowTheGuideUI(CommonTools.GetAllLeadTakjInfos(11),
             () =>
             {
-                index0.gameObject.SetActive(false);
+                marker.gameObject.SetActive(false);
                 action?.Invoke();
             },
             () =>
             {
-                index0.gameObject.SetActive(true);
-                index0.position = MapUiManager.Instance.GetButtonOnBottomPosVector3(5) + new Vector3(0, 0.5f);
-                index0.localScale = Vector3.one * 0.82f;
+                marker.gameObject.SetActive(true);
+                marker.position = MapUiManager.Instance.GetButtonOnBottomPosVector3(5) + new Vector3(0, 0.5f);
+                marker.localScale = Vector3.one * 0.82f;
             });
     }
 
