@@ -150,7 +150,7 @@ public class LevelManager : MonoBehaviour
         // progress yet. This keeps guides from appearing ahead of the player.
         if (CommonTools.GetTheLevel(level).x > 1)
         {
-            if (CommonTools.GetTheInfoOfLevel(string.Format($"{CommonTools.GetTheLevel(level).x - 1}")) <= 0)
+            if (CommonTools.GetTheInfoOfLevel($"{CommonTools.GetTheLevel(level).x - 1}") <= 0)
             {
                 action?.Invoke();
                 yield break;
@@ -297,7 +297,7 @@ public class LevelManager : MonoBehaviour
         // map-lock follow-up is skipped. Otherwise both markers are hidden and the follow-up runs.
         CommonTools.ShowTheGuideUI(CommonTools.GetAllLeadTakjInfos(3), () =>
         {
-            if (GuideUiManager.GetGuideMsg($"lead{3}") != 0)
+            if (GuideUiManager.GetGuideMsg("lead3") != 0)
             {
                 action?.Invoke();
             }
