@@ -246,7 +246,7 @@ public class LevelManager : MonoBehaviour
             DataEncryption.Set("ShowTheFirstPlayThisGameGift", 1);
             ConnectServer.StartUpdatePay("1!188!" + PlayerDataUtil.GetNowTime());
             DataEyeStatistics.sendCoin("新手礼包", 188L, CommonTools.Jewel);
-            PlayerDataUtil.SetCommitDataType(32);
+            PlayerDataUtil.SetCommitDataType(DatTypeNeed.DataTypeDiamon);
             PlayerDataUtil.LogError("上传新手礼包");
             CommonTools.ShowTheTipsForGetObject(
                 CSVDataInfo.Language(148),
@@ -427,12 +427,12 @@ public class LevelManager : MonoBehaviour
                     CommonTools.ShowTheTipsForGetObject(CSVDataInfo.Language(148),
                         CSVDataInfo.Language(151)
                             .Replace("@",
-                                CSVDataInfo.Language(CSVDataInfo.ToolsPurchaseInfo[4].ToolsNameLanguageIndex) + "," +
-                                CSVDataInfo.Language(CSVDataInfo.ToolsPurchaseInfo[3].ToolsNameLanguageIndex))
+                                CSVDataInfo.Language(CSVDataInfo.ToolsPurchaseInfo[(int)PropsType.P].ToolsNameLanguageIndex) + "," +
+                                CSVDataInfo.Language(CSVDataInfo.ToolsPurchaseInfo[(int)PropsType.HVPOPPING].ToolsNameLanguageIndex))
                             .Replace("#", 1.ToString()), string.Empty,
                         new[]
                         {
-                            CSVDataInfo.ToolsPurchaseInfo[4].ToolsIcon, CSVDataInfo.ToolsPurchaseInfo[3].ToolsIcon,
+                            CSVDataInfo.ToolsPurchaseInfo[(int)PropsType.P].ToolsIcon, CSVDataInfo.ToolsPurchaseInfo[(int)PropsType.HVPOPPING].ToolsIcon,
                         }, action);
                 }
                 else
@@ -450,7 +450,7 @@ public class LevelManager : MonoBehaviour
                 // UI.
                 _trans.GetComponentInChildren<SpriteRenderer>().sortingOrder =
                     CommonTools.GetTheCanvas().sortingOrder + 10;
-                _trans.position = MapUiManager.Instance.GetButtonOnBottomPosVector3(2) + new Vector3(0, 0.5f);
+                _trans.position = MapUiManager.Instance.GetButtonOnBottomPosVector3(MapUiManager.ButtonShop) + new Vector3(0, 0.5f);
                 MapUiManager.Instance.SetTheShopButtonState(true);
             });
     }
@@ -575,7 +575,7 @@ public class LevelManager : MonoBehaviour
             () =>
             {
                 eff_zhishi.gameObject.SetActive(true);
-                eff_zhishi.position = MapUiManager.Instance.GetButtonOnBottomPosVector3(5) + new Vector3(0, 0.5f);
+                eff_zhishi.position = MapUiManager.Instance.GetButtonOnBottomPosVector3(MapUiManager.ButtonActivity) + new Vector3(0, 0.5f);
                 eff_zhishi.localScale = Vector3.one * 0.82f;
             });
     }
@@ -662,7 +662,7 @@ public class LevelManager : MonoBehaviour
             () =>
             {
                 marker.gameObject.SetActive(true);
-                marker.position = MapUiManager.Instance.GetButtonOnBottomPosVector3(5) + new Vector3(0, 0.5f);
+                marker.position = MapUiManager.Instance.GetButtonOnBottomPosVector3(MapUiManager.ButtonActivity) + new Vector3(0, 0.5f);
                 marker.localScale = Vector3.one * 0.82f;
             });
     }
