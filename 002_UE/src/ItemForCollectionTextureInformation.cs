@@ -10,7 +10,7 @@ public class ItemForCollectionTextureInformation :  MonoBehaviour,ICanvasRaycast
 
     [SerializeField] private Image myImage;//对应的显示图
     [SerializeField] private TextInImages _numText;//解锁到那一步的数值
-    private int _isgetany;//显示是否已经解锁了此集图
+    private int _collectedPieces;//显示是否已经解锁了此集图
 
     /// <summary>
     ///集图Tex初试化
@@ -20,19 +20,19 @@ public class ItemForCollectionTextureInformation :  MonoBehaviour,ICanvasRaycast
     public void Init (CollecTextureInformation col) {
         // The count drives everything below: above zero shows the own icon, a grey tint and the
         // "n/9" text; zero shows the last table row's icon, white and no text.
-        _isgetany = ShowTheCollectionUi (col);
+        _collectedPieces = CountCollectedPieces (col);
         //进行集图控件的初始化
         //如果已经解锁
         CommonTools.SetTheSpriteOfImage (myImage,
-            ResourceManager.SpriteOfHero (_isgetany > 0
+            ResourceManager.SpriteOfHero (_collectedPieces > 0
                 ? col.CollectionIcon
                 : CSVDataInfo.CollecTextureInfo[CSVDataInfo.CollecTextureInfo.Count - 1].CollectionIcon));
         //显示文字
-        _numText.gameObject.SetActive (_isgetany > 0);
-        if (_isgetany > 0) {
-            _numText.ShowText (_isgetany + "/9");
+        _numText.gameObject.SetActive (_collectedPieces > 0);
+        if (_collectedPieces > 0) {
+            _numText.ShowText (_collectedPieces + "/9");
         }
-        myImage.color = _isgetany > 0 ? Color.grey : Color.white;
+        myImage.color = _collectedPieces > 0 ? Color.grey : Color.white;
 
         //给图标添加一个点击事件
         SetButtonAction (col);
@@ -43,7 +43,7 @@ public class ItemForCollectionTextureInformation :  MonoBehaviour,ICanvasRaycast
     /// </summary>
     /// <param name="col"></param>
     /// <returns></returns>
-    private int ShowTheCollectionUi (CollecTextureInformation col) {
+    private int CountCollectedPieces (CollecTextureInformation col) {
         return CommonTools.GetTheTextureForCollectionNUms (col.CollectionCompleteIcon);
     }
 
@@ -55,7 +55,7 @@ public class ItemForCollectionTextureInformation :  MonoBehaviour,ICanvasRaycast
         CommonTools.SetTheButtonListener(GetComponent<Button> (), delegate {
 			// A row with no complete icon does nothing on tap, not even a sound.
 			if (string.IsNullOrEmpty (col.CollectionCompleteIcon)) return;
-			if (_isgetany<=0) {
+			if (_collectedPieces<=0) {
 				SoundControl.Instance.PlaySound ("SM01_014_SE",0.7f);
 				return;
 			}
@@ -71,6 +71,6 @@ public class ItemForCollectionTextureInformation :  MonoBehaviour,ICanvasRaycast
     /// </summary>
     public bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera)
     {
-        return _isgetany>0;
+        return _collectedPieces>0;
     }
 }
