@@ -30,7 +30,7 @@ public class ItemForCollectionTextureInformation :  MonoBehaviour,ICanvasRaycast
         //显示文字
         _numText.gameObject.SetActive (_collectedPieces > 0);
         if (_collectedPieces > 0) {
-            _numText.ShowText (_collectedPieces + "/9");
+            _numText.ShowText (_collectedPieces + "/" + ShowTheCollectionTextureManager.PiecesOfTexture);
         }
         myImage.color = _collectedPieces > 0 ? Color.grey : Color.white;
 
@@ -56,10 +56,10 @@ public class ItemForCollectionTextureInformation :  MonoBehaviour,ICanvasRaycast
 			// A row with no complete icon does nothing on tap, not even a sound.
 			if (string.IsNullOrEmpty (col.CollectionCompleteIcon)) return;
 			if (_collectedPieces<=0) {
-				SoundControl.Instance.PlaySound ("SM01_014_SE",0.7f);
+				SoundControl.Instance.PlaySound ("SM01_014_SE",SoundControl.BaseSoundVolumeNum);
 				return;
 			}
-			SoundControl.Instance.PlaySound ("SM01_013_SE",0.7f);
+			SoundControl.Instance.PlaySound ("SM01_013_SE",SoundControl.BaseSoundVolumeNum);
             ShowTheCollectionTextureManager.Instance.ShowTheCollectionInformation (col);
         });
     }
