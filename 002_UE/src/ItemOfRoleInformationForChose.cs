@@ -133,11 +133,11 @@ public class ItemOfRoleInformationForChose : MonoBehaviour, IPointerClickHandler
         if (ClectUiForUpTheHeroLevelManager.Instance == null)
         {
             var mycanvas = CommonTools.GetTheCanvas();
-            var DataShowupManager =
+            var upLevelUi =
                 ResourceManager.CreateAndSetTheUi<ClectUiForUpTheHeroLevelManager>(mycanvas.transform,
                     "ClectUiForUpTheHeroLevel_UIManagerGameObject",
                     27);
-            DataShowupManager.Init(_roleInfo,delegate {
+            upLevelUi.Init(_roleInfo,delegate {
 				ClectUiForShowAllHeroHadManager.Instance.OnlyShowThisUi();
             });
         }
