@@ -46,7 +46,7 @@ public class ItemOfRoleInformationForChose : MonoBehaviour, IPointerClickHandler
         // A level above zero means the role is owned; unowned roles show the question icon and
         // hide the level badge.
         _isHadThisRole = _roleInfo.lvl > 0;
-        CommonTools.SetTheSpriteOfImage (iconImage, ResourceManager.SpriteOfHero (_isHadThisRole? roleInfo.IconName:"icon_chara_question"));
+        CommonTools.SetTheSpriteOfImage (iconImage, ResourceManager.SpriteOfHero (_isHadThisRole? roleInfo.IconName:CommonTools.CharaectIconOfNotHad));
 
         // The badge scale is reset before the early return so a reused cell never keeps an old
         // scale.
@@ -68,7 +68,7 @@ public class ItemOfRoleInformationForChose : MonoBehaviour, IPointerClickHandler
         switch (roleInfo.IconName)
         {
             // The unknown-role entry stands for "use the current hero" and shows no level badge.
-            case "icon_chara_unknown":
+            case CommonTools.CharaectIconOfUseLastHeroUsed:
                 _roleInfo = roleInfo;
                 levelImage.gameObject.SetActive(false);
                 CommonTools.SetTheSpriteOfImage(iconImage, ResourceManager.SpriteOfHero(roleInfo.IconName));
@@ -120,7 +120,7 @@ public class ItemOfRoleInformationForChose : MonoBehaviour, IPointerClickHandler
         //所以这里在升级的时候也需要进行同样的流程
 
         //如果已经升级为5了则直接回到首页，其它的话显示额外的界面
-        if (_roleInfo.lvl >= 5)
+        if (_roleInfo.lvl >= CommonTools.RoleMaxLevel)
         {
             ClectUiForShowAllHeroHadManager.Instance.InvokeCloseTheChoseUi();
             return;
@@ -154,7 +154,7 @@ public class ItemOfRoleInformationForChose : MonoBehaviour, IPointerClickHandler
 
         // Choosing the unknown entry keeps the currently chosen hero as the icon instead of this
         // entry's own role.
-        CommonTools.IsTheIconUseTheLastHero = _roleInfo.IconName == "icon_chara_unknown";
+        CommonTools.IsTheIconUseTheLastHero = _roleInfo.IconName == CommonTools.CharaectIconOfUseLastHeroUsed;
         CommonTools.SetTheCurrentChosenRoleIcon(CommonTools.IsTheIconUseTheLastHero? CommonTools.GetTheCurrentChosenRoleInformation():_roleInfo);
         SettingUiWithRoleInfoManager.Instance.SetTheHeroNow();
         ChoseTheRoleUiManager.Instance.CloseTheChoseUi();
@@ -167,6 +167,6 @@ public class ItemOfRoleInformationForChose : MonoBehaviour, IPointerClickHandler
     /// </summary>
     public bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera)
     {
-        return _isHadThisRole|| _roleInfo.IconName == "icon_chara_unknown";
+        return _isHadThisRole|| _roleInfo.IconName == CommonTools.CharaectIconOfUseLastHeroUsed;
     }
 }
