@@ -141,7 +141,7 @@ public class ItemOfToolsInformationForChose :  MonoBehaviour, IPointerClickHandl
             return;
         }
         // Plays the deselect sound when already chosen, otherwise the select sound.
-        SoundControl.Instance.PlaySound(_hadchosen?"SM01_026_SE":"SM01_025_SE",0.7f);
+        SoundControl.Instance.PlaySound(_hadchosen?"SM01_026_SE":"SM01_025_SE",SoundControl.BaseSoundVolumeNum);
         if (_hadchosen)
         {
             CommonTools.SetTheSpriteOfImage(_toosImage, ResourceManager.SpriteOfHero(CSVDataInfo.ToolsPurchaseInfo[toolsIndex].ToolsIcon));

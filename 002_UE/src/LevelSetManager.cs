@@ -86,7 +86,7 @@ public class LevelSetManager : SelfLvlInfo, IPointerClickHandler, IPointerDownHa
 		    action = null;
 	    }
 
-	    SoundControl.Instance.PlaySound(LevelInfoActive.levelOpenNow ? "SM01_036_SE" : "SM01_037_SE", 0.7f);
+	    SoundControl.Instance.PlaySound(LevelInfoActive.levelOpenNow ? "SM01_036_SE" : "SM01_037_SE", SoundControl.BaseSoundVolumeNum);
 
 	    // Further calls inside the 0.2 s window play their sound but do not queue the delayed
 	    // action again.
