@@ -141,7 +141,7 @@ public class LevelSetManager : SelfLvlInfo, IPointerClickHandler, IPointerDownHa
 	    {
 		    if (LevelInfoActive.levelOpenNow)
 		    {
-			    transform.PlayTheParticl("eff-guanka-baoquan");
+			    transform.PlayTheParticl(CommonTools.EffectNameWhenTapEndLevelButton);
 		    }
 
 		    // The scale returns to the size matching the lock state before the delayed tap action
