@@ -109,19 +109,19 @@ public class IoBuffer
 
     public long GetLong()
     {
-        byte[] writeBuffer = new byte[8];
-        for (int i = 0; i < writeBuffer.Length; i++)
+        byte[] readBuffer = new byte[8];
+        for (int i = 0; i < readBuffer.Length; i++)
         {
-            writeBuffer[i] = Dequeue();
+            readBuffer[i] = Dequeue();
         }
-        return ((long) writeBuffer[0] << 56) +
-               ((long) (writeBuffer[1] & 255) << 48) +
-               ((long) (writeBuffer[2] & 255) << 40) +
-               ((long) (writeBuffer[3] & 255) << 32) +
-               ((long) (writeBuffer[4] & 255) << 24) +
-               ((writeBuffer[5] & 255) << 16) +
-               ((writeBuffer[6] & 255) << 8) +
-               ((writeBuffer[7] & 255) << 0);
+        return ((long) readBuffer[0] << 56) +
+               ((long) (readBuffer[1] & 255) << 48) +
+               ((long) (readBuffer[2] & 255) << 40) +
+               ((long) (readBuffer[3] & 255) << 32) +
+               ((long) (readBuffer[4] & 255) << 24) +
+               ((readBuffer[5] & 255) << 16) +
+               ((readBuffer[6] & 255) << 8) +
+               ((readBuffer[7] & 255) << 0);
     }
     /**
 	 * Double 基本类型
@@ -136,14 +136,14 @@ public class IoBuffer
     }
     public double GetDouble()
     {
-        byte[] writeBuffer = new byte[8];
-        for (int i = (writeBuffer.Length - 1); i >= 0; i--)
+        byte[] readBuffer = new byte[8];
+        for (int i = (readBuffer.Length - 1); i >= 0; i--)
         {
             byte b= Dequeue();
             //倒序
-            writeBuffer[i] = b;
+            readBuffer[i] = b;
         }
-        return System.BitConverter.ToDouble(writeBuffer,0);
+        return System.BitConverter.ToDouble(readBuffer,0);
     }
     /**
 	 * String 基本类型  类容长度0~65535 字节
