@@ -139,9 +139,8 @@ public class IoBuffer
         byte[] readBuffer = new byte[8];
         for (int i = (readBuffer.Length - 1); i >= 0; i--)
         {
-            byte b= Dequeue();
             //倒序
-            readBuffer[i] = b;
+            readBuffer[i] = Dequeue();
         }
         return System.BitConverter.ToDouble(readBuffer,0);
     }
@@ -167,14 +166,12 @@ public class IoBuffer
     /******************* sbyte ***********************/
     public sbyte GetByte()
     {
-        sbyte cache = (sbyte) Dequeue();
-        return cache;
+        return (sbyte) Dequeue();
     }
 
     public bool GetBoolean()
     {
-        byte cache = Dequeue();
-        return cache == 1 ? true : false;
+        return Dequeue() == 1;
     }
 
     public sbyte[] GetBytes(int len)
