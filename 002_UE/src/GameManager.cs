@@ -104,7 +104,7 @@ public class GameManager
     public Vector2 CurLVL_V2
     {
         get {
-            return (Vector2)CommonTools.GetTheLevel(CurLevelStr);
+            return CommonTools.GetTheLevel(CurLevelStr);
         }
     }
     /// <summary>
@@ -126,8 +126,7 @@ public class GameManager
     {
         // Props need a positive entry under key "7" in saved level info; POWER additionally needs
         // role level above 1.
-        bool isPro= (CommonTools.GetTheInfoOfLevel("7", 0, null) > 0);
-        if (!isPro)
+        if (CommonTools.GetTheInfoOfLevel("7", 0, null) <= 0)
         {
             return false;
         }
