@@ -33,8 +33,7 @@ public class HUDFPS : MonoBehaviour
 		{
 			// display two fractional digits (f2 format)
 			float fps = accum/frames;
-			string format = System.String.Format ("{0:F2} FPS",fps);
-			fpsName = format;
+			fpsName = System.String.Format ("{0:F2} FPS",fps);
 
 
 			// Below 10 is red, 10 to under 30 yellow, 30 and up green.
