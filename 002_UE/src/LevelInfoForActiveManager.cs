@@ -153,8 +153,7 @@ public class LevelInfoForActiveManager : MonoBehaviour
 			{
 				if (CommonTools.GetTheInfoOfLevel(levelVector3.x + "") == 0)
 				{
-					if (CommonTools.GetTheInfoOfLevel(levelVector3.x + + 1 + ""
-					) == 0)
+					if (CommonTools.GetTheInfoOfLevel(levelVector3.x + 1 + "") == 0)
 					{
 						if (CommonTools.GetTheInfoOfLevel(levelVector3.x - 1 + "") == 0)
 						{
