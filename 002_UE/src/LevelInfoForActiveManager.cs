@@ -202,7 +202,7 @@ public class LevelInfoForActiveManager : MonoBehaviour
 
 		public void SetTheNormalLevelButtonBack()
 		{
-			_levelButtonBack.SetTheSpriteOfImage(ResourceManager.SpriteOfHero("btn_stage_traverse"));
+			_levelButtonBack.SetTheSpriteOfImage(ResourceManager.SpriteOfHero(CommonTools.NormalLevelBackName));
 			levelOpenNow = true;
 			// The parent's scale tracks the lock state, and the click and press animations restore
 			// this same scale.
@@ -211,7 +211,7 @@ public class LevelInfoForActiveManager : MonoBehaviour
 
 		public void SetTheLockLevelButton()
 		{
-			_levelButtonBack.SetTheSpriteOfImage(ResourceManager.SpriteOfHero("btn_stage_untrodden"));
+			_levelButtonBack.SetTheSpriteOfImage(ResourceManager.SpriteOfHero(CommonTools.LockLevelBackName));
 			levelOpenNow = false;
 			transform.parent.localScale = levelOpenNow ? CommonTools.NormalLevelButtonVector3 : CommonTools.LockLevelButtonVector3;
 		}

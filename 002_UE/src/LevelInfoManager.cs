@@ -166,14 +166,14 @@ public class LevelInfoManager : MonoBehaviour {
     }
     public void SetTheNormalLevelButtonBack()
     {
-        CommonTools.SetTheSpriteOfImage(_levelButtonBack, ResourceManager.SpriteOfHero("btn_stage_traverse"));
+        CommonTools.SetTheSpriteOfImage(_levelButtonBack, ResourceManager.SpriteOfHero(CommonTools.NormalLevelBackName));
         levelOpenNow = true;
         transform.parent.localScale = levelOpenNow ? CommonTools.NormalLevelButtonVector3 : CommonTools.LockLevelButtonVector3;
     }
 
     public void SetTheLockLevelButton()
     {
-        CommonTools.SetTheSpriteOfImage(_levelButtonBack, ResourceManager.SpriteOfHero("btn_stage_untrodden"));
+        CommonTools.SetTheSpriteOfImage(_levelButtonBack, ResourceManager.SpriteOfHero(CommonTools.LockLevelBackName));
         levelOpenNow = false;
         transform.parent.localScale = levelOpenNow ? CommonTools.NormalLevelButtonVector3 : CommonTools.LockLevelButtonVector3;
     }
