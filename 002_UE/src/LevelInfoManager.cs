@@ -121,8 +121,7 @@ public class LevelInfoManager : MonoBehaviour {
         }
         //1获取当前的关卡的划分
         //如果是平主线开的话正常显示
-        var str = level;
-        var levelXy = CommonTools.GetTheLevel(str);
+        var levelXy = CommonTools.GetTheLevel(level);
 
         //首先确定前置的状态
         //确定是支线还是主线
