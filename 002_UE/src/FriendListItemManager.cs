@@ -124,12 +124,12 @@ public class FriendListItemManager : MonoBehaviour
         //填充友情列表体力
         switch (ItemUIType)
         {
-            case 1:     FillListPower(); break;
-            case 2:     FillListRemove(); break;
-            case 3:    FillListRecommend(); break;
-            case 4:     FillListFind(); break;
-            case 5:     FillListApply(); break;
-            case 6:     FillListHelper(); break;
+            case FriendListPower:     FillListPower(); break;
+            case FriendListRemove:     FillListRemove(); break;
+            case FriendRecommend:    FillListRecommend(); break;
+            case FriendFind:     FillListFind(); break;
+            case FriendApply:     FillListApply(); break;
+            case FriendHelper:     FillListHelper(); break;
         }
     }
 
@@ -317,7 +317,7 @@ public class FriendListItemManager : MonoBehaviour
     {
         switch (ItemUIType)
         {
-            case 1:
+            case FriendListPower:
                     // The daily give limit is checked again on click, since other rows may have
                     // used up the allowance after this row was filled.
                     if (PlayerDataUtil.GetGivePowerNum() <= 0)
@@ -329,7 +329,7 @@ public class FriendListItemManager : MonoBehaviour
                         RequestSendPower();
                     }
                 break;
-            case 2:
+            case FriendListRemove:
                 // In the remove list, the left button cancels: it returns to the single center
                 // button and puts back the plain name in place of the confirmation prompt.
                 LeftButton.gameObject.SetActive(false);
