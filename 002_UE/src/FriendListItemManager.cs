@@ -404,7 +404,7 @@ public class FriendListItemManager : MonoBehaviour
             int num = PlayerDataUtil.GetTakePowerNum() - 1;
             PlayerDataUtil.SetTakePowerNum(PlayerDataUtil.GetTakePowerNum() - 1);
             // Flag 64 is set after both the give and the take counters change.
-            PlayerDataUtil.SetCommitDataType(64);
+            PlayerDataUtil.SetCommitDataType(DatTypeNeed.DataTypeExtendData1);
             FriendListUIManager.instance.RefreshPowerNum();
             if (num <= 0)
             {
@@ -414,7 +414,7 @@ public class FriendListItemManager : MonoBehaviour
             }
             // The collected amount is added under this key only after the counters and the display
             // have been updated.
-            CommonTools.AddTheCollectionInNum("EnegryInformationKey_", net.addPower);
+            CommonTools.AddTheCollectionInNum(CommonTools.EnegryInformationKey, net.addPower);
         }
         else
         {
@@ -498,7 +498,7 @@ public class FriendListItemManager : MonoBehaviour
                     {
                         FriendUIManager.instance.ShowToast("今日已经不能再领取体力了!");
                     }
-                    else if(CommonTools.Enegry < 5)
+                    else if(CommonTools.Enegry < CommonTools.MaxEnegryNumber)
                     {
                         RequestTakePower();
                     }
@@ -628,7 +628,7 @@ public class FriendListItemManager : MonoBehaviour
             // the zero check; for example, 1 becomes 0, which triggers the list rebuild below.
             int num = PlayerDataUtil.GetGivePowerNum() - 1;
             PlayerDataUtil.SetGivePowerNum(num);
-            PlayerDataUtil.SetCommitDataType(64);
+            PlayerDataUtil.SetCommitDataType(DatTypeNeed.DataTypeExtendData1);
             FriendListUIManager.instance.RefreshPowerNum();
             if (num <= 0)
             {
