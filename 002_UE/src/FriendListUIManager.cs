@@ -150,7 +150,7 @@ public class FriendListUIManager : MonoBehaviour
             if (FriendUIManager.instance != null) FriendUIManager.instance.ShowToast("今日已经不能再领取体力了!");
             return;
         }
-        if (CommonTools.Enegry >= 5)
+        if (CommonTools.Enegry >= CommonTools.MaxEnegryNumber)
         {
             return;
         }
@@ -163,8 +163,8 @@ public class FriendListUIManager : MonoBehaviour
                 return;
             }
             PlayerDataUtil.SetTakePowerNum(Mathf.Max(0, PlayerDataUtil.GetTakePowerNum() - waiting));
-            PlayerDataUtil.SetCommitDataType(64);
-            CommonTools.AddTheCollectionInNum("EnegryInformationKey_", result.addPower);
+            PlayerDataUtil.SetCommitDataType(DatTypeNeed.DataTypeExtendData1);
+            CommonTools.AddTheCollectionInNum(CommonTools.EnegryInformationKey, result.addPower);
             lastLoadTime = 0;
             RefreshPowerNum();
             LoadTheFriendList();
@@ -193,7 +193,7 @@ public class FriendListUIManager : MonoBehaviour
                 return;
             }
             PlayerDataUtil.SetGivePowerNum(Mathf.Max(0, PlayerDataUtil.GetGivePowerNum() - result.sendNum));
-            PlayerDataUtil.SetCommitDataType(64);
+            PlayerDataUtil.SetCommitDataType(DatTypeNeed.DataTypeExtendData1);
             lastLoadTime = 0;
             RefreshPowerNum();
             LoadTheFriendList();
