@@ -82,7 +82,7 @@ public class InputKeyEvent : MonoBehaviour
                     var key = CSVDataInfo.CollectionForOthersInformation[2].CollectionKeyForSetInfo;
                     var value = 10;
                     CommonTools.AddTheCollectionInNum(key,value);
-                    int type = 2;
+                    int type = (int)CollectionForType.Jewel;
                     var t1 = CSVDataInfo.Language(14);
                     var t2 = CSVDataInfo.Language(141);
                     var t3 = string.Empty;
