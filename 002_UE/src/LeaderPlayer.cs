@@ -837,7 +837,7 @@ public class LeaderPlayer : MonoBehaviour {
 					else if (lvl == 84)
 					{
 						if (MainControl.Instance.mapInfo[i, j].ele != null &&
-							MainControl.Instance.mapInfo[i, j].ele.eleInfo.eleType == "warp")
+							MainControl.Instance.mapInfo[i, j].ele.eleInfo.eleType == EleType.warp)
 						{
 							continue;
 						}
