@@ -124,12 +124,12 @@ public class FriendListItemManager : MonoBehaviour
         //填充友情列表体力
         switch (ItemUIType)
         {
-            case 1:     FillListPower(); break;
-            case 2:     FillListRemove(); break;
-            case 3:    FillListRecommend(); break;
-            case 4:     FillListFind(); break;
-            case 5:     FillListApply(); break;
-            case 6:     FillListHelper(); break;
+            case FriendListPower:     FillListPower(); break;
+            case FriendListRemove:     FillListRemove(); break;
+            case FriendRecommend:    FillListRecommend(); break;
+            case FriendFind:     FillListFind(); break;
+            case FriendApply:     FillListApply(); break;
+            case FriendHelper:     FillListHelper(); break;
         }
     }
 
@@ -317,7 +317,7 @@ public class FriendListItemManager : MonoBehaviour
     {
         switch (ItemUIType)
         {
-            case 1:
+            case FriendListPower:
                     // The daily give limit is checked again on click, since other rows may have
                     // used up the allowance after this row was filled.
                     if (PlayerDataUtil.GetGivePowerNum() <= 0)
@@ -329,7 +329,7 @@ public class FriendListItemManager : MonoBehaviour
                         RequestSendPower();
                     }
                 break;
-            case 2:
+            case FriendListRemove:
                 // In the remove list, the left button cancels: it returns to the single center
                 // button and puts back the plain name in place of the confirmation prompt.
                 LeftButton.gameObject.SetActive(false);
@@ -404,7 +404,7 @@ public class FriendListItemManager : MonoBehaviour
             int num = PlayerDataUtil.GetTakePowerNum() - 1;
             PlayerDataUtil.SetTakePowerNum(PlayerDataUtil.GetTakePowerNum() - 1);
             // Flag 64 is set after both the give and the take counters change.
-            PlayerDataUtil.SetCommitDataType(64);
+            PlayerDataUtil.SetCommitDataType(DatTypeNeed.DataTypeExtendData1);
             FriendListUIManager.instance.RefreshPowerNum();
             if (num <= 0)
             {
@@ -414,7 +414,7 @@ public class FriendListItemManager : MonoBehaviour
             }
             // The collected amount is added under this key only after the counters and the display
             // have been updated.
-            CommonTools.AddTheCollectionInNum("EnegryInformationKey_", net.addPower);
+            CommonTools.AddTheCollectionInNum(CommonTools.EnegryInformationKey, net.addPower);
         }
         else
         {
@@ -498,7 +498,7 @@ public class FriendListItemManager : MonoBehaviour
                     {
                         FriendUIManager.instance.ShowToast("今日已经不能再领取体力了!");
                     }
-                    else if(CommonTools.Enegry < 5)
+                    else if(CommonTools.Enegry < CommonTools.MaxEnegryNumber)
                     {
                         RequestTakePower();
                     }
@@ -628,7 +628,7 @@ public class FriendListItemManager : MonoBehaviour
             // the zero check; for example, 1 becomes 0, which triggers the list rebuild below.
             int num = PlayerDataUtil.GetGivePowerNum() - 1;
             PlayerDataUtil.SetGivePowerNum(num);
-            PlayerDataUtil.SetCommitDataType(64);
+            PlayerDataUtil.SetCommitDataType(DatTypeNeed.DataTypeExtendData1);
             FriendListUIManager.instance.RefreshPowerNum();
             if (num <= 0)
             {

@@ -69,7 +69,7 @@ public class GameLoginUtil : MonoBehaviour {
                 PlayerDataUtil.SetOpenId(string.Empty);
                 ConnectServer.isAutoUpdate = false;
                 PlayerDataUtil.ShowToastType = 1;
-                LoadingManager.LoadLevel("0", true);
+                LoadingManager.LoadLevel(SceneManager.SceneStart, true);
             }
         }
         else
@@ -119,15 +119,15 @@ public class GameLoginUtil : MonoBehaviour {
     {
         List<long> list = PlayerDataUtil.GetOutLineTimes();
         PlayerDataUtil.LogError("gameing--单机运行游戏的次数==" + list.Count);
-        long noTime = 0;
+        long lastTime = 0;
         bool isError = false;
         list.Add(PlayerDataUtil.DateTimeNowToMillisecond());
         for (int i = 0; i < list.Count; i++)
         {
             PlayerDataUtil.LogError("gameing--单机运行游戏==" + list[i]);
-            if (noTime <= list[i])
+            if (lastTime <= list[i])
             {
-                noTime = list[i];
+                lastTime = list[i];
             } else
             {
                 isError = true;
@@ -141,11 +141,11 @@ public class GameLoginUtil : MonoBehaviour {
     {
         if(serverTime >= PlayerDataUtil.GetSaveTomorrowZeroTime())
         {
-            PlayerDataUtil.SetTakePowerNum(5);
-            PlayerDataUtil.SetGivePowerNum(5);
+            PlayerDataUtil.SetTakePowerNum(PlayerDataUtil.OneDayUsePowerNum);
+            PlayerDataUtil.SetGivePowerNum(PlayerDataUtil.OneDayUsePowerNum);
             PlayerDataUtil.SetSharePackageNum(1);
             PlayerDataUtil.SetTomorrowZeroTime(PlayerDataUtil.GetTomorrowZeroTimeUtil(serverTime));
-            PlayerDataUtil.SetCommitDataType(64);
+            PlayerDataUtil.SetCommitDataType(DatTypeNeed.DataTypeExtendData1);
             ShowShareUiManager.TimesHadOpenShareUi = 0;
         }
     }

@@ -121,8 +121,7 @@ public class LevelInfoManager : MonoBehaviour {
         }
         //1获取当前的关卡的划分
         //如果是平主线开的话正常显示
-        var str = level;
-        var levelXy = CommonTools.GetTheLevel(str);
+        var levelXy = CommonTools.GetTheLevel(level);
 
         //首先确定前置的状态
         //确定是支线还是主线
@@ -166,14 +165,14 @@ public class LevelInfoManager : MonoBehaviour {
     }
     public void SetTheNormalLevelButtonBack()
     {
-        CommonTools.SetTheSpriteOfImage(_levelButtonBack, ResourceManager.SpriteOfHero("btn_stage_traverse"));
+        CommonTools.SetTheSpriteOfImage(_levelButtonBack, ResourceManager.SpriteOfHero(CommonTools.NormalLevelBackName));
         levelOpenNow = true;
         transform.parent.localScale = levelOpenNow ? CommonTools.NormalLevelButtonVector3 : CommonTools.LockLevelButtonVector3;
     }
 
     public void SetTheLockLevelButton()
     {
-        CommonTools.SetTheSpriteOfImage(_levelButtonBack, ResourceManager.SpriteOfHero("btn_stage_untrodden"));
+        CommonTools.SetTheSpriteOfImage(_levelButtonBack, ResourceManager.SpriteOfHero(CommonTools.LockLevelBackName));
         levelOpenNow = false;
         transform.parent.localScale = levelOpenNow ? CommonTools.NormalLevelButtonVector3 : CommonTools.LockLevelButtonVector3;
     }

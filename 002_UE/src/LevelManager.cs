@@ -65,29 +65,29 @@ public class LevelManager : MonoBehaviour
             // Unlock gate. x is the main level and y the sub-level. A level opens only when the
             // step before it has a recorded value above zero. An event level ("ac_r_m_i") is gated
             // by its own button instead (SelfLvlInfoForActive.EndDo: levelOpenNow).
-            Vector3 v3De = CommonTools.GetTheLevel(level);
+            Vector3 levelVector3 = CommonTools.GetTheLevel(level);
 
             // With y at zero or below, progress on main level x or on main level x-1 is enough.
             // Only when both read 0 does the tap do nothing.
-            if (v3De.y <= 0)
+            if (levelVector3.y <= 0)
             {
-                if (CommonTools.GetTheInfoOfLevel($"{v3De.x}") == 0)
+                if (CommonTools.GetTheInfoOfLevel($"{levelVector3.x}") == 0)
                 {
-                    if (CommonTools.GetTheInfoOfLevel($"{v3De.x - 1}") == 0)
+                    if (CommonTools.GetTheInfoOfLevel($"{levelVector3.x - 1}") == 0)
                     {
                         return;
                     }
                 }
             }
-            else if (v3De.y == 1)
+            else if (levelVector3.y == 1)
             {
-                if (CommonTools.GetTheInfoOfLevel($"{v3De.x}") == 0 &&
-                    CommonTools.GetTheInfoOfLevel($"{v3De.x}_{v3De.y}") == 0)
+                if (CommonTools.GetTheInfoOfLevel($"{levelVector3.x}") == 0 &&
+                    CommonTools.GetTheInfoOfLevel($"{levelVector3.x}_{levelVector3.y}") == 0)
                 {
                     return;
                 }
             }
-            else if (CommonTools.GetTheInfoOfLevel($"{v3De.x}_{v3De.y - 1}") == 0)
+            else if (CommonTools.GetTheInfoOfLevel($"{levelVector3.x}_{levelVector3.y - 1}") == 0)
             {
                 return;
             }
@@ -150,7 +150,7 @@ public class LevelManager : MonoBehaviour
         // progress yet. This keeps guides from appearing ahead of the player.
         if (CommonTools.GetTheLevel(level).x > 1)
         {
-            if (CommonTools.GetTheInfoOfLevel(string.Format($"{CommonTools.GetTheLevel(level).x - 1}")) <= 0)
+            if (CommonTools.GetTheInfoOfLevel($"{CommonTools.GetTheLevel(level).x - 1}") <= 0)
             {
                 action?.Invoke();
                 yield break;
@@ -246,7 +246,7 @@ public class LevelManager : MonoBehaviour
             DataEncryption.Set("ShowTheFirstPlayThisGameGift", 1);
             ConnectServer.StartUpdatePay("1!188!" + PlayerDataUtil.GetNowTime());
             DataEyeStatistics.sendCoin("新手礼包", 188L, CommonTools.Jewel);
-            PlayerDataUtil.SetCommitDataType(32);
+            PlayerDataUtil.SetCommitDataType(DatTypeNeed.DataTypeDiamon);
             PlayerDataUtil.LogError("上传新手礼包");
             CommonTools.ShowTheTipsForGetObject(
                 CSVDataInfo.Language(148),
@@ -297,7 +297,7 @@ public class LevelManager : MonoBehaviour
         // map-lock follow-up is skipped. Otherwise both markers are hidden and the follow-up runs.
         CommonTools.ShowTheGuideUI(CommonTools.GetAllLeadTakjInfos(3), () =>
         {
-            if (GuideUiManager.GetGuideMsg($"lead{3}") != 0)
+            if (GuideUiManager.GetGuideMsg("lead3") != 0)
             {
                 action?.Invoke();
             }
@@ -427,12 +427,12 @@ public class LevelManager : MonoBehaviour
                     CommonTools.ShowTheTipsForGetObject(CSVDataInfo.Language(148),
                         CSVDataInfo.Language(151)
                             .Replace("@",
-                                CSVDataInfo.Language(CSVDataInfo.ToolsPurchaseInfo[4].ToolsNameLanguageIndex) + "," +
-                                CSVDataInfo.Language(CSVDataInfo.ToolsPurchaseInfo[3].ToolsNameLanguageIndex))
+                                CSVDataInfo.Language(CSVDataInfo.ToolsPurchaseInfo[(int)PropsType.P].ToolsNameLanguageIndex) + "," +
+                                CSVDataInfo.Language(CSVDataInfo.ToolsPurchaseInfo[(int)PropsType.HVPOPPING].ToolsNameLanguageIndex))
                             .Replace("#", 1.ToString()), string.Empty,
                         new[]
                         {
-                            CSVDataInfo.ToolsPurchaseInfo[4].ToolsIcon, CSVDataInfo.ToolsPurchaseInfo[3].ToolsIcon,
+                            CSVDataInfo.ToolsPurchaseInfo[(int)PropsType.P].ToolsIcon, CSVDataInfo.ToolsPurchaseInfo[(int)PropsType.HVPOPPING].ToolsIcon,
                         }, action);
                 }
                 else
@@ -450,7 +450,7 @@ public class LevelManager : MonoBehaviour
                 // UI.
                 _trans.GetComponentInChildren<SpriteRenderer>().sortingOrder =
                     CommonTools.GetTheCanvas().sortingOrder + 10;
-                _trans.position = MapUiManager.Instance.GetButtonOnBottomPosVector3(2) + new Vector3(0, 0.5f);
+                _trans.position = MapUiManager.Instance.GetButtonOnBottomPosVector3(MapUiManager.ButtonShop) + new Vector3(0, 0.5f);
                 MapUiManager.Instance.SetTheShopButtonState(true);
             });
     }
@@ -575,7 +575,7 @@ public class LevelManager : MonoBehaviour
             () =>
             {
                 eff_zhishi.gameObject.SetActive(true);
-                eff_zhishi.position = MapUiManager.Instance.GetButtonOnBottomPosVector3(5) + new Vector3(0, 0.5f);
+                eff_zhishi.position = MapUiManager.Instance.GetButtonOnBottomPosVector3(MapUiManager.ButtonActivity) + new Vector3(0, 0.5f);
                 eff_zhishi.localScale = Vector3.one * 0.82f;
             });
     }
@@ -650,20 +650,20 @@ public class LevelManager : MonoBehaviour
     public IEnumerator ShowThe16LevelLeaderForOther(UnityAction action = null)
     {
         yield return new WaitForSeconds(0.1f);
-        var index0 = CommonTools.CreatAParticle(transform, "eff_zhishi", 10);
+        var marker = CommonTools.CreatAParticle(transform, "eff_zhishi", 10);
 
-        index0.gameObject.SetActive(false);
+        marker.gameObject.SetActive(false);
         CommonTools.ShowTheGuideUI(CommonTools.GetAllLeadTakjInfos(11),
             () =>
             {
-                index0.gameObject.SetActive(false);
+                marker.gameObject.SetActive(false);
                 action?.Invoke();
             },
             () =>
             {
-                index0.gameObject.SetActive(true);
-                index0.position = MapUiManager.Instance.GetButtonOnBottomPosVector3(5) + new Vector3(0, 0.5f);
-                index0.localScale = Vector3.one * 0.82f;
+                marker.gameObject.SetActive(true);
+                marker.position = MapUiManager.Instance.GetButtonOnBottomPosVector3(MapUiManager.ButtonActivity) + new Vector3(0, 0.5f);
+                marker.localScale = Vector3.one * 0.82f;
             });
     }
 

@@ -180,7 +180,7 @@ public class LoginManager : MonoBehaviour {
 		CommonTools.HumanSoundDes("s_moon_002");
 		// UserType 0 marks a guest. StartGame, SaveUserName and the failure handlers all branch on
 		// this value.
-		PlayerDataUtil.UserType = 0;
+		PlayerDataUtil.UserType = ConnectServer.USER_TYPE_TOURST;
 		string deviceId = PlayerDataUtil.GetDeviceID();
 		PlayerDataUtil.LogError ("游客登陆==="+deviceId);
 		// A guest logs in with the device ID as its identity, together with the local data version
@@ -202,12 +202,12 @@ public class LoginManager : MonoBehaviour {
 		SetLogingButton();
 		ShowLoding();
 		CommonTools.HumanSoundDes("s_moon_002");
-		// This relies on the cached "type,openId" format: tt[0] is the user type and tt[1] the
-		// openId. A value without a comma, or with a non-numeric type, throws here.
-		string[] tt = PlayerDataUtil.GetOpenId().Split(',');
-		PlayerDataUtil.UserType = short.Parse(tt[0]);
-		PlayerDataUtil.LogError ("用户缓存登陆==="+tt[0]+"          "+tt[1]);
-		ConnectServer.LoginUser(LoginCliendDataUserSuccess, LoginCliendDataUserFail, MessageSend.SetLoginCommon(tt[1], short.Parse(tt[0]), PlayerDataUtil.GetDataVersion(tt[1])));
+		// This relies on the cached "type,openId" format: openIdParts[0] is the user type and
+		// openIdParts[1] the openId. A value without a comma, or with a non-numeric type, throws here.
+		string[] openIdParts = PlayerDataUtil.GetOpenId().Split(',');
+		PlayerDataUtil.UserType = short.Parse(openIdParts[0]);
+		PlayerDataUtil.LogError ("用户缓存登陆==="+openIdParts[0]+"          "+openIdParts[1]);
+		ConnectServer.LoginUser(LoginCliendDataUserSuccess, LoginCliendDataUserFail, MessageSend.SetLoginCommon(openIdParts[1], short.Parse(openIdParts[0]), PlayerDataUtil.GetDataVersion(openIdParts[1])));
     }
 
 	private void RequestLoginRetLogin() {
@@ -324,8 +324,8 @@ public class LoginManager : MonoBehaviour {
 	private void CancelLoginEvent() {
 		// The listener IDs 209 and 208 belong to the connection layer. They are removed before the
 		// buttons are reset.
-		ConnectMessageEvents.RemoveDataListening (209);
-		ConnectMessageEvents.RemoveConnectListening (208);
+		ConnectMessageEvents.RemoveDataListening (NetOpCode.ACCOUNT_LOGIN_RESPONSE);
+		ConnectMessageEvents.RemoveConnectListening (NetOpCode.ACCOUNT_LOGIN_REQUEST);
 		SetLoginButton ();
 	}
 
@@ -355,9 +355,9 @@ public class LoginManager : MonoBehaviour {
                 // a stored type of 61 with keys present becomes 63.
                 PlayerDataUtil.MemoryCommitDataType = PlayerDataUtil.GetBaseFileCommitDataType();
                 ConnectServer.StartUpdatePay(null);
-                if ((PlayerDataUtil.MemoryCommitDataType & 2) != 2 && CommonTools.LevelKeysForThisGame.Count > 0) {
+                if ((PlayerDataUtil.MemoryCommitDataType & DatTypeNeed.DataTypeMap) != DatTypeNeed.DataTypeMap && CommonTools.LevelKeysForThisGame.Count > 0) {
                     PlayerDataUtil.LogError("登陆发现有没上传的地图1");
-                    PlayerDataUtil.SetCommitDataType(2);
+                    PlayerDataUtil.SetCommitDataType(DatTypeNeed.DataTypeMap);
                 }
                 // Auto-upload is switched on only after the commit type has been settled.
                 ConnectServer.isAutoUpdate = true;
@@ -408,10 +408,10 @@ public class LoginManager : MonoBehaviour {
 		if (login.loginResult == 1) {
             PlayerDataUtil.MemoryCommitDataType = PlayerDataUtil.GetBaseFileCommitDataType();
             ConnectServer.StartUpdatePay(null);
-            if ((PlayerDataUtil.MemoryCommitDataType & 2) != 2 && CommonTools.LevelKeysForThisGame.Count > 0)
+            if ((PlayerDataUtil.MemoryCommitDataType & DatTypeNeed.DataTypeMap) != DatTypeNeed.DataTypeMap && CommonTools.LevelKeysForThisGame.Count > 0)
             {
                 PlayerDataUtil.LogError("登陆发现有没上传的地图2");
-                PlayerDataUtil.SetCommitDataType(2);
+                PlayerDataUtil.SetCommitDataType(DatTypeNeed.DataTypeMap);
             }
             PlayerDataUtil.isLogin = true;
 			ConnectServer.isAutoUpdate = true;
@@ -429,7 +429,7 @@ public class LoginManager : MonoBehaviour {
             // launch is recorded first so the clock check can later spot time going backwards.
             CheckLogoutuserData();
             // Only a guest gets a default name when offline. Account names come from the channel.
-            if(PlayerDataUtil.UserType == 0) {
+            if(PlayerDataUtil.UserType == ConnectServer.USER_TYPE_TOURST) {
 				SaveUserName(0);
 			}
 			StartGame();
@@ -448,7 +448,7 @@ public class LoginManager : MonoBehaviour {
 			ConnectServer.isAutoUpdate = false;
             PlayerDataUtil.LogError ("断网或其他原因登录失败，继续游戏2");
             CheckLogoutuserData ();
-            if(PlayerDataUtil.UserType == 0) {
+            if(PlayerDataUtil.UserType == ConnectServer.USER_TYPE_TOURST) {
 				SaveUserName(0);
 			}
 			StartGame();
@@ -465,13 +465,13 @@ public class LoginManager : MonoBehaviour {
 	private void StartGame() {
 		DataEyeStatistics.GameStatisticsNumBeforeLogin ("大地图");
 		// Guests are reported to DataEye by device ID and accounts by their cached user ID.
-		if (PlayerDataUtil.UserType == 0) {
+		if (PlayerDataUtil.UserType == ConnectServer.USER_TYPE_TOURST) {
 			DCAccount.login(PlayerDataUtil.GetDeviceID());
 		} else {
 			DCAccount.login(PlayerDataUtil.GetUserId() + "");
 		}
 
-		LoadingManager.LoadLevel("1", false);
+		LoadingManager.LoadLevel(SceneManager.SceneMap, false);
 	}
 
 	/// <summary>
@@ -482,7 +482,7 @@ public class LoginManager : MonoBehaviour {
 		// Guests always continue offline. An account continues offline only if the channel result
 		// is null or matches the cached openId. A different open_id means the player just
 		// authorized a new account, so the buttons are reset instead.
-		if (PlayerDataUtil.UserType == 0) {
+		if (PlayerDataUtil.UserType == ConnectServer.USER_TYPE_TOURST) {
 			PlayerDataUtil.isLogin = false;
 			ConnectServer.isAutoUpdate = false;
             PlayerDataUtil.LogError ("断网或其他原因登录失败，继续游戏3");
@@ -582,7 +582,7 @@ public class LoginManager : MonoBehaviour {
 		// The name is set only when the server has no saved data (dataVersion 0). An existing save
 		// keeps its name.
 		if(version == 0) {
-			if(PlayerDataUtil.UserType == 0) {
+			if(PlayerDataUtil.UserType == ConnectServer.USER_TYPE_TOURST) {
 				// Only the built-in default guest name is replaced. A guest who renamed keeps
 				// their name.
 				if(PlayerDataUtil.GetUserName().Equals("美少女玩家")) {
@@ -712,7 +712,7 @@ public class LoginManager : MonoBehaviour {
 		PlayerDataUtil.isLogin = false;
 		string deviceId = PlayerDataUtil.GetDeviceID();
 		PlayerDataUtil.LogError ("绑定登陆游客账号=="+deviceId);
-		ConnectServer.LoginUser(success, fail, MessageSend.SetLoginCommon(deviceId, 0, PlayerDataUtil.GetDataVersion(deviceId)));
+		ConnectServer.LoginUser(success, fail, MessageSend.SetLoginCommon(deviceId, ConnectServer.USER_TYPE_TOURST, PlayerDataUtil.GetDataVersion(deviceId)));
 	}
 
 	/// <summary>
@@ -737,10 +737,10 @@ public class LoginManager : MonoBehaviour {
 		if (login.loginResult == 1) {
             PlayerDataUtil.MemoryCommitDataType = PlayerDataUtil.GetBaseFileCommitDataType();
             ConnectServer.StartUpdatePay(null);
-            if ((PlayerDataUtil.MemoryCommitDataType & 2) != 2 && CommonTools.LevelKeysForThisGame.Count > 0)
+            if ((PlayerDataUtil.MemoryCommitDataType & DatTypeNeed.DataTypeMap) != DatTypeNeed.DataTypeMap && CommonTools.LevelKeysForThisGame.Count > 0)
             {
                 PlayerDataUtil.LogError("登陆发现有没上传的地图3");
-                PlayerDataUtil.SetCommitDataType(2);
+                PlayerDataUtil.SetCommitDataType(DatTypeNeed.DataTypeMap);
             }
             PlayerDataUtil.isLogin = true;
 			ConnectServer.isAutoUpdate = true;
@@ -787,7 +787,7 @@ public class LoginManager : MonoBehaviour {
 			PlayerDataUtil.isLogin = true;
 			// The rest of the bind runs as the guest. UserType is forced to 0 here for
 			// SaveUserName and the checks that follow.
-			PlayerDataUtil.UserType = 0;
+			PlayerDataUtil.UserType = ConnectServer.USER_TYPE_TOURST;
 			SaveUser();
 			SaveUserName(login.role.dataVersion);
 			if (CheckLogoutTourstData ()) {
@@ -957,8 +957,8 @@ public class LoginManager : MonoBehaviour {
                 {
                     keys.Add(login.role.maps[i].mapId);
                 }
-                DataEncryption.SetDatasInList("KeyOfForCurLevelString_", keys);
-                type |= 2;
+                DataEncryption.SetDatasInList(CommonTools.KeyOfForCurLevelString, keys);
+                type |= DatTypeNeed.DataTypeMap;
             }
             PlayerDataUtil.SetCommitDataType(type);
             SyncSure();
@@ -1108,22 +1108,22 @@ public class LoginManager : MonoBehaviour {
     {
         List<long> outLineTimes = PlayerDataUtil.GetOutLineTimes();
         PlayerDataUtil.LogError("单机运行游戏的次数==" + outLineTimes.Count);
-        long ss = 0;
-        bool sss = false;
+        long lastTime = 0;
+        bool isError = false;
         // The current time is appended so a clock set back since the last offline launch is also
         // caught. A list of [1000, 5000] plus now=3000 returns true. An empty list never does.
         outLineTimes.Add (PlayerDataUtil.DateTimeNowToMillisecond ());
         for (int i = 0; i < outLineTimes.Count; i ++) {
             PlayerDataUtil.LogError ("单机运行游戏==" + outLineTimes[i]);
             // The launch times must never decrease. The first drop marks a clock change.
-            if (ss <= outLineTimes [i]) {
-                ss = outLineTimes [i];
+            if (lastTime <= outLineTimes [i]) {
+                lastTime = outLineTimes [i];
 			} else {
-				sss = true;
+				isError = true;
 				break;
 			}
 		}
-		return sss;
+		return isError;
     }
 
     /// <summary>
