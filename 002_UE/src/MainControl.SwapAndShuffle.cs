@@ -288,7 +288,7 @@ public partial class MainControl : MonoBehaviour
         }
 
         //乱排
-        int position_x = allElements.Count;
+        int elementCount = allElements.Count;
 
         // Every tenth retry yields one frame so a long chain of reshuffles does not stall a single
         // frame.
@@ -299,7 +299,7 @@ public partial class MainControl : MonoBehaviour
 
         // Shuffle by picking a random remaining element for each saved position in order; each
         // element is placed exactly once, since it is removed from the pool after being picked.
-        for (int i = 0; i < position_x; i++)
+        for (int i = 0; i < elementCount; i++)
         {
             int randomIndex = Random.Range(0, allElements.Count);
             SelfInfo si = allElements[randomIndex];
