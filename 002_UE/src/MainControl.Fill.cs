@@ -38,8 +38,8 @@ public partial class MainControl : MonoBehaviour {
         }
         //寻找满足其他列可生成得格子
         for (int i = 0; i < emptyOtherL.Count; i++) {
-            int maxValue = -1;
-            int minValue = -1;
+            int fillX = -1;
+            int fillY = -1;
             // Scans upward from each such cell until an inactive, obstacle, exit or entrance cell;
             // the highest empty cell found is remembered and filled first.
             for (int j = 1; j <= emptyOtherL[i].y; j++) {
@@ -48,17 +48,17 @@ public partial class MainControl : MonoBehaviour {
                         break;
                     } else {
                         if (mapInfo[emptyOtherL[i].x, emptyOtherL[i].y - j].ele == null) {
-                            maxValue = emptyOtherL[i].x;
-                            minValue = emptyOtherL[i].y - j;
+                            fillX = emptyOtherL[i].x;
+                            fillY = emptyOtherL[i].y - j;
                         }
                     }
                 }
             }
-            if (maxValue != -1) {
+            if (fillX != -1) {
                 // m is put in breakList for the 0.05 s the other column fills, so that fill does
                 // not come back and start this column again, which would loop.
                 breakList.Add(m);//防止当前点循环
-                StartCoroutine(FillEleM(maxValue, minValue));
+                StartCoroutine(FillEleM(fillX, fillY));
                 yield return new WaitForSeconds(0.05f);
                 breakList.Clear();
                 // The current cell is queued again because the other column's fill may still leave
@@ -421,9 +421,9 @@ public partial class MainControl : MonoBehaviour {
         List<List<SelfInfo>> result = new List<List<SelfInfo>>();
         // Sums i+j run from 0 to M+N-2, so M+N diagonals is one more than needed and the last list
         // is always empty.
-        int m = M + N;
+        int diagonalCount = M + N;
         if (type == 0) {
-            for (int l = 0; l < m; l++) {
+            for (int l = 0; l < diagonalCount; l++) {
                 List<SelfInfo> item = new List<SelfInfo>();
                 for (int i = 0; i < M; i++) {
                     for (int j = 0; j < N; j++) {
@@ -443,7 +443,7 @@ public partial class MainControl : MonoBehaviour {
                 result.Add(item);
             }
         } else {
-            for (int l = m - 1; l >= 0; l--) {
+            for (int l = diagonalCount - 1; l >= 0; l--) {
                 List<SelfInfo> item = new List<SelfInfo>();
                 for (int i = 0; i < M; i++) {
                     for (int j = 0; j < N; j++) {
