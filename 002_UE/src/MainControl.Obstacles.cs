@@ -259,17 +259,17 @@ public partial class MainControl : MonoBehaviour
     /// </summary>
     void RemoveEleObs(int x, int y, bool isRound = false)
     {
-        string tag = mapInfo[x, y].ele.eleInfo.eleType;
+        string eleType = mapInfo[x, y].ele.eleInfo.eleType;
 
-        if (tag == "warp")
+        if (eleType == "warp")
         {
             StartCoroutine(RemoveWarp(x, y, isRound));
         }
-        else if (tag == "mask")
+        else if (eleType == "mask")
         {
             StartCoroutine(RemoveMask(x, y, isRound));
         }
-        else if (tag == "demon")
+        else if (eleType == "demon")
         {
             StartCoroutine(RemoveDemon(x, y, isRound));
         }
