@@ -413,7 +413,7 @@ public partial class MainControl : MonoBehaviour
     /// <param name="info"></param>
     private void OnDemonActio(DemonInfo info)
     {
-        bool moveCount = false;
+        bool hasMoved = false;
         int i = 0;
         List<SelfInfo> tar = FindAllNormalEle();
         List<SelfInfo> specials = FindAllSpecial();
@@ -464,7 +464,7 @@ public partial class MainControl : MonoBehaviour
             {
                 continue;
             }
-            moveCount = true;
+            hasMoved = true;
 
             int x = dInfo.x;
             int y = dInfo.y;
@@ -482,7 +482,7 @@ public partial class MainControl : MonoBehaviour
         #endregion
         // If no demon moved, the chain continues at once. Otherwise the demon's callback is
         // expected after the refill that follows.
-        if (!moveCount)
+        if (!hasMoved)
         {
             info.actionCallBack();
         }
@@ -571,13 +571,13 @@ public partial class MainControl : MonoBehaviour
     /// <param name="info"></param>
     private void OnMaskAction(BlackMaskInfo info)
     {
-        bool moveCount = false;
+        bool hasMoved = false;
         int i = 0;
-        // When moveCount is 0, wreckage does not move this turn. moveCount is still set to true so
+        // When moveCount is 0, wreckage does not move this turn. hasMoved is still set to true so
         // the step waits for the wreckage callback instead of firing it here.
         if (taskInfo.maskInfo.moveCount == 0)
         {
-            moveCount = true;//解决残骸不移动的问题,保证残骸对战局的监听
+            hasMoved = true;//解决残骸不移动的问题,保证残骸对战局的监听
         }
         while (i < info.allMasks.Count)
         {
@@ -619,7 +619,7 @@ public partial class MainControl : MonoBehaviour
                 {
                     temp.Play(HeroState.ATTACK);
                     StartCoroutine(SpreadObstacleCoro(CSVDataInfo.EleInfo.FirstOrDefault(item => { return item.code == "48"; }), temp.x, temp.y, ran.x, ran.y, info));
-                    moveCount = true;
+                    hasMoved = true;
                 }
                 else if (temp.eleInfo.code == "102")
                 {
@@ -688,7 +688,7 @@ public partial class MainControl : MonoBehaviour
                                     continue;
                                 }
                                 ExchangeEle(maskXIndex, maskYIndex, mi.x, mi.y);
-                                moveCount = true;
+                                hasMoved = true;
                                 mapInfo[maskXIndex, maskYIndex].ele.tran.DOMove(mapInfo[maskXIndex, maskYIndex].pos, 0.2f).SetEase(ease).OnComplete(delegate ()
                                 {
                                     mapInfo[maskXIndex, maskYIndex].ele.CheckOnCompleteMoveEvent(0);
@@ -744,7 +744,7 @@ public partial class MainControl : MonoBehaviour
         }
         // Without a move, or during the game-over pass, the step calls back here. Otherwise the
         // tween/attack path is relied on to call back.
-        if (!moveCount || isShowZB)
+        if (!hasMoved || isShowZB)
         {
             info.actionCallBack();
         }
@@ -756,7 +756,7 @@ public partial class MainControl : MonoBehaviour
     /// <returns></returns>
     private bool IsEmptyToFill()
     {
-        bool temp = false;
+        bool hasFillable = false;
         List<MapIndex> mis = new List<MapIndex>();
         for (int i = 0; i < M; i++)
         {
@@ -776,7 +776,7 @@ public partial class MainControl : MonoBehaviour
                     if (canF)
                     {
                         mis.Add(new MapIndex(i, j));
-                        temp = true;
+                        hasFillable = true;
                     }
                 }
 
@@ -784,13 +784,13 @@ public partial class MainControl : MonoBehaviour
         }
         // Fill starts only when at least one empty cell has a fill path. Cells with no source stay
         // empty and do not count as unsettled.
-        if (temp)
+        if (hasFillable)
         {
             fillEleList.AddRange(mis);
             OnCompleteFill();
         }
        
-        return temp;
+        return hasFillable;
     }
 
     /// <summary>
