@@ -406,12 +406,12 @@ public partial class MainControl : MonoBehaviour
         //等待初始化结束再检测能否构成特殊元素：false则局部重随,是否可以消除，否:重绘整体
         if (!IsEmptyCanToFill())
         {
-            int len3 = 0;
+            int rerollCount = 0;
             // When the board has no possible match, all random cells are rerolled, up to 100
             // times. After that the board is kept as it is, even with no move.
-            while (!IsHaveCanCombineEle() && len3 < 100)
+            while (!IsHaveCanCombineEle() && rerollCount < 100)
             {
-                len3++;
+                rerollCount++;
                 Debug.Log("can not combine , to refresh  start ....... !");
                 for (int i = 0; i < list_indexs.Count; i++)   //可更改元素格
                 {
