@@ -16,7 +16,7 @@ public class MissionInfoChange {
 	/// <summary>
 	/// Every list column is split on this character, so "1/5/10" gives 1, 5 and 10.
 	/// </summary>
-	public char a='/';
+	public char separator='/';
 	public MissionInfoChange(MissionInfo info)
 	{
 		Level = new List<int>();
@@ -27,17 +27,17 @@ public class MissionInfoChange {
 		Missiondescription = info.Missiondescription;
 		Requirement = info.Requirement;
 		// An empty or non-numeric part makes int.Parse throw, and the row fails to build.
-		string[] ss = info.Level.Split (a);
+		string[] ss = info.Level.Split (separator);
 		for(int i=0;i<ss.Length;i++)
 		{
 			Level.Add (int.Parse (ss[i]));
 		}
-		ss = info.Count.Split (a);
+		ss = info.Count.Split (separator);
 		for(int i=0;i<ss.Length;i++)
 		{
 			Count.Add (int.Parse (ss[i]));
 		}
-		ss = info.Award.Split (a);
+		ss = info.Award.Split (separator);
 		for(int i=0;i<ss.Length;i++)
 		{
 			Award.Add (int.Parse (ss[i]));
