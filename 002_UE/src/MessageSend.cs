@@ -643,21 +643,21 @@ public class NetAllMissionInfo : ConnectEventData
 
     public override string ToString()
     {
-        string tmp = string.Empty;
+        string result = string.Empty;
         //之前的任务拼接
         foreach (var item in MissionInfo)
         {
             // Each mission is written as "id,index,whole,count+". Whole is 1 or 0 and the trailing
             // '+' ends every entry. For example 100,1,1,20+101,2,0,0+.
-            tmp += item.missionid + "," + item.index + "," + (item.IsWhole ? "1" : "0") + "," + item.count + "+";
+            result += item.missionid + "," + item.index + "," + (item.IsWhole ? "1" : "0") + "," + item.count + "+";
 
         }
 
-        string tmp1 = string.Empty;
+        string changeText = string.Empty;
         //之前任务对应的收集拼接
         foreach (var item in ChangeInfo)
         {
-            tmp1 += item.Changeid + "," + item.index + "+";
+            changeText += item.Changeid + "," + item.index + "+";
         }
 
 
@@ -665,25 +665,25 @@ public class NetAllMissionInfo : ConnectEventData
         // Sections are separated by '$' in this order: missions-changes, clock-in "active,count",
         // FirstCome, timed shop entries, IsFirstCome, and energy "count,time". FromToString reads
         // them back by these same positions, so the order here must not change.
-        tmp += "-" + tmp1 + "$" + CommonTools.ClockInActive + "," + CommonTools.ClockInCount + "$" + CommonTools.FirstCome + "$";
+        result += "-" + changeText + "$" + CommonTools.ClockInActive + "," + CommonTools.ClockInCount + "$" + CommonTools.FirstCome + "$";
 
         foreach (var itemData in CSVDataInfo.TimeShopMsgInfos)
         {
             int num = TimeShopManager.GetGiftLastTime(itemData.ID, itemData.Buycount);
             // Each shop entry is "id,remaining,version" ending in 'z'. The 'z' terminator is how
             // FromToString tells this list form apart from the single-entry form.
-            tmp += itemData.ID + "," + num + "," + TimeShopManager.GiftVersion + "z";
+            result += itemData.ID + "," + num + "," + TimeShopManager.GiftVersion + "z";
         }
-        tmp = tmp + "$" + NewGiftManager.IsFirstCome;
+        result = result + "$" + NewGiftManager.IsFirstCome;
 
         int checkCount = DataEncryption.Get<int>(EnergyInfo.infKeyTime, 0);
         // When no time is stored, the current time in milliseconds is saved instead, so the field
         // is never empty.
         long checkTime = DataEncryption.Get<long>(EnergyInfo.curTimeKey, PlayerDataUtil.DateTimeNowToMillisecond());
-        tmp = tmp + "$" + checkCount + "," + checkTime;
+        result = result + "$" + checkCount + "," + checkTime;
 
 
-        return tmp;
+        return result;
     }
 
     //FromToString 格式为100,1,1,20,200,20,0，第一位为任务ID
