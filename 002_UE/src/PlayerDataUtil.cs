@@ -109,8 +109,8 @@ public class PlayerDataUtil
 	/// </summary>
 	public static void UpdateNewPackageRemoveData()
 	{
-		string @string = UnityEngine.PlayerPrefs.GetString("PackageVersion", "1.0.0");
-		string text = @string;
+		string packageVersion = UnityEngine.PlayerPrefs.GetString("PackageVersion", "1.0.0");
+		string text = packageVersion;
 		if (text != null)
 		{
 			if (text == "1.0.0")
@@ -1230,10 +1230,10 @@ public class PlayerDataUtil
 				}
 			}
 			// The server sends the highest main-line index, and the stored value is one past it.
-			int num11 = data.role.maxMainLineIndex + 1;
-			if (!string.IsNullOrEmpty(num11.ToString()))
+			int nextLevel = data.role.maxMainLineIndex + 1;
+			if (!string.IsNullOrEmpty(nextLevel.ToString()))
 			{
-				CommonTools.SetThePrepareLastLevel(num11.ToString());
+				CommonTools.SetThePrepareLastLevel(nextLevel.ToString());
 			}
 			DataEncryption.Set("ButterflyForLevelLock_", role.sceneMark);
 			if (!string.IsNullOrEmpty(role.lastMap))
@@ -1276,11 +1276,11 @@ public class PlayerDataUtil
 		float volumeSound = SoundControl.Instance.VolumeSound;
 		float volumeSoundBG = SoundControl.Instance.VolumeSoundBG;
 		UnityEngine.Debug.Log("清除所有的数据-------");
-		string @string = UnityEngine.PlayerPrefs.GetString("PackageVersion", "1.0.0");
-		string string2 = UnityEngine.PlayerPrefs.GetString("TimeDifference", "nul");
+		string packageVersion = UnityEngine.PlayerPrefs.GetString("PackageVersion", "1.0.0");
+		string timeDifference = UnityEngine.PlayerPrefs.GetString("TimeDifference", "nul");
 		UnityEngine.PlayerPrefs.DeleteAll();
-		UnityEngine.PlayerPrefs.SetString("TimeDifference", string2 + string.Empty);
-		UnityEngine.PlayerPrefs.SetString("PackageVersion", @string);
+		UnityEngine.PlayerPrefs.SetString("TimeDifference", timeDifference + string.Empty);
+		UnityEngine.PlayerPrefs.SetString("PackageVersion", packageVersion);
 		SoundControl.Instance.VolumeSound = volumeSound;
 		SoundControl.Instance.VolumeSoundBG = volumeSoundBG;
 	}
@@ -1345,17 +1345,17 @@ public class PlayerDataUtil
 
 	public static void SetFileCommitDataType(short version)
 	{
-		short num = version;
-		if (num != -1)
+		short commitType = version;
+		if (commitType != -1)
 		{
-			short num2 = GetBaseFileCommitDataType();
-			if (num2 == -1)
+			short savedType = GetBaseFileCommitDataType();
+			if (savedType == -1)
 			{
-				num2 = 0;
+				savedType = 0;
 			}
-			num = AddType(num2, version);
+			commitType = AddType(savedType, version);
 		}
-		setBaseFileCommitDataType(num);
+		setBaseFileCommitDataType(commitType);
 	}
 
 	public static void setBaseFileCommitDataType(short newVersion)
