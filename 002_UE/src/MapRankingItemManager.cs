@@ -72,7 +72,7 @@ public class MapRankingItemManager : MonoBehaviour
                 {
                     // Example: place 58 puts 8 in rangking12 and 5 in rangking13.
                     int units = id % 10;
-                    int tens = (int) (id / 10);
+                    int tens = id / 10;
                     SetNumImage(units, rangking12);
                     SetNumImage(tens, rangking13);
                     ranking11.gameObject.SetActive(false);
