@@ -102,10 +102,10 @@ public static class MessageReceive
             }
 
             byte start = (byte) buffer.GetByte();
-            if (start == (byte) 0x55)
+            if (start == 0x55)
             {
                 byte end = (byte) buffer.GetByte();
-                if (end == (byte) 0x41)
+                if (end == 0x41)
                 {
                     break;
                 }
