@@ -798,7 +798,7 @@ public partial class MainControl : MonoBehaviour
         fillQueue.Enqueue("exchange");
         // Special results fire in groups of three per pause. Normal and add5 results wait
         // rainbowPaintForSpeTime*0.8 after each tile, though tars is empty for them.
-        bool isPop = (eleInfoCha.eleType == "popping" || eleInfoCha.eleType == "h" || eleInfoCha.eleType == "v") ? true : false;
+        bool isPop = eleInfoCha.eleType == "popping" || eleInfoCha.eleType == "h" || eleInfoCha.eleType == "v";
         Color color = GetColor(eleInfoTar.tag, 1);
         List<SelfInfo> tars = new List<SelfInfo>();
         for (int i = 0; i < M; i++)

@@ -263,7 +263,7 @@ public partial class MainControl : MonoBehaviour
                     // p_desSpec is a percentage from 1 to 100 that the boss targets special
                     // elements first. A value of -1 puts normal and special elements into one
                     // pool.
-                    bool ifUse = Random.Range(1, 101) <= taskInfo.bossInfo.basicInfo.p_desSpec ? true : false;
+                    bool ifUse = Random.Range(1, 101) <= taskInfo.bossInfo.basicInfo.p_desSpec;
                     bool hasMix = false;
                     if (ifUse)
                     {
@@ -421,7 +421,7 @@ public partial class MainControl : MonoBehaviour
         List<SelfInfo> arr = tar;
         // This uses the boss's p_desSpec value and the same pool rules as the boss action, except
         // that -1 sets hasMix, so no second merge happens.
-        bool ifUse = Random.Range(1, 101) <= taskInfo.bossInfo.basicInfo.p_desSpec ? true : false;
+        bool ifUse = Random.Range(1, 101) <= taskInfo.bossInfo.basicInfo.p_desSpec;
         bool hasMix = false;
         if (ifUse)
         {
