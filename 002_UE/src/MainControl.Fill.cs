@@ -610,7 +610,7 @@ public partial class MainControl : MonoBehaviour {
         }
         if (pt == PropsType.SCOREP) {
             Timer.createTimer("tools").startTiming(1.2f, () => {
-                ResourceManager.Instance.GetEffect("eff_yinfu", null, Vector3.up * 0);
+                ResourceManager.Instance.GetEffect("eff_yinfu", null, Vector3.zero);
                 SoundControl.Instance.PlaySound(SoundInfo.tool_bayinhe, 0.7f);
             });
         }
@@ -661,7 +661,7 @@ public partial class MainControl : MonoBehaviour {
     }
 
     public void ToolsShowTheChangeScore() {
-        ResourceManager.Instance.GetEffect("eff_yinfu", null, Vector3.up * 0);
+        ResourceManager.Instance.GetEffect("eff_yinfu", null, Vector3.zero);
         SoundControl.Instance.PlaySound(SoundInfo.tool_bayinhe, 0.7f);
 
         ToolChangeScoreP();
