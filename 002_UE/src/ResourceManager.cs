@@ -179,7 +179,7 @@ public class ResourceManager
 
 	public GameObject GetSmallBg(string resName)
 	{	
-		GameObject res = GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/Grid/"+resName))as GameObject;
+		GameObject res = GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/Grid/"+resName));
 		res.transform.SetParent (pool.transform);
 		return res;
 	}	
