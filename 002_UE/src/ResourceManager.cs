@@ -202,9 +202,7 @@ public class ResourceManager
 		
 		// Spawns at the prefab's own stored position and rotation. The overload below repositions
 		// the result.
-		Transform result= pool.Spawn(effs[effName],effs[effName].transform.position,effs[effName].transform.transform.rotation);
-
-		return result;
+		return pool.Spawn(effs[effName],effs[effName].transform.position,effs[effName].transform.transform.rotation);
 	}
 
 	/// <summary>
@@ -421,8 +419,7 @@ public class ResourceManager
 	/// <param name="name">Name.</param>
 	public  static T CreateAndSetTheUi<T>([CanBeNull]Transform parent,string name) where T : Component
 	{
-		T temController = CreateAndSetTheUi(parent,name).GetComponent<T>();
-		return temController;
+		return CreateAndSetTheUi(parent,name).GetComponent<T>();
 	}
 	/// <summary>
 	/// 制作并生产一个对象,并获得相应的组件方法,并获得相应的组件方法
@@ -432,8 +429,7 @@ public class ResourceManager
 	/// <typeparam name="T">The 1st type parameter.</typeparam>
 	public  static T CreateAndSetTheUi<T>([CanBeNull]Transform parent,string name,int siblingIndex) where T : Component
 	{
-		T temController = CreateAndSetTheUi(parent,name,siblingIndex).GetComponent<T>();
-		return temController;
+		return CreateAndSetTheUi(parent,name,siblingIndex).GetComponent<T>();
 	}
 
 	/// <summary>
