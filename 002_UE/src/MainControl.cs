@@ -1382,14 +1382,12 @@ public partial class MainControl : MonoBehaviour
     /// </summary>
     float GetScoreP()
     {
-        int linkCountL = GetLinkCountLimit();
-        return CSVDataInfo.RemoveScores[0].comboGrowup * linkCountL;
+        return CSVDataInfo.RemoveScores[0].comboGrowup * GetLinkCountLimit();
     }
 
     int GetLinkCountLimit()
     {
-        var count = Mathf.Clamp(linkInfo.linkCount - 1, 0, int.MaxValue);
-        return count;
+        return Mathf.Clamp(linkInfo.linkCount - 1, 0, int.MaxValue);
     }
 
 }
