@@ -196,9 +196,7 @@ public partial class MainControl : MonoBehaviour
                     ToWaitCheckIsAllEnd();
                 }
 
-                UnityEngine.Events.UnityAction RunaMoveComplete = () => { };
-
-                taskInfo.runaInfo.ToMoveComplete(lnTran, RunaMoveComplete);
+                taskInfo.runaInfo.ToMoveComplete(lnTran, () => { });
 
                 GameManager.Instance.AddLookLuNaCount(1);
             }
@@ -403,7 +401,7 @@ public partial class MainControl : MonoBehaviour
 
         ResourceManager.Instance.DespawnEle(mapInfo[x, y].cristal.transform);
 
-        var tm = InstantiateEffect("eff_biansexiaochu", null, mapInfo[x, y].pos + Vector3.back);
+        InstantiateEffect("eff_biansexiaochu", null, mapInfo[x, y].pos + Vector3.back);
 
         switch (code)
         {
