@@ -257,8 +257,8 @@ public partial class MainControl : MonoBehaviour
             // A normal tile's colour tag is found in the "normal" tag list, and that index picks
             // the special code of the same colour, so both lists must follow the same order. An
             // unknown tag gives -1 and makes the lookup fail.
-            int a = TaskInfo.relationInfo.tagsDic["normal"].IndexOf(eleInfo.tag);
-            code = TaskInfo.relationInfo.codesDic[eleType][a];
+            int colorIndex = TaskInfo.relationInfo.tagsDic["normal"].IndexOf(eleInfo.tag);
+            code = TaskInfo.relationInfo.codesDic[eleType][colorIndex];
             // When isCheck is false the colour-change effect is shown here. Calls from ToCombine
             // use the default true and show no effect.
             if (!isCheck)
