@@ -297,16 +297,14 @@ public class RoleControl : MonoBehaviour
             if(trBG)
             {
                 Animator anim = trBG.transform.GetComponentInChildren<Animator>();
-                float ABGlength = anim.GetCurrentAnimatorStateInfo(0).length;
-                yield return new WaitForSeconds(ABGlength);
+                yield return new WaitForSeconds(anim.GetCurrentAnimatorStateInfo(0).length);
             }
             else
             {
                 Animator anim = trMove.transform.GetComponentInChildren<Animator>();
                 if(anim)
                 {
-                    float a1 = anim.GetCurrentAnimatorStateInfo(0).length;
-                    yield return new WaitForSeconds(a1);
+                    yield return new WaitForSeconds(anim.GetCurrentAnimatorStateInfo(0).length);
                 }
             }
         }
