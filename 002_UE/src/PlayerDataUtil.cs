@@ -110,10 +110,9 @@ public class PlayerDataUtil
 	public static void UpdateNewPackageRemoveData()
 	{
 		string packageVersion = UnityEngine.PlayerPrefs.GetString("PackageVersion", "1.0.0");
-		string text = packageVersion;
-		if (text != null)
+		if (packageVersion != null)
 		{
-			if (text == "1.0.0")
+			if (packageVersion == "1.0.0")
 			{
 				UnityEngine.Debug.Log("强制更新包，删除存档");
 				UnityEngine.PlayerPrefs.DeleteAll();
@@ -272,8 +271,7 @@ public class PlayerDataUtil
 
 	public static int GetTakePowerNum()
 	{
-		int num = DataEncryption.Get("TakePowerNum", 0);
-		return num;
+		return DataEncryption.Get("TakePowerNum", 0);
 	}
 
 	public static void SetTakePowerNum(int num)
@@ -283,8 +281,7 @@ public class PlayerDataUtil
 
 	public static int GetSharePackageNum()
 	{
-		int num = DataEncryption.Get("SharePackageNum", 0);
-		return num;
+		return DataEncryption.Get("SharePackageNum", 0);
 	}
 
 	public static void SetSharePackageNum(int num)
@@ -299,8 +296,7 @@ public class PlayerDataUtil
 
 	public static int GetGivePowerNum()
 	{
-		int num = DataEncryption.Get("GivePowerNum", 0);
-		return num;
+		return DataEncryption.Get("GivePowerNum", 0);
 	}
 
 	/// <summary>
@@ -980,14 +976,12 @@ public class PlayerDataUtil
 
 	private static string[] GetDataFromString(string str, char ch)
 	{
-		string[] array = str.Split(ch);
-		return array;
+		return str.Split(ch);
 	}
 
 	private static string[] GetDataFromString(string str)
 	{
-		string[] array = str.Split(System.Convert.ToChar("|"));
-		return array;
+		return str.Split(System.Convert.ToChar("|"));
 	}
 
 	/// <summary>
@@ -1293,8 +1287,7 @@ public class PlayerDataUtil
 
 	public static string GetVersionName()
 	{
-		string result = new UnityEngine.AndroidJavaClass("com.privirex.msnzs.MsnzsUtil").CallStatic<string>("GetVersionName");
-		return result;
+		return new UnityEngine.AndroidJavaClass("com.privirex.msnzs.MsnzsUtil").CallStatic<string>("GetVersionName");
 	}
 
 	public static string GetTimeDifference()
