@@ -35,7 +35,7 @@ public class MapIndexForActiveManager : MonoBehaviour
         }
         // This is level 9 of the previous map. Map 0 has no previous map, so it checks its own
         // level 9.
-        var tempLevelIndex = ActiveLevelTools.ActiveLevelNow(_mapId > 0 ? _mapId - 1 : _mapId, 9);
+        var tempLevelIndex = ActiveLevelTools.ActiveLevelNow(_mapId > 0 ? _mapId - 1 : _mapId, ActiveLevelTools.MaxActiveLevel);
         // A map shows once the player has reached it or has cleared the last level of the map
         // before it.
         SetState(ActiveLevelTools.MapIdForActive >= _mapId || CommonTools.GetTheInfoOfLevel(tempLevelIndex) > 0);
@@ -123,7 +123,7 @@ public class MapIndexForActiveManager : MonoBehaviour
         }
         // Levels 1 to 9 of the current active map are counted. The sprite is white only when none
         // of them is uncleared.
-        for (int i = 1; i < 10; i++)
+        for (int i = 1; i <= ActiveLevelTools.MaxActiveLevel; i++)
         {
             var tempLevelIndex = ActiveLevelTools.ActiveLevelNow(ActiveLevelTools.MapIdForActive, i);
             if (CommonTools.GetTheInfoOfLevel(tempLevelIndex) <= 0)
