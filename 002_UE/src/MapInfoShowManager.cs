@@ -30,8 +30,7 @@ public class MapInfoShowManager : MonoBehaviour
         {
             // Any map after map 0 opens once the previous map's level 9 has info above zero. Map 0
             // is always open.
-            var tempLevel = ActiveLevelTools.ActiveLevelNow(typeForOpen - 1, ActiveLevelTools.MaxActiveLevel);
-            if (CommonTools.GetTheInfoOfLevel(tempLevel) > 0)
+            if (CommonTools.GetTheInfoOfLevel(ActiveLevelTools.ActiveLevelNow(typeForOpen - 1, ActiveLevelTools.MaxActiveLevel)) > 0)
             {
                 IsOpenThisNow = true;
             }
