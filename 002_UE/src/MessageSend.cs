@@ -215,8 +215,7 @@ public static class MessageSend
 
         // The data version goes first, then the type. The common block is always appended after
         // these two.
-        int version = PlayerDataUtil.GetDataVersion();
-        buffer.PutInt(version);  //数据版本号
+        buffer.PutInt(PlayerDataUtil.GetDataVersion());  //数据版本号
         buffer.PutShort(type);
 
         buffer.AddIoBuffer(PlayerDataUtil.GetCommonDataForPlay()); //公共参数
