@@ -114,7 +114,7 @@ public class MSDKMessage : MonoBehaviour
                     if (PlayerDataUtil.GetSharePackageNum() > 0)
                     {
                         PlayerDataUtil.SetSharePackageNum(0);
-                        PlayerDataUtil.SetCommitDataType(96);
+                        PlayerDataUtil.SetCommitDataType(DatTypeNeed.DataTypeDiamon | DatTypeNeed.DataTypeExtendData1);
                     }
 
                     break;
@@ -370,7 +370,7 @@ public class MSDKMessage : MonoBehaviour
             if (PlayerDataUtil.GetSharePackageNum() > 0)
             {
                 PlayerDataUtil.SetSharePackageNum(0);
-                PlayerDataUtil.SetCommitDataType(96);
+                PlayerDataUtil.SetCommitDataType(DatTypeNeed.DataTypeDiamon | DatTypeNeed.DataTypeExtendData1);
             }
 
 		}

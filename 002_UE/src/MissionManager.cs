@@ -151,7 +151,7 @@ public class MissionManager : MonoBehaviour
             return;
         }
         CommonTools.SetTheToolsNumInformation(info.Type, CommonTools.GetTheToolsNumInformation(info.Type) + info.No);
-        PlayerDataUtil.SetCommitDataType(8);
+        PlayerDataUtil.SetCommitDataType(DatTypeNeed.DataTypeItem);
         SetDataMsg();
     }
 

@@ -105,7 +105,7 @@ public class PropsManager : MonoBehaviour
             {
                 CommonTools.SetTheToolsNumInformation(propsType, num - 1);
                 DataEyeStatistics.UseTools(propsType, 1, "关卡中使用");
-                PlayerDataUtil.SetCommitDataType(8);
+                PlayerDataUtil.SetCommitDataType(DatTypeNeed.DataTypeItem);
             }
         }
         propsType = PropsType.NONE;
