@@ -1005,7 +1005,7 @@ public class PlayerDataUtil
 	/// </summary>
 	public static void CompensationEnergy(NetAccountLogin login)
 	{
-		if (!string.IsNullOrEmpty(GetKeyTimeStamp(string.Empty)) || login.role.power >= 5)
+		if (!string.IsNullOrEmpty(GetKeyTimeStamp(string.Empty)) || login.role.power >= CommonTools.MaxEnegryNumber)
 		{
 			return;
 		}
@@ -1015,9 +1015,9 @@ public class PlayerDataUtil
 			return;
 		}
 		long num2 = num / 1800000;
-		if (login.role.power + num2 >= 5)
+		if (login.role.power + num2 >= CommonTools.MaxEnegryNumber)
 		{
-			login.role.power = 5;
+			login.role.power = CommonTools.MaxEnegryNumber;
 		}
 		else
 		{
@@ -1065,17 +1065,17 @@ public class PlayerDataUtil
 			SetDataVersion(data.role.dataVersion);
 			// Same offline energy rule as CompensationEnergy. It is applied before energy is
 			// stored, so the stored value already includes the credit.
-			if (string.IsNullOrEmpty(GetKeyTimeStamp(string.Empty)) && data.role.power < 5)
+			if (string.IsNullOrEmpty(GetKeyTimeStamp(string.Empty)) && data.role.power < CommonTools.MaxEnegryNumber)
 			{
 				long num = data.currentServerTime - data.role.clientTime;
 				UnityEngine.Debug.Log("计算登出账号体力回复      服务器当前时间=" + data.currentServerTime + "     最后上传数据时间=" + data.role.clientTime);
 				if (num >= 1800000)
 				{
 					long num2 = num / 1800000;
-					if (data.role.power + num2 >= 5)
+					if (data.role.power + num2 >= CommonTools.MaxEnegryNumber)
 					{
 						UnityEngine.Debug.Log("账号离线回复全部体力");
-						data.role.power = 5;
+						data.role.power = CommonTools.MaxEnegryNumber;
 					}
 					else
 					{
