@@ -593,7 +593,7 @@ public class PlayerDataUtil
 		foreach (CollecTextureInformation item2 in list2)
 		{
 			// Each completed collection image has 9 piece keys, indexed 0 to 8.
-			for (int i = 0; i < 9; i++)
+			for (int i = 0; i < ShowTheCollectionTextureManager.PiecesOfTexture; i++)
 			{
 				string imageKeyForSingleComplete = CommonTools.GetImageKeyForSingleComplete(item2.CollectionCompleteIcon, i);
 				int num = DataEncryption.Get(imageKeyForSingleComplete, 0);
@@ -725,7 +725,7 @@ public class PlayerDataUtil
 			System.Collections.Generic.List<CollecTextureInformation> list2 = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Where(CSVDataInfo.CollecTextureInfo, (CollecTextureInformation item) => !string.IsNullOrEmpty(item.CollectionCompleteIcon)));
 			foreach (CollecTextureInformation item2 in list2)
 			{
-				for (int i = 0; i < 9; i++)
+				for (int i = 0; i < ShowTheCollectionTextureManager.PiecesOfTexture; i++)
 				{
 					string imageKeyForSingleComplete = CommonTools.GetImageKeyForSingleComplete(item2.CollectionCompleteIcon, i);
 					list.Add(imageKeyForSingleComplete);
