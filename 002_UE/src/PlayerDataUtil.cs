@@ -1032,7 +1032,7 @@ public class PlayerDataUtil
 	public static void ServerRemoveClientData(NetAccountLogin data)
 	{
 		RemoveAllData();
-		if (data.accountType != 0)
+		if (data.accountType != ConnectServer.USER_TYPE_TOURST)
 		{
 			SetOpenId(data.accountType + "," + data.devCode);
 		}
@@ -1052,7 +1052,7 @@ public class PlayerDataUtil
 			return;
 		}
 		RemoveAllData();
-		if (data.accountType != 0)
+		if (data.accountType != ConnectServer.USER_TYPE_TOURST)
 		{
 			SetOpenId(data.accountType + "," + data.devCode);
 		}
