@@ -196,9 +196,7 @@ public partial class MainControl : MonoBehaviour
                     ToWaitCheckIsAllEnd();
                 }
 
-                UnityEngine.Events.UnityAction RunaMoveComplete = () => { };
-
-                taskInfo.runaInfo.ToMoveComplete(lnTran, RunaMoveComplete);
+                taskInfo.runaInfo.ToMoveComplete(lnTran, () => { });
 
                 GameManager.Instance.AddLookLuNaCount(1);
             }
@@ -259,17 +257,17 @@ public partial class MainControl : MonoBehaviour
     /// </summary>
     void RemoveEleObs(int x, int y, bool isRound = false)
     {
-        string tag = mapInfo[x, y].ele.eleInfo.eleType;
+        string eleType = mapInfo[x, y].ele.eleInfo.eleType;
 
-        if (tag == "warp")
+        if (eleType == "warp")
         {
             StartCoroutine(RemoveWarp(x, y, isRound));
         }
-        else if (tag == "mask")
+        else if (eleType == "mask")
         {
             StartCoroutine(RemoveMask(x, y, isRound));
         }
-        else if (tag == "demon")
+        else if (eleType == "demon")
         {
             StartCoroutine(RemoveDemon(x, y, isRound));
         }
@@ -403,7 +401,7 @@ public partial class MainControl : MonoBehaviour
 
         ResourceManager.Instance.DespawnEle(mapInfo[x, y].cristal.transform);
 
-        var tm = InstantiateEffect("eff_biansexiaochu", null, mapInfo[x, y].pos + Vector3.back);
+        InstantiateEffect("eff_biansexiaochu", null, mapInfo[x, y].pos + Vector3.back);
 
         switch (code)
         {

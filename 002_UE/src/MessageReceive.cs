@@ -14,72 +14,72 @@ public static class MessageReceive
 
         switch (code)
         {
-            case 209:
+            case NetOpCode.ACCOUNT_LOGIN_RESPONSE:
                 return LoginAccount(code, buffer);
-            case 207:
+            case NetOpCode.ACCOUNT_BIND_RESPONSE:
                 return BindAccount(code, buffer);
-            case 401:
+            case NetOpCode.RECOMMEND_FRIEND_RESPONSE:
                 return RecommendFriend(code, buffer);
-            case 403:
+            case NetOpCode.BROWSE_FRIEND_LIST_RESPONSE:
                 return BrowseFriendList(code, buffer);
-            case 405:
+            case NetOpCode.CREATE_RELATION_RESPONSE:
                 return CreateRelation(code, buffer);
-            case 407:
+            case NetOpCode.AGREE_CREATE_RELATION_RESPONSE:
                 return AgreeCreateRelation(code, buffer);
-            case 409:
+            case NetOpCode.GIVE_ENERGY_TO_FRIEND_RESPONSE:
                 return GiveEnergyFriend(code, buffer);
-            case 411:
+            case NetOpCode.TAKE_ENERGY_FROM_FRIEND_RESPONSE:
                 return TakeEnergyFriend(code, buffer);
-            case 413:
+            case NetOpCode.TAKE_ENERGY_BATCH_RESPONSE:
                 return TakeEnergyBatch(code, buffer);
-            case 415:
+            case NetOpCode.GIVE_ENERGY_BATCH_RESPONSE:
                 return GiveEnergyBatch(code, buffer);
-            case 417:
+            case NetOpCode.DELETE_RELATION_RESPONSE:
                 return DeleteRelation(code, buffer);
-            case 419:
+            case NetOpCode.FIND_ROLE_BY_ROLE_NAME_RESPONSE:
                 return FindFriendByName(code, buffer);
-            case 501:
+            case NetOpCode.ROLE_COMMIT_MAP_DATA_RESPONSE:
                 return CommitMapData(code, buffer);
-            case 423:
+            case NetOpCode.IGNORE_SINGLE_RESPONSE:
                 return IgnoreFriendApply(code, buffer);
-            case 421:
+            case NetOpCode.IGNORE_ALL_RESPONSE:
                 return IgnoreAllFriendApply(code, buffer);
-            case 431:
+            case NetOpCode.BROWSE_FRIENDAPPLY_LIST_RESPONSE:
                 return ApplyFriendList(code, buffer);
-            case 437:
+            case NetOpCode.CHECK_MAP_INFO_RESPONSE:
                 return HelperList(code, buffer);
-            case 433:
+            case NetOpCode.MAP_UNLOCK_RESPONSE:
                 return SeekHelp(code, buffer);
-            case 427:
+            case NetOpCode.APPLY_BATCH_RELATION_RESPONSE:
                 return ApplyAddFriends(code, buffer);
-            case 425:
+            case NetOpCode.AGREE_BATCH_RELATION_RESPONSE:
                 return AcceptAllFriends(code, buffer);
 
-            case 151:
+            case NetOpCode.LOAD_NOTICE_RESPONSE:
                 return AllNotice(code, buffer);
-            case 161:
+            case NetOpCode.LOAD_PATCH_RESPONSE:
                 return AllVersion(code, buffer);
-            case 522:
+            case NetOpCode.ROLE_CHECKIN_RESPONSE:
                 return CheckIn(code, buffer);
-            case 531:
+            case NetOpCode.ROLE_CHECKIN_UI_RESPONSE:
                 return CheckInUI(code, buffer);
-            case 551:
+            case NetOpCode.GET_FRIEND_SCORE_RESPONSE:
                 return MapBillboard(code, buffer);
-            case 561:
+            case NetOpCode.GET_FRIEND_RANKING_RESPONSE:
                 return AllBillboard(code, buffer);
-            case 601:
+            case NetOpCode.PAY_LIST_RESPONSE:
                 return CommitMapData(code, buffer);
-            case 603:
+            case NetOpCode.ACTIVE_LIST_RESPONSE:
                 return AllActive(code, buffer);
-            case 711:
+            case NetOpCode.LOAD_MAIL_RESPONSE:
                 return AllMail(code, buffer);
-            case 721:
+            case NetOpCode.CHANGE_MAIL_RESPONSE:
                 return ChangeMail(code, buffer);
-            case 701:
+            case NetOpCode.SECRET_KEY_RESPONSE:
                 return SecretKey(code, buffer);
-            case 611:
+            case NetOpCode.ACTIVE_MAP_List_RESPONSE:
                 return ActiveMap(code, buffer);
-            case 435:
+            case NetOpCode.APPLY_MAPUNLOCK_RESPONSE:
                 return ApplyMapUnlock(code, buffer);
             default:
                 return null;
@@ -102,10 +102,10 @@ public static class MessageReceive
             }
 
             byte start = (byte) buffer.GetByte();
-            if (start == (byte) 0x55)
+            if (start == 0x55)
             {
                 byte end = (byte) buffer.GetByte();
-                if (end == (byte) 0x41)
+                if (end == 0x41)
                 {
                     break;
                 }

@@ -109,11 +109,10 @@ public class PlayerDataUtil
 	/// </summary>
 	public static void UpdateNewPackageRemoveData()
 	{
-		string @string = UnityEngine.PlayerPrefs.GetString("PackageVersion", "1.0.0");
-		string text = @string;
-		if (text != null)
+		string packageVersion = UnityEngine.PlayerPrefs.GetString("PackageVersion", "1.0.0");
+		if (packageVersion != null)
 		{
-			if (text == "1.0.0")
+			if (packageVersion == "1.0.0")
 			{
 				UnityEngine.Debug.Log("强制更新包，删除存档");
 				UnityEngine.PlayerPrefs.DeleteAll();
@@ -272,8 +271,7 @@ public class PlayerDataUtil
 
 	public static int GetTakePowerNum()
 	{
-		int num = DataEncryption.Get("TakePowerNum", 0);
-		return num;
+		return DataEncryption.Get("TakePowerNum", 0);
 	}
 
 	public static void SetTakePowerNum(int num)
@@ -283,8 +281,7 @@ public class PlayerDataUtil
 
 	public static int GetSharePackageNum()
 	{
-		int num = DataEncryption.Get("SharePackageNum", 0);
-		return num;
+		return DataEncryption.Get("SharePackageNum", 0);
 	}
 
 	public static void SetSharePackageNum(int num)
@@ -299,8 +296,7 @@ public class PlayerDataUtil
 
 	public static int GetGivePowerNum()
 	{
-		int num = DataEncryption.Get("GivePowerNum", 0);
-		return num;
+		return DataEncryption.Get("GivePowerNum", 0);
 	}
 
 	/// <summary>
@@ -597,7 +593,7 @@ public class PlayerDataUtil
 		foreach (CollecTextureInformation item2 in list2)
 		{
 			// Each completed collection image has 9 piece keys, indexed 0 to 8.
-			for (int i = 0; i < 9; i++)
+			for (int i = 0; i < ShowTheCollectionTextureManager.PiecesOfTexture; i++)
 			{
 				string imageKeyForSingleComplete = CommonTools.GetImageKeyForSingleComplete(item2.CollectionCompleteIcon, i);
 				int num = DataEncryption.Get(imageKeyForSingleComplete, 0);
@@ -729,7 +725,7 @@ public class PlayerDataUtil
 			System.Collections.Generic.List<CollecTextureInformation> list2 = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Where(CSVDataInfo.CollecTextureInfo, (CollecTextureInformation item) => !string.IsNullOrEmpty(item.CollectionCompleteIcon)));
 			foreach (CollecTextureInformation item2 in list2)
 			{
-				for (int i = 0; i < 9; i++)
+				for (int i = 0; i < ShowTheCollectionTextureManager.PiecesOfTexture; i++)
 				{
 					string imageKeyForSingleComplete = CommonTools.GetImageKeyForSingleComplete(item2.CollectionCompleteIcon, i);
 					list.Add(imageKeyForSingleComplete);
@@ -980,14 +976,12 @@ public class PlayerDataUtil
 
 	private static string[] GetDataFromString(string str, char ch)
 	{
-		string[] array = str.Split(ch);
-		return array;
+		return str.Split(ch);
 	}
 
 	private static string[] GetDataFromString(string str)
 	{
-		string[] array = str.Split(System.Convert.ToChar("|"));
-		return array;
+		return str.Split(System.Convert.ToChar("|"));
 	}
 
 	/// <summary>
@@ -1011,7 +1005,7 @@ public class PlayerDataUtil
 	/// </summary>
 	public static void CompensationEnergy(NetAccountLogin login)
 	{
-		if (!string.IsNullOrEmpty(GetKeyTimeStamp(string.Empty)) || login.role.power >= 5)
+		if (!string.IsNullOrEmpty(GetKeyTimeStamp(string.Empty)) || login.role.power >= CommonTools.MaxEnegryNumber)
 		{
 			return;
 		}
@@ -1021,9 +1015,9 @@ public class PlayerDataUtil
 			return;
 		}
 		long num2 = num / 1800000;
-		if (login.role.power + num2 >= 5)
+		if (login.role.power + num2 >= CommonTools.MaxEnegryNumber)
 		{
-			login.role.power = 5;
+			login.role.power = CommonTools.MaxEnegryNumber;
 		}
 		else
 		{
@@ -1038,7 +1032,7 @@ public class PlayerDataUtil
 	public static void ServerRemoveClientData(NetAccountLogin data)
 	{
 		RemoveAllData();
-		if (data.accountType != 0)
+		if (data.accountType != ConnectServer.USER_TYPE_TOURST)
 		{
 			SetOpenId(data.accountType + "," + data.devCode);
 		}
@@ -1058,7 +1052,7 @@ public class PlayerDataUtil
 			return;
 		}
 		RemoveAllData();
-		if (data.accountType != 0)
+		if (data.accountType != ConnectServer.USER_TYPE_TOURST)
 		{
 			SetOpenId(data.accountType + "," + data.devCode);
 		}
@@ -1071,17 +1065,17 @@ public class PlayerDataUtil
 			SetDataVersion(data.role.dataVersion);
 			// Same offline energy rule as CompensationEnergy. It is applied before energy is
 			// stored, so the stored value already includes the credit.
-			if (string.IsNullOrEmpty(GetKeyTimeStamp(string.Empty)) && data.role.power < 5)
+			if (string.IsNullOrEmpty(GetKeyTimeStamp(string.Empty)) && data.role.power < CommonTools.MaxEnegryNumber)
 			{
 				long num = data.currentServerTime - data.role.clientTime;
 				UnityEngine.Debug.Log("计算登出账号体力回复      服务器当前时间=" + data.currentServerTime + "     最后上传数据时间=" + data.role.clientTime);
 				if (num >= 1800000)
 				{
 					long num2 = num / 1800000;
-					if (data.role.power + num2 >= 5)
+					if (data.role.power + num2 >= CommonTools.MaxEnegryNumber)
 					{
 						UnityEngine.Debug.Log("账号离线回复全部体力");
-						data.role.power = 5;
+						data.role.power = CommonTools.MaxEnegryNumber;
 					}
 					else
 					{
@@ -1230,10 +1224,10 @@ public class PlayerDataUtil
 				}
 			}
 			// The server sends the highest main-line index, and the stored value is one past it.
-			int num11 = data.role.maxMainLineIndex + 1;
-			if (!string.IsNullOrEmpty(num11.ToString()))
+			int nextLevel = data.role.maxMainLineIndex + 1;
+			if (!string.IsNullOrEmpty(nextLevel.ToString()))
 			{
-				CommonTools.SetThePrepareLastLevel(num11.ToString());
+				CommonTools.SetThePrepareLastLevel(nextLevel.ToString());
 			}
 			DataEncryption.Set("ButterflyForLevelLock_", role.sceneMark);
 			if (!string.IsNullOrEmpty(role.lastMap))
@@ -1276,11 +1270,11 @@ public class PlayerDataUtil
 		float volumeSound = SoundControl.Instance.VolumeSound;
 		float volumeSoundBG = SoundControl.Instance.VolumeSoundBG;
 		UnityEngine.Debug.Log("清除所有的数据-------");
-		string @string = UnityEngine.PlayerPrefs.GetString("PackageVersion", "1.0.0");
-		string string2 = UnityEngine.PlayerPrefs.GetString("TimeDifference", "nul");
+		string packageVersion = UnityEngine.PlayerPrefs.GetString("PackageVersion", "1.0.0");
+		string timeDifference = UnityEngine.PlayerPrefs.GetString("TimeDifference", "nul");
 		UnityEngine.PlayerPrefs.DeleteAll();
-		UnityEngine.PlayerPrefs.SetString("TimeDifference", string2 + string.Empty);
-		UnityEngine.PlayerPrefs.SetString("PackageVersion", @string);
+		UnityEngine.PlayerPrefs.SetString("TimeDifference", timeDifference + string.Empty);
+		UnityEngine.PlayerPrefs.SetString("PackageVersion", packageVersion);
 		SoundControl.Instance.VolumeSound = volumeSound;
 		SoundControl.Instance.VolumeSoundBG = volumeSoundBG;
 	}
@@ -1293,8 +1287,7 @@ public class PlayerDataUtil
 
 	public static string GetVersionName()
 	{
-		string result = new UnityEngine.AndroidJavaClass("com.privirex.msnzs.MsnzsUtil").CallStatic<string>("GetVersionName");
-		return result;
+		return new UnityEngine.AndroidJavaClass("com.privirex.msnzs.MsnzsUtil").CallStatic<string>("GetVersionName");
 	}
 
 	public static string GetTimeDifference()
@@ -1345,17 +1338,17 @@ public class PlayerDataUtil
 
 	public static void SetFileCommitDataType(short version)
 	{
-		short num = version;
-		if (num != -1)
+		short commitType = version;
+		if (commitType != -1)
 		{
-			short num2 = GetBaseFileCommitDataType();
-			if (num2 == -1)
+			short savedType = GetBaseFileCommitDataType();
+			if (savedType == -1)
 			{
-				num2 = 0;
+				savedType = 0;
 			}
-			num = AddType(num2, version);
+			commitType = AddType(savedType, version);
 		}
-		setBaseFileCommitDataType(num);
+		setBaseFileCommitDataType(commitType);
 	}
 
 	public static void setBaseFileCommitDataType(short newVersion)
