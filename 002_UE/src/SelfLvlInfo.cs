@@ -38,10 +38,10 @@ public class SelfLvlInfo : UnityEngine.MonoBehaviour
 
         // Buttons whose level lies beyond level "120" in GetTheLevel order are hidden and skip all
         // later setup.
-        bool isTemp = CommonTools.GetTheLevel(Level).x <= CommonTools.GetTheLevel("120").x;
-        gameObject.SetActive(isTemp);
+        bool isWithinMainLevels = CommonTools.GetTheLevel(Level).x <= CommonTools.GetTheLevel("120").x;
+        gameObject.SetActive(isWithinMainLevels);
 
-        if (!isTemp) return;
+        if (!isWithinMainLevels) return;
 
         // The first button registered for a level stays in the dictionary. Later duplicates are
         // not added.
