@@ -388,19 +388,19 @@ public class UiForReadyManager : MonoBehaviour
         CommonTools.ShowTheGuideUI(CommonTools.GetAllLeadTakjInfos(9), () =>
         {
             LevelManager.Instance.Isleader = false;
-            if (_index0 != null)
+            if (_heroPointerEffect != null)
             {
-                _index0.gameObject.SetActive(false);
+                _heroPointerEffect.gameObject.SetActive(false);
             }
         }
             , () =>
             {
                 LevelManager.Instance.Isleader = true;
                 // Kept so the guide's other callback can hide the same particle later.
-                _index0 = CommonTools.CreatAParticle(transform, "eff_zhishi", 10);
-                _index0.position = _uitools.HeartButton.transform.position + new Vector3(0, -0.5f, 0);
+                _heroPointerEffect = CommonTools.CreatAParticle(transform, "eff_zhishi", 10);
+                _heroPointerEffect.position = _uitools.HeartButton.transform.position + new Vector3(0, -0.5f, 0);
                 // Negative scale mirrors the particle on every axis.
-                _index0.localScale = -Vector3.one * 100;
+                _heroPointerEffect.localScale = -Vector3.one * 100;
             }
             );
     }
@@ -408,5 +408,5 @@ public class UiForReadyManager : MonoBehaviour
 
 
 
-    private Transform _index0;
+    private Transform _heroPointerEffect;
 }
