@@ -426,7 +426,7 @@ public class SettlementInfo : MonoBehaviour
         }
     }
 
-    private void uo()
+    private void HideLunaCat()
     {
         arB.gameObject.SetActive(false);
     }
