@@ -459,8 +459,7 @@ public class TaskInfo
                     total += item.Value.taskCount;
                     total2 += item.Value.taskCount_total;
                 }
-                float f1 = 1 - (total / total2);
-                TaskProcessEvent.Invoke(f1);
+                TaskProcessEvent.Invoke(1 - (total / total2));
             }
 
         }
