@@ -175,7 +175,7 @@ public static class Program
             SceneBasics();
             Add<SoundManager>("SoundManager");
             Add<LevelManager>("LevelManager");
-            Func<Component, string, object> inspector = (component, name) => component.GetType()
+            Func<Component, string, object> wired = (component, name) => component.GetType()
                 .GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public)
                 .GetValue(component);
             Func<string, Transform, GameObject> child = (name, parent) =>
@@ -206,15 +206,15 @@ public static class Program
 
             // The event list: its items are copies of the event item, made in its grid.
             ScelectTheMapUiManager list = Add<ScelectTheMapUiManager>("ScelectTheMapUiManager");
-            IntoPanel(list, ((GameObject)inspector(list, "_myGameObject")).transform);
-            Transform item = (Transform)inspector(list, "_itemTransform");
+            IntoPanel(list, ((GameObject)wired(list, "_myGameObject")).transform);
+            Transform item = (Transform)wired(list, "_itemTransform");
             item.gameObject.AddComponent<ItemForScelectTheActivityLevelManager>();
             item.gameObject.SetActive(false);
             // Each event type's maps (MaxMapId of them, 10 apart): the level buttons 1-9 (those with no
             // level data stay hidden), the light thrown when the map is cleared; on the first map the
             // star lock after level 2 (ActiveStarsLockForTheLevel) and the box level 2 opens
             // (GiftBoxAfterLevelInformation).
-            List<GameObject> mapTypes = (List<GameObject>)inspector(list, "_mapTypeList");
+            List<GameObject> mapTypes = (List<GameObject>)wired(list, "_mapTypeList");
             for (int type = 0; type < 2; type++)
             {
                 GameObject maps = new GameObject("ActiveMaps_" + type);
@@ -250,13 +250,13 @@ public static class Program
             // The event map's HUD: energy, jewels, cups, stars; under it back to the list, previous
             // and next map, teaching; the course marks of the maps.
             UiForActivityLevelManage hud = Add<UiForActivityLevelManage>("UiForActivityLevelManage");
-            GameObject hudPanel = (GameObject)inspector(hud, "_myGameObject");
+            GameObject hudPanel = (GameObject)wired(hud, "_myGameObject");
             IntoPanel(hud, hudPanel.transform);
-            TextInImages stars = (TextInImages)inspector(hud, "_textInImages");
+            TextInImages stars = (TextInImages)wired(hud, "_textInImages");
             stars.MaxLongLength = 5;
             digits(stars);
-            List<Button> bottom = (List<Button>)inspector(hud, "_listOfButtonOnBottom");
-            List<Text> bottomTexts = (List<Text>)inspector(hud, "_listOfButtonTextOnBottom");
+            List<Button> bottom = (List<Button>)wired(hud, "_listOfButtonOnBottom");
+            List<Text> bottomTexts = (List<Text>)wired(hud, "_listOfButtonTextOnBottom");
             foreach (string name in new[] { "BackToListButton", "UpMapButton", "NextMapButton", "TeachButton" })
                 bottom.Add(child(name, hudPanel.transform).AddComponent<Button>());
             // Only the back and the teaching buttons have words; previous and next map are arrows.
