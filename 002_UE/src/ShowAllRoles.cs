@@ -15,7 +15,7 @@ public class ShowAllRoles : MonoBehaviour {
         for (int i = 0; i < gos.Length; i++)
         {
             string key = gos[i].name;
-            GameObject go = (GameObject)Object.Instantiate(gos[i], Vector3.zero, gos[i].transform.rotation);
+            GameObject go = Object.Instantiate(gos[i], Vector3.zero, gos[i].transform.rotation);
             go.SetActive(false);
             // Add throws if two prefabs share a name.
             roles.Add(key, go);

@@ -265,7 +265,7 @@ public class TimeShopManager : MonoBehaviour
         RoleInfo ri = CommonTools.GetRoleInfoOfHad(id);
 
         GameObject gb = ResourceManager.Instance.Load<GameObject>("Prefabs/Role/" + ri.roleName);
-        GameObject rolego = Instantiate(gb) as GameObject;
+        GameObject rolego = Instantiate(gb);
         rolebase = rolego.GetComponent<RoleBase>();
 
         
