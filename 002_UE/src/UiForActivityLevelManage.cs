@@ -323,7 +323,7 @@ public class UiForActivityLevelManage : MonoBehaviour
     {
         ActiveMapsModeMoveManager.Instance.MapsDictionary[(int)levelVector3.y - 1].PlayTheAnimation(() =>
         {
-            StartCoroutine(CommonTools.PlayTheAnimationAndParticl(new GameObject($"effects_eff_clear").transform,
+            StartCoroutine(CommonTools.PlayTheAnimationAndParticl(new GameObject("effects_eff_clear").transform,
                 "eff_clear", action));
         });
     }
