@@ -50,8 +50,7 @@ namespace Msdk{
 		public static new CardRet ParseJson(string json)
 		{
 			try {
-				CardRet ret = (CardRet) JsonMapper.ToObject<CardRet>(json);
-				return ret;
+				return JsonMapper.ToObject<CardRet>(json);
 			} catch (Exception e) {
 				Debug.Log("errro:"+e.Message+"\n"+e.StackTrace);
 			}

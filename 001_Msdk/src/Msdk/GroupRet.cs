@@ -41,8 +41,7 @@ namespace Msdk
 		public static new GroupRet ParseJson(string json)
 		{
 			try {
-				GroupRet ret = (GroupRet) JsonMapper.ToObject<GroupRet>(json);
-				return ret;
+				return JsonMapper.ToObject<GroupRet>(json);
 			} catch (Exception e) {
 				Debug.Log("errro:"+e.Message+"\n"+e.StackTrace);
 			}

@@ -27,8 +27,7 @@ namespace Msdk {
 		public static new ShareRet ParseJson(string json)
 		{
 			try {
-				ShareRet ret = (ShareRet) JsonMapper.ToObject<ShareRet>(json);
-				return ret;
+				return JsonMapper.ToObject<ShareRet>(json);
 			} catch (Exception e) {
 				Debug.Log("errro:"+e.Message+"\n"+e.StackTrace);
 			}
