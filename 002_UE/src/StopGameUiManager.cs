@@ -45,8 +45,7 @@ public class StopGameUiManager : MonoBehaviour
         CommonTools.SetTheButtonListener(_uiTools.RankButton, SetTheBgMusicState);
         CommonTools.SetTheButtonListener(_uiTools.HeartButton, SetTheSoundState);
 
-        var objName = GameManager.Instance.taskInfo.LevelInfo.TaskIcon;
-        CommonTools.SetTheSpriteOfImage(_uiTools.TaskImages[0], ResourceManager.SpriteOfHero(objName));
+        CommonTools.SetTheSpriteOfImage(_uiTools.TaskImages[0], ResourceManager.SpriteOfHero(GameManager.Instance.taskInfo.LevelInfo.TaskIcon));
 
         _uiTools.ShowTheUi(() => { });
     }

@@ -72,8 +72,7 @@ public class UiForReadyManager : MonoBehaviour
 
         CommonTools.SetTheTextString(_uitools.TipsNameText, CommonTools.GetTheTipsNameCurrentLevel(_level), 20);
         CommonTools.SetTheTextString(_uitools.TaskTargetText, CSVDataInfo.Language(47) + "： " + taskInfo.targetIntegrals[0], 20);
-        string iconName = taskInfo.LevelInfo.TaskIcon;
-        CommonTools.SetTheSpriteOfImage(_uitools.TaskImages[0], ResourceManager.SpriteOfHero(iconName));
+        CommonTools.SetTheSpriteOfImage(_uitools.TaskImages[0], ResourceManager.SpriteOfHero(taskInfo.LevelInfo.TaskIcon));
         LeaderStateInThis();
         ShowTheReadyNow();
     }
