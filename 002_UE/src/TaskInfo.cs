@@ -390,8 +390,8 @@ public class TaskInfo
                 case "popping":
                 case "paint":
                 case "add5":  //t跟add5类似于伪消除
-                    int index = relationInfo.tagsDic["normal"].IndexOf(eleInfo.tag);
-                    string key = relationInfo.codesDic["normal"][index];
+                    int index = relationInfo.tagsDic[EleType.normal].IndexOf(eleInfo.tag);
+                    string key = relationInfo.codesDic[EleType.normal][index];
                     ChangeTask(key);
                     break;
             }
@@ -426,8 +426,8 @@ public class TaskInfo
                 case "paint":
                 case "popping":
                 case "add5":
-                    int index = relationInfo.tagsDic["normal"].IndexOf(eleInfo.tag);
-                    string key = relationInfo.codesDic["normal"][index];
+                    int index = relationInfo.tagsDic[EleType.normal].IndexOf(eleInfo.tag);
+                    string key = relationInfo.codesDic[EleType.normal][index];
 
                     if (taskDic.ContainsKey(key))
                     {

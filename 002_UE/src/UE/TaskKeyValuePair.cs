@@ -86,16 +86,16 @@ public class RelationInfo
         char cs = '|';
         // Entries at the same index in normal codes and normal tags describe the same piece, which
         // SubmitTask relies on.
-        codesDic.Add("normal", relcodes.Normal.Split(cs).ToList()); codesDic.Add("h", relcodes.H.Split(cs).ToList());
-        codesDic.Add("v", relcodes.V.Split(cs).ToList()); codesDic.Add("popping", relcodes.Popping.Split(cs).ToList());
-        codesDic.Add("paint", relcodes.Paint.Split(cs).ToList()); codesDic.Add("add5", relcodes.Add5.Split(cs).ToList());
-        codesDic.Add("rainbow", new List<string>() { relcodes.rainbow });
+        codesDic.Add(EleType.normal, relcodes.Normal.Split(cs).ToList()); codesDic.Add(EleType.h, relcodes.H.Split(cs).ToList());
+        codesDic.Add(EleType.v, relcodes.V.Split(cs).ToList()); codesDic.Add(EleType.popping, relcodes.Popping.Split(cs).ToList());
+        codesDic.Add(EleType.paint, relcodes.Paint.Split(cs).ToList()); codesDic.Add(EleType.add5, relcodes.Add5.Split(cs).ToList());
+        codesDic.Add(EleType.rainbow, new List<string>() { relcodes.rainbow });
 
 
-        tagsDic.Add("normal", reltags.Normal.Split(cs).ToList()); tagsDic.Add("h", reltags.H.Split(cs).ToList());
-        tagsDic.Add("v", reltags.V.Split(cs).ToList()); tagsDic.Add("popping", reltags.Popping.Split(cs).ToList());
-        tagsDic.Add("paint", reltags.Paint.Split(cs).ToList()); tagsDic.Add("add5", reltags.Add5.Split(cs).ToList());
-        tagsDic.Add("rainbow", new List<string>() { reltags.rainbow });
+        tagsDic.Add(EleType.normal, reltags.Normal.Split(cs).ToList()); tagsDic.Add(EleType.h, reltags.H.Split(cs).ToList());
+        tagsDic.Add(EleType.v, reltags.V.Split(cs).ToList()); tagsDic.Add(EleType.popping, reltags.Popping.Split(cs).ToList());
+        tagsDic.Add(EleType.paint, reltags.Paint.Split(cs).ToList()); tagsDic.Add(EleType.add5, reltags.Add5.Split(cs).ToList());
+        tagsDic.Add(EleType.rainbow, new List<string>() { reltags.rainbow });
 
     }
 }
