@@ -259,8 +259,7 @@ public class TransmitInfo
     public MapIndex GetOutPoint(MapIndex value)
     {
         // This is a reverse lookup by coordinates, and no match returns the default key.
-        MapIndex key = transmitDic.FirstOrDefault(item => item.Value.x == value.x && item.Value.y == value.y).Key;
-        return key;
+        return transmitDic.FirstOrDefault(item => item.Value.x == value.x && item.Value.y == value.y).Key;
 
     }
 }
