@@ -79,8 +79,7 @@ public class NewGiftManager : MonoBehaviour {
         EnergyInfo.instance.StartInfiniteEnergy(1800);
         CommonTools.Jewel += 88;
         DataEyeStatistics.sendCoin("新手大礼包",88,CommonTools.Jewel);
-        byte type = 48;
-        PlayerDataUtil.SetCommitDataType(type);
+        PlayerDataUtil.SetCommitDataType(DatTypeNeed.DataTypeItemOther | DatTypeNeed.DataTypeDiamon);
         // Grant report in the form "1!88!<time>", matching the 88 gems added above.
         ConnectServer.StartUpdatePay(1 + "!88!" + PlayerDataUtil.GetNowTime());
 

@@ -40,8 +40,7 @@ public class NoOverItem : MonoBehaviour {
             GetMsg(Data,()=> {
                 Refresh();
             });
-            byte type = 48;
-            PlayerDataUtil.SetCommitDataType(type);
+            PlayerDataUtil.SetCommitDataType(DatTypeNeed.DataTypeItemOther | DatTypeNeed.DataTypeDiamon);
             PlayerDataUtil.LogError("上传任务");
         });
 

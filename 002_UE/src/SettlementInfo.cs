@@ -145,7 +145,7 @@ public class SettlementInfo : MonoBehaviour
     private void OnEndGame(TaskInfo info)
     {
         GameManager.Instance.AddData();
-        PlayerDataUtil.SetTempCommitType(16);//地图等级信息
+        PlayerDataUtil.SetTempCommitType(DatTypeNeed.DataTypeItemOther);//地图等级信息
         CommonTools.SetEasyTouchEnable(false);
         // The success path records the result, unlocks the next level, checks for a new role and
         // boxes, then shows the success screen; every other state goes to the continue screen.
@@ -299,7 +299,7 @@ public class SettlementInfo : MonoBehaviour
         }
         if (GameUiManager.Instance.isShowBoxStar || GameUiManager.Instance.isShowBoxDrop)
         {
-            PlayerDataUtil.SetTempCommitType(8);
+            PlayerDataUtil.SetTempCommitType(DatTypeNeed.DataTypeItem);
         }
         // Commits the pending data types, including 16 set in OnEndGame, whether or not a box was
         // shown.

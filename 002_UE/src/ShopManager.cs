@@ -115,7 +115,7 @@ public class ShopManager : MonoBehaviour
         CommonTools.Jewel -= info.Shopvalue;
         CommonTools.SetTheToolsNumInformation(info.Type, CommonTools.GetTheToolsNumInformation(info.Type) + info.Shopcount);
         DataEyeStatistics.buyTools(info.Shopname, info.Shopcount, info.Shopvalue, "商店");
-        PlayerDataUtil.SetCommitDataType(8 | 32);
+        PlayerDataUtil.SetCommitDataType(DatTypeNeed.DataTypeItem | DatTypeNeed.DataTypeDiamon);
         PlayerDataUtil.LogError("上传商店购买道具");
         CommonTools.ShowTheTipsForGetObject(CSVDataInfo.Language(148), "获得" + info.Shopname + info.Shopcount + "个",
             string.Empty, info.Shopicon, null);

@@ -97,7 +97,7 @@ public class ShowShareUiManager : MonoBehaviour
             PlayerDataUtil.SetSharePackageNum(0);
             CommonTools.Jewel += ShareRewardJewel;
             DataEyeStatistics.sendCoin("分享礼包", ShareRewardJewel, CommonTools.Jewel);
-            PlayerDataUtil.SetCommitDataType(96);
+            PlayerDataUtil.SetCommitDataType(DatTypeNeed.DataTypeExtendData1 | DatTypeNeed.DataTypeDiamon);
             CommonTools.ShowTheTipsForGetObject(CSVDataInfo.Language(148), "获得宝石" + ShareRewardJewel + "颗", string.Empty, "icon_currency_jem", null);
         }
         CloseTheUi();

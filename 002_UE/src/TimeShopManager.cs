@@ -316,7 +316,7 @@ public class TimeShopManager : MonoBehaviour
                 {
                     CommonTools.SetTheToolsNumInformation((PropsType)int.Parse(list1[i]), CommonTools.GetTheToolsNumInformation((PropsType)int.Parse(list1[i])) + int.Parse(list2[i]));
                     DataEyeStatistics.getTools(list3[i], int.Parse(list2[i]), "礼包获得道具");
-                    commit |= 8;
+                    commit |= DatTypeNeed.DataTypeItem;
                 }
                 else if (list[i] == "2")
                 {
@@ -333,7 +333,7 @@ public class TimeShopManager : MonoBehaviour
                                 lvl = 1
                             }
                             , 0);
-                        commit |= 4;
+                        commit |= DatTypeNeed.DataTypeHero;
                     }
                     else
                     {
@@ -342,7 +342,7 @@ public class TimeShopManager : MonoBehaviour
                 }
                 else if (list[i] == "3")
                 {
-                    commit |= 32;
+                    commit |= DatTypeNeed.DataTypeDiamon;
                     CommonTools.Jewel += int.Parse(list2[i]);
                     
                     DataEyeStatistics.Pay("充值", Data.Nowcost, long.Parse(list2[i]), CommonTools.Jewel);
@@ -356,7 +356,7 @@ public class TimeShopManager : MonoBehaviour
                 {
                     CommonTools.CanNotPlayNow();
                 });
-            commit |= 16;
+            commit |= DatTypeNeed.DataTypeItemOther;
             PlayerDataUtil.SetCommitDataType(commit);
 
             long Ntime = PlayerDataUtil.GetNowTime();

@@ -77,7 +77,7 @@ public class ToolsPurchseManager : UiToolsManagerBase<ToolsPurchseManager>
         DataEyeStatistics.UseTools("宝石", price, "购买道具");
         DataEyeStatistics.getTools(CSVDataInfo.Language(info.ToolsNameLanguageIndex), 1, "宝石购买");
         // 道具和宝石都要上传
-        PlayerDataUtil.SetCommitDataType(8 | 32);
+        PlayerDataUtil.SetCommitDataType(DatTypeNeed.DataTypeItem | DatTypeNeed.DataTypeDiamon);
         RefreshTheNums();
 
         var action = _action;

@@ -314,12 +314,12 @@ public class UiForReadyManager : MonoBehaviour
         if (GameManager.Instance.props.Count > 0)   //带了道具
         {
             PlayerDataUtil.LogError("游戏开始使用道具");
-            PlayerDataUtil.SetCommitDataType(8);
+            PlayerDataUtil.SetCommitDataType(DatTypeNeed.DataTypeItem);
         }
         else
         {
             PlayerDataUtil.LogError("游戏开始扣除体力");
-            PlayerDataUtil.SetCommitDataType(0);
+            PlayerDataUtil.SetCommitDataType(DatTypeNeed.DataTypeBase);
         }
     }
 

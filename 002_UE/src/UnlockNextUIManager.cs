@@ -141,7 +141,7 @@ public class UnlockNextUIManager : MonoBehaviour
                 if (CommonTools.Jewel < DiamondPriceForUnlock) return;
                 CommonTools.Jewel -= DiamondPriceForUnlock;
                 DataEyeStatistics.UseTools("宝石", DiamondPriceForUnlock, "解锁章节");
-                PlayerDataUtil.SetCommitDataType(32);
+                PlayerDataUtil.SetCommitDataType(DatTypeNeed.DataTypeDiamon);
                 Unlock();
             }, null);
     }
