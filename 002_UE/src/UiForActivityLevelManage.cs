@@ -162,7 +162,7 @@ public class UiForActivityLevelManage : MonoBehaviour
     {
         CommonTools.SetTheTextString(_enegryText, CommonTools.Enegry, false);
 
-        bool isLife = CommonTools.Enegry >= 5;
+        bool isLife = CommonTools.Enegry >= CommonTools.MaxEnegryNumber;
         _enegryButton.interactable = isLife == false;
 
         if (isLife)
@@ -218,7 +218,7 @@ public class UiForActivityLevelManage : MonoBehaviour
     public void ShowTheStarsHadGotten()
     {
         int count = 0;
-        for (int i = 1; i <= 9; i++)
+        for (int i = 1; i <= ActiveLevelTools.MaxActiveLevel; i++)
         {
             int starCount = CommonTools.GetTheInfoOfLevel(ActiveLevelTools.ActiveLevelNow(i));
             count += starCount;
@@ -274,7 +274,7 @@ public class UiForActivityLevelManage : MonoBehaviour
         if (CSVDataInfo.ActiveGiftAfterThrow == null)
             CSVDataInfo.ActiveGiftAfterThrow = CSVReader.LoadCSV<ActiveGiftAfterThrowTheSmallMap>(@"mapInfo/ActiveGiftAfterThrowTheSmallMap");
 
-        string lastLevel = ActiveLevelTools.ActiveLevelNow(9);
+        string lastLevel = ActiveLevelTools.ActiveLevelNow(ActiveLevelTools.MaxActiveLevel);
         var target = CSVDataInfo.ActiveGiftAfterThrow.FirstOrDefault(item => item.GiftLevel == lastLevel);
         if (target != null)
         {
