@@ -42,7 +42,7 @@ namespace UnityEngine
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) =>
             new Sprite { texture = texture, rect = rect, pivot = pivot, name = texture != null ? texture.name : "" };
 
-        // Rule 2: a blank 100x100 sprite standing for an image that is not shipped.
+        // A blank 100x100 sprite standing for an image that is not shipped.
         internal static Sprite Placeholder(string name) =>
             new Sprite { name = name, texture = new Texture2D(100, 100) { name = name }, rect = new Rect(0, 0, 100, 100), pivot = new Vector2(50, 50) };
     }

@@ -10,7 +10,7 @@ namespace UnityEngine
         [NonSerialized] internal readonly List<Component> m_components = new List<Component>();
         [NonSerialized] internal Transform m_transform;
         [NonSerialized] internal bool m_activeSelf = true;
-        [NonSerialized] internal bool m_isAsset;        // placeholder prefab (Rule 2): never part of a scene
+        [NonSerialized] internal bool m_isAsset;        // placeholder for a prefab that is not shipped: never part of a scene
         [NonSerialized] internal bool m_lazyComponents; // clone (or part of a clone) of a placeholder prefab
         [NonSerialized] internal bool m_placeholderRoot; // the clone itself: it lends components to GetComponentInChildren too
         [NonSerialized] internal bool m_dontDestroy;    // root kept across scene loads
@@ -100,7 +100,7 @@ namespace UnityEngine
             return null;
         }
 
-        // On a placeholder prefab or its clone a missing component is added, as the prefab would have held it (Rule 2).
+        // On a placeholder prefab or its clone a missing component is added, as the prefab would have held it.
         internal Component GetOrLazyAdd(Type type)
         {
             var c = GetComponentRaw(type);

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine (the engine host): what scene and prefab files would have done.
-// Rule 1: a script component that is added gets its null serialized object fields filled with new children.
+// A script component that is added gets its null serialized object fields filled with new children.
 // Instantiate: a deep clone of a GameObject tree; serialized fields copied, references inside the tree remapped.
 using System;
 using System.Collections;
@@ -28,7 +28,7 @@ namespace UnityEngine
                     if (IsSerializedField(f)) yield return f;
         }
 
-        // ---- Rule 1 ----
+        // ---- An added script's null serialized object fields filled with new children ----
         static readonly List<Type> s_fillChain = new List<Type>();
         const int MaxFillDepth = 3;
 
@@ -53,7 +53,7 @@ namespace UnityEngine
                     if (!isGo && (ft.IsAbstract || s_fillChain.Contains(ft))) continue;
                     // under a RectTransform (UI) the child gets one too, so a UI component added later keeps its transform
                     var child = new GameObject(f.Name, false, mb.transform is RectTransform ? typeof(RectTransform) : typeof(Transform));
-                    child.m_lazyComponents = mb.gameObject.m_lazyComponents || mb.gameObject.m_isAsset; // a placeholder prefab's stand-in parts lend components too (Rule 2)
+                    child.m_lazyComponents = mb.gameObject.m_lazyComponents || mb.gameObject.m_isAsset; // a placeholder prefab's stand-in parts lend components too
                     child.m_transform.SetParent(mb.transform, false);
                     Object value = isGo ? child : ft == typeof(Transform) ? child.m_transform : (Object)child.AddComponent(ft);
                     if (mb.m_destroyed) return;
@@ -138,7 +138,7 @@ namespace UnityEngine
         {
             var go = new GameObject(src.name, false, null, withTransform: false)
             {
-                // the clone of a placeholder (or of a stand-in part of one) lends components (Rule 2); parts the code made don't
+                // the clone of a placeholder (or of a stand-in part of one) lends components; parts the code made don't
                 m_activeSelf = src.m_activeSelf, m_lazyComponents = lazy && (src.m_lazyComponents || src.m_isAsset), tag = src.tag, layer = src.layer
             };
             map[src] = go;

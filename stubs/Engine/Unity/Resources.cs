@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine (the engine host): Resources. Text data (TextAsset) is read from files under
 // EngineHost.ResourcesFolder; prefabs, sprites, textures, clips, fonts, materials and animator controllers are not
-// shipped, so each path gives a blank placeholder named after its last part, cached per path (Rule 2).
+// shipped, so each path gives a blank placeholder named after its last part, cached per path.
 using System;
 using System.Collections.Generic;
 using System.IO;

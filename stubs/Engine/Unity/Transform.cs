@@ -65,7 +65,7 @@ namespace UnityEngine
         public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
         public void DetachChildren() { foreach (var c in m_children.ToArray()) c.SetParent(null, true); }
 
-        // Find a child by name or "a/b/c" path. On a placeholder prefab's clone a missing child is created (Rule 2).
+        // Find a child by name or "a/b/c" path. On a placeholder prefab's clone a missing child is created.
         public Transform Find(string path)
         {
             var t = this;
