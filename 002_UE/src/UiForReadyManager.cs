@@ -72,8 +72,7 @@ public class UiForReadyManager : MonoBehaviour
 
         CommonTools.SetTheTextString(_uitools.TipsNameText, CommonTools.GetTheTipsNameCurrentLevel(_level), 20);
         CommonTools.SetTheTextString(_uitools.TaskTargetText, CSVDataInfo.Language(47) + "： " + taskInfo.targetIntegrals[0], 20);
-        string iconName = taskInfo.LevelInfo.TaskIcon;
-        CommonTools.SetTheSpriteOfImage(_uitools.TaskImages[0], ResourceManager.SpriteOfHero(iconName));
+        CommonTools.SetTheSpriteOfImage(_uitools.TaskImages[0], ResourceManager.SpriteOfHero(taskInfo.LevelInfo.TaskIcon));
         LeaderStateInThis();
         ShowTheReadyNow();
     }
@@ -315,12 +314,12 @@ public class UiForReadyManager : MonoBehaviour
         if (GameManager.Instance.props.Count > 0)   //带了道具
         {
             PlayerDataUtil.LogError("游戏开始使用道具");
-            PlayerDataUtil.SetCommitDataType(8);
+            PlayerDataUtil.SetCommitDataType(DatTypeNeed.DataTypeItem);
         }
         else
         {
             PlayerDataUtil.LogError("游戏开始扣除体力");
-            PlayerDataUtil.SetCommitDataType(0);
+            PlayerDataUtil.SetCommitDataType(DatTypeNeed.DataTypeBase);
         }
     }
 
@@ -388,19 +387,19 @@ public class UiForReadyManager : MonoBehaviour
         CommonTools.ShowTheGuideUI(CommonTools.GetAllLeadTakjInfos(9), () =>
         {
             LevelManager.Instance.Isleader = false;
-            if (_index0 != null)
+            if (_heroPointerEffect != null)
             {
-                _index0.gameObject.SetActive(false);
+                _heroPointerEffect.gameObject.SetActive(false);
             }
         }
             , () =>
             {
                 LevelManager.Instance.Isleader = true;
                 // Kept so the guide's other callback can hide the same particle later.
-                _index0 = CommonTools.CreatAParticle(transform, "eff_zhishi", 10);
-                _index0.position = _uitools.HeartButton.transform.position + new Vector3(0, -0.5f, 0);
+                _heroPointerEffect = CommonTools.CreatAParticle(transform, "eff_zhishi", 10);
+                _heroPointerEffect.position = _uitools.HeartButton.transform.position + new Vector3(0, -0.5f, 0);
                 // Negative scale mirrors the particle on every axis.
-                _index0.localScale = -Vector3.one * 100;
+                _heroPointerEffect.localScale = -Vector3.one * 100;
             }
             );
     }
@@ -408,5 +407,5 @@ public class UiForReadyManager : MonoBehaviour
 
 
 
-    private Transform _index0;
+    private Transform _heroPointerEffect;
 }
