@@ -433,7 +433,7 @@ public static class Program
                 return false;
             case "wait":
                 // Game time runs at once, but the server's answers come in real time: each frame
-                // leaves them a millisecond to arrive.
+                // leaves them two milliseconds to arrive.
                 for (float t = 0; t < Number(arg) && !EngineHost.QuitRequested; t += EngineHost.FrameStep)
                 {
                     EngineHost.Frame();
