@@ -490,9 +490,8 @@ public static class CommonTools
 
             if (cup < value)
             {
-                // Adds the new total, not the gain, to AllCup; AllCup also refuses any value lower
-                // than the one it holds.
-                AllCup += value;
+                // Adds the gain to AllCup; AllCup also refuses any value lower than the one it holds.
+                AllCup += value - cup;
             }
             if (IsThisSceneIsNeed(SceneManager.SceneStart))
             {
@@ -2306,11 +2305,12 @@ public static class CommonTools
     public static Dictionary<string, string> LevelInfoDictionary(string keyForSever = null)
     {
         // The start scene always rereads storage, and other scenes reuse the cache;
-        // AddLevelInfoToList clears it after each write.
-        if (!IsThisSceneIsNeed(SceneManager.SceneStart) && _leveInfoDictionary.Count > 0)
+        // AddLevelInfoToList clears it after each write. A server key reads into its own dictionary.
+        if (keyForSever == null && !IsThisSceneIsNeed(SceneManager.SceneStart) && _leveInfoDictionary.Count > 0)
         {
             return _leveInfoDictionary;
         }
+        Dictionary<string, string> levelInfoDictionary = keyForSever == null ? _leveInfoDictionary : new Dictionary<string, string>();
         List<string> levelinfos = keyForSever == null ? DataEncryption.GetDatasFromList<string>(KeyOfLevelInfo) :
             DataEncryption.GetDatasFromList<string>(KeyOfLevelInfo, keyForSever);
         List<string> levelkeys = keyForSever == null ? DataEncryption.GetDatasFromList<string>(KeyOfLevelNumber) :
@@ -2318,13 +2318,13 @@ public static class CommonTools
 
         if (levelkeys == null || levelinfos == null)
         {
-            return _leveInfoDictionary;
+            return levelInfoDictionary;
         }
 
         int count = levelkeys.Count;
         if (count <= 0)
         {
-            return _leveInfoDictionary;
+            return levelInfoDictionary;
         }
         // The key and info lists must be the same length; a shorter info list makes the index
         // throw.
@@ -2332,16 +2332,16 @@ public static class CommonTools
         {
             string levelKey = levelkeys[i];
             string levelInfo = levelinfos[i];
-            if (_leveInfoDictionary.ContainsKey(levelKey))
+            if (levelInfoDictionary.ContainsKey(levelKey))
             {
-                _leveInfoDictionary[levelKey] = levelInfo;
+                levelInfoDictionary[levelKey] = levelInfo;
             }
             else
             {
-                _leveInfoDictionary.Add(levelKey, levelInfo);
+                levelInfoDictionary.Add(levelKey, levelInfo);
             }
         }
-        return _leveInfoDictionary;
+        return levelInfoDictionary;
     }
 
     public static int GetTheInfoOfLevel(string level, int type = (int)LevelType.Stars, string keyForSever = null)

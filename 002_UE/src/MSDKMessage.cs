@@ -91,7 +91,7 @@ public class MSDKMessage : MonoBehaviour
     public void OnRelationNotify(string jsonRet)
     {
         RelationRet ret = RelationRet.ParseJson(jsonRet);
-        if (ret != null)
+        if (ret != null && ret.persons.Count > 0)
         {
             UserName = ret.persons[0].nickName;
         }

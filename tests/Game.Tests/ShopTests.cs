@@ -107,6 +107,7 @@ namespace Game.Tests
                 a.HasData = true;
                 a.DataVersion = 1;
                 a.MaxMainLineIndex = 5;
+                a.CurrentCup = a.TotalCup = 5;
                 for (int i = 1; i <= 5; i++) a.Maps.Add(new MapRecord { MapId = i.ToString(), Star = 1, Score = 200, Lock = 1 });
                 return a;
             });
@@ -116,13 +117,15 @@ namespace Game.Tests
                 "click _changeTabButton", "click ChangeThingItem1/BuyBtn", "click ChangeThingItem2/BuyBtn", "wait 2", "dump Canvas",
                 "click ChangeThingItem1/Detailed", "dump Canvas",
             }).ToArray());
-            Assert.Contains("_cupText (0,0) text=\"10\"", output);
+            Assert.Contains("_cupText (0,0) text=\"15\"", output);
             Assert.Contains("TaskDescriptionText (0,0) text=\"获得横竖炸弹\"", output);
             Assert.Contains("text=\"兑换一个横竖炸弹\\n奖杯不足，需要10个奖杯\"", output);
-            // the second row's button, still lit, buys nothing with no cups left, and says nothing
+            // the second row's button, still lit, buys nothing with 5 cups left, and says nothing
             Assert.DoesNotContain("获得P方块", output);
             Assert.Equal("1", game.Saved("toolsNum3"));
-            Assert.Equal("0", game.Saved("CupInformationKey_"));
+            Assert.Equal("5", game.Saved("CupInformationKey_"));
+            // the lifetime total grows by the 10 won, not by the new count of 15
+            Assert.Equal("15", game.Saved("CupAllHadGetInformationKey_"));
         }
 
         [Fact]
